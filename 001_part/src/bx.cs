@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class bx : MonoBehaviour
+{
+	public virtual void Awake ()
+	{
+		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel ( "MainMenu", 0.5f );
+	}
+
+	public virtual void Update ()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AdMobEventListener : MonoBehaviour
+{
+	void Awake()
+    {
+        DestroyObject(gameObject);
+    }
+}

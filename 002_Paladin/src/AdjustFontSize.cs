@@ -1,0 +1,17 @@
+using Paladin.Util;
+using UnityEngine;
+
+public class AdjustFontSize : MonoBehaviour
+{
+	public Color FontColor = Color.black;
+	public int FontSize = 0;
+
+	void Awake()
+	{
+		guiText.fontSize = 0;
+		ScreenParameter.updateScale (1);
+		guiText.font = Resources.Load(ConstParameter.CUSTOM_FONT[0, ScreenParameter.getCustomFontSize() + FontSize]) as Font;
+		guiText.material = Resources.Load(ConstParameter.CUSTOM_FONT[1, ScreenParameter.getCustomFontSize() + FontSize]) as Material;
+		guiText.material.color = FontColor;
+	}
+}

@@ -1,0 +1,8 @@
+using P31RestKit;
+using GameCtrl;
+using Paladin;
+using Paladin.Game;
+
+namespace GameCtrl
+{
+}

@@ -1,0 +1,8 @@
+using System.Net.Sockets;
+
+// for network
+
+
+namespace GameCtrl
+{
+}

@@ -1,0 +1,9 @@
+using System.Net.Sockets;
+using P31RestKit;
+
+using NetBase;
+using GameCtrl;
+
+namespace GameCtrl
+{
+}

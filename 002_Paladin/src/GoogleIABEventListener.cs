@@ -1,0 +1,138 @@
+/*
+ * Logs each Google in-app billing event through one persistent object. The object subscribes to
+ * the manager's static events while enabled and unsubscribes when disabled. Handlers are protected
+ * virtual, so a subclass can override them to act on results. Awake keeps the first instance and
+ * destroys later duplicates.
+ */
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GoogleIABEventListener : MonoBehaviour  {
+
+	/// <summary>
+	/// Set by the first Awake; any later object that finds it non-null destroys its GameObject
+	/// instead.
+	/// </summary>
+	public static GoogleIABEventListener instance = null;
+
+		
+		/// <summary>
+		/// This field is private, starts true and is never assigned here, so every handler logs
+		/// even in release builds.
+		/// </summary>
+		private bool GoogleIABDebug = true;
+
+		protected virtual void Awake() {
+			if(instance) {
+				GameObject.Destroy(gameObject);
+				
+			} else {
+				instance = this;
+				// Renames the GameObject to the concrete type name, which for a subclass is the
+				// subclass name.
+				gameObject.name = this.GetType().ToString();
+				DontDestroyOnLoad(this);
+				
+			}
+		}
+
+		/// <summary>
+		/// Each subscription has a matching removal in OnDisable; without that pair, the static
+		/// events would keep calling a disabled or destroyed listener or subscribe it twice after
+		/// it is re-enabled.
+		/// </summary>
+		void OnEnable() {
+				GoogleIABManager.billingSupportedEvent += billingSupportedEvent;
+				GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent;
+				GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+				GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+				GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+				GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+				GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+				GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
+				GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+		}
+		
+		void OnDisable() {
+				GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
+				GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+				GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+				GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+				GoogleIABManager.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+				GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+				GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+				GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+				GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+		}
+		
+		
+		// Listener functions go here
+		protected virtual void billingSupportedEvent() {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "billingSupportedEvent" );
+				}
+		}
+		
+		protected virtual void billingNotSupportedEvent( string error ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "billingNotSupportedEvent: " + error );
+				}
+		}
+		
+		/// <summary>
+		/// Both lists are ignored here; an override must read them to learn owned purchases and SKU
+		/// details.
+		/// </summary>
+		protected virtual void queryInventorySucceededEvent( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "queryInventorySucceededEvent" );
+				}
+		}
+		
+		protected virtual void queryInventoryFailedEvent( string error ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "queryInventoryFailedEvent: " + error );
+				}
+		}
+		
+		/// <summary>
+		/// Receives the purchase data and its signature but logs neither.
+		/// </summary>
+		protected virtual void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "purchaseCompleteAwaitingVerificationEvent" );
+				}
+		}
+		
+		protected virtual void purchaseSucceededEvent( GooglePurchase purchase ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						// productId is read without a check, so the purchase argument must be
+						// non-null.
+						Debug.Log( "purchaseSucceededEvent: " + purchase.productId );
+				}
+		}
+		
+		protected virtual void purchaseFailedEvent( string error ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "purchaseFailedEvent: " + error );
+				}
+		}
+		
+		protected virtual void consumePurchaseSucceededEvent( GooglePurchase purchase ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "consumePurchaseSucceededEvent: " + purchase.productId );
+				}
+		}
+		
+		/// <summary>
+		/// Like every other handler, this one only logs the error text it receives.
+		/// </summary>
+		protected virtual void consumePurchaseFailedEvent( string error ) {
+				if (Debug.isDebugBuild || GoogleIABDebug) {
+						Debug.Log( "consumePurchaseFailedEvent: " + error );
+				}
+
+		}
+
+
+}

@@ -1,0 +1,6 @@
+using System.Net.Sockets;
+using P31RestKit;
+
+namespace NetCtrlBase
+{
+}

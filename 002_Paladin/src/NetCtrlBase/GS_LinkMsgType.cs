@@ -1,0 +1,5 @@
+using P31RestKit;
+
+namespace NetCtrlBase
+{
+}

@@ -1,0 +1,7 @@
+using System.Net.Sockets;
+
+using P31RestKit;
+
+namespace NetCtrlBase
+{
+}

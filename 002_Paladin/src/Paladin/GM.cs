@@ -1,0 +1,44 @@
+using UnityEngine;
+using System;
+
+namespace Paladin
+{
+	namespace Util
+	{
+		public class GM
+		{
+			public static T[] FindObjectsOfType<T>()
+			{
+				T[] result = UnityEngine.Object.FindObjectsOfType(typeof(T)) as T[];
+				return result;
+			}
+			public static T GetComponent<T>(Component caller) where T : Component
+			{
+				return caller.GetComponent(typeof(T)) as T;
+			}
+			public static T AddComponent<T>(GameObject parent) where T : Component
+			{
+				return parent.AddComponent(typeof(T)) as T;
+			}
+
+			public static T[] GetComponentsInChildren<T>(Component parent) where T : Component
+			{
+				Component[] component = parent.GetComponentsInChildren(typeof(T));
+				T[] array = Array.ConvertAll<Component, T>(component, delegate(Component component0) {
+                	return component0 as T;
+                });
+				return array;
+			}
+
+			public static T[] GetComponentsInChildren<T>(GameObject parent) where T : Component
+			{
+				Component[] component = parent.GetComponentsInChildren(typeof(T));
+				T[] array = Array.ConvertAll<Component, T>(component, delegate(Component component0) {
+                	return component0 as T;
+                });
+				return array;
+			}
+		} 
+
+	}
+} //namespace Paladin

@@ -1,0 +1,65 @@
+/*
+ * Loads a prefab from Resources and instantiates it on a separate thread. run starts that thread
+ * and joins it at once, so callers get the instance synchronously. The _loading flag and _instance
+ * are shared between the worker and callers of isLoading or getInstance.
+ */
+using UnityEngine;
+using System;
+using System.Threading;
+
+public class ResourceLoadThread {
+    private bool _loading;
+    // 资源名称(相对Asset/Resources文件夹路径)
+    private string _resourceName;
+    // 返回的资源实体
+    private GameObject _instance;
+    
+    public ResourceLoadThread() {
+    }
+    
+    // 设定资源路径名称
+    public void SetResourceName( string name ) {
+        _resourceName = name;
+    }
+    
+    // 资源加载线程
+    public void GetResource() {
+        _loading = true;
+        
+        try {
+            _instance = UnityEngine.Object.Instantiate(Resources.Load(_resourceName, typeof(GameObject))) as GameObject;            
+        }
+        catch (Exception ex) {
+            // Exceptions are only logged, and _instance then keeps whatever an earlier call left
+            // in it, possibly null.
+            Debug.Log(" << TEST >> GetResource() Exception:" + ex.ToString() );
+        }
+        
+        _loading = false;
+    }
+    
+    // 返回线程是否正在加载
+    public bool isLoading() {
+        return _loading;
+    }
+
+    // 返回获取的资源
+    public GameObject getInstance() {
+        return _instance;
+    }
+    
+    // 资源加载函数
+    public GameObject run( string name ) {
+        SetResourceName(name);
+        
+        Thread aThread = new Thread( new ThreadStart(GetResource) );
+        aThread.Start();
+        
+        Thread.Sleep(1);
+        
+        // Block 线程完成前不返回        
+        aThread.Join();
+        
+        return getInstance();
+    }
+}
