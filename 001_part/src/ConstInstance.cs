@@ -12,7 +12,62 @@ public class ConstInstance : MonoBehaviour {
 	
 	public LevelLoadFade levelLoadFade;
 	
+	// ---- build settings: which store, locale and plugins this build uses ----
 	public static Local buildLocal = Local.en_US;
+	public static OperatorChannel operatorChannel = OperatorChannel.AndroidMarket;
+	public static bool DebugMode = false;
+	// No setting turns a paid version on: purchases go through the billing managers.
+	public static readonly bool isPaidVersion = false;
+	public static readonly bool isXperiaPlayPaid = false;
+	
+	public static bool useAdMob = true;
+	public static bool useAdwo = false;
+	public static bool useUmeng = false;
+	public static bool useDianJinOfferBanner = false;
+	public static bool useDianJinOfferWall = false;
+	public static bool useTapJoy = false;
+	public static bool useTNKOfferWall = false;
+	public static bool useYijifenOfferWall = false;
+	public static bool showAdMobDebug = false;
+	
+	public static bool useAndroidIAB = true;
+	public static bool useGCM = false;
+	public static bool useLGIAP = false;
+	public static bool useKTIAP = false;
+	public static bool useTStoreIAP = false;
+	public static bool useIAPStore = true;
+	public static bool showIAPCost = true;
+	public static bool useVELNENO_IAP = false;
+	public static bool useVELNENO_CMIAP = false;
+	public static bool useVELNENO_MMIAP = false;
+	public static bool useVELNENO_CTIAP = false;
+	public static bool useVELNENO_CUIAP = false;
+	public static bool useVELNENO_UnionIAP = false;
+	public static bool VELNENO_BaiDu_Channel = false;
+	
+	public static bool useGPGS = true;
+	public static bool useFlurry = true;
+	public static bool usePushwoosh = false;
+	public static bool useKaKaoLink = false;
+	
+	public static bool isForSurvey = false;
+	public static string forSurveyText = "Thank you for taking part in our survey!";
+	public static bool isNoRating = false;
+	
+	public static string Google_Public_Key = "GOOGLE_PLAY_PUBLIC_KEY";
+	public static string AppID_VELNENO_CU = "CU_APP_ID";
+	public static string CPCode_VELNENO_CU = "CU_CP_CODE";
+	public static string CPID_VELNENO_CU = "CU_CP_ID";
+	public static string VELNENO_COMPANY = "Paladin";
+	public static string VELNENO_TEL = "000-0000-0000";
+	public static string VELNENO_GAME = "Sniper";
+	
+	// ---- game state: levels, money, store items, saving (level scene, ammo shop) ----
+	
+	// ---- menus: promotion, referral (menu scenes) ----
+	
+	// ---- screen: fonts, effects, Xperia Play objects (visual components) ----
+	
 	
 	public static bool isFadeLoadingLevel = false;
 	
