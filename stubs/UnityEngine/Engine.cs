@@ -48,7 +48,8 @@ namespace UnityEngine.Host
 		{
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type t = a.GetType(name);
+				// Engine classes go by their short name too, as in AddComponent("GUIText").
+				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
 				if (t != null) return t;
 			}
 			return null;

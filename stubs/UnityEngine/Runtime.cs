@@ -339,7 +339,8 @@ namespace UnityEngine
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject)) return null;
+			// Untyped, the asset's own type (a font, a material) is unknown: missing, as Unity answers.
+			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object)) return null;
 			if (systemTypeInstance == typeof(Material)) return new Material((Shader)null) { name = path };
 			if (systemTypeInstance == typeof(Font)) return new Font { name = path };
 			if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = path };
@@ -366,6 +367,8 @@ namespace UnityEngine
 		public string error { get { return "no network on this device"; } }
 		public string text { get { return ""; } }
 		public byte[] bytes { get { return new byte[0]; } }
+		/// <summary>A failed download still gives a texture in Unity (its error image): here a blank one named by the url.</summary>
+		public Texture2D texture { get { return new Texture2D(8, 8) { name = url }; } }
 		public void Dispose() { }
 	}
 
