@@ -47,7 +47,7 @@ public class WRFiles{
 					}
 					
 					// Read returns 0 at end of stream, which ends the loop.
-					while((numBytesToRead = fs.Read(datas, 0, availableBytes - numBytesRead)) > 0)
+					while((numBytesToRead = fs.Read(datas, numBytesRead, availableBytes - numBytesRead)) > 0)
 					{
 						numBytesRead +=  numBytesToRead;
 					}

@@ -226,7 +226,7 @@ namespace Paladin.GUI
             labelInfos[INFO_STYLE_FIELD-10][1]="2";
             for(int i=1;i<5;i++)
             {
-                labelInfos[INFO_STYLE_FIELD-10+i][0]=data[i+1];
+                labelInfos[INFO_STYLE_FIELD-10+i][0]=data[i+2];
                 labelInfos[INFO_STYLE_FIELD-10+i][1]="1";
             }
             labelInfos[INFO_STYLE_FIELD-5][0]=data[1]==string.Empty?string.Empty:"Requires";
