@@ -23,6 +23,13 @@ namespace UnityEngine.Host
 		static int loading;
 		static string pendingLevel;
 
+		static Engine()
+		{
+			// Mono's runtime carries Mono.Security.ASN1, which game code finds by name alone.
+			AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
+				args.Name == "Mono.Security.ASN1" ? typeof(Mono.Security.ASN1).Assembly : null;
+		}
+
 		/// <summary>Builds the named scene (root objects and components); false when there is no such scene.</summary>
 		public static Func<string, bool> SceneBuilder;
 

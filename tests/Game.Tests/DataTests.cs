@@ -200,5 +200,19 @@ namespace Game.Tests
 			Assert.Null(parser.ParseString("<R>3,ok</R>"));
 			Assert.Null(parser.ParseString("</MSG>3<MSG>"));
 		}
+	
+
+		[Fact]
+		public void RSAReadsTheModulusAndExponentOfAPublicKey()
+		{
+			using (System.Security.Cryptography.RSA key = System.Security.Cryptography.RSA.Create(1024))
+			{
+				byte[] modulus = null, exponent = null;
+				global::RSA.SimpleParseASN1(System.Convert.ToBase64String(key.ExportSubjectPublicKeyInfo()), ref modulus, ref exponent);
+				System.Security.Cryptography.RSAParameters p = key.ExportParameters(false);
+				Assert.Equal(p.Modulus, modulus.SkipWhile(b => b == 0).ToArray());
+				Assert.Equal(p.Exponent, exponent);
+			}
+		}
 	}
 }
