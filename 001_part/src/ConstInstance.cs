@@ -68,6 +68,18 @@ public class ConstInstance : MonoBehaviour {
 	
 	// ---- screen: fonts, effects, Xperia Play objects (visual components) ----
 	
+	// The dialogs' fonts: the same table as Paladin.Util.ConstParameter.CUSTOM_FONT, one entry a column.
+	public static Paladin.GUI.CustomFont[] customFont = getCustomFontTable();
+	
+	static Paladin.GUI.CustomFont[] getCustomFontTable(){
+		string[,] table = Paladin.Util.ConstParameter.CUSTOM_FONT;
+		Paladin.GUI.CustomFont[] fonts = new Paladin.GUI.CustomFont[table.GetLength(1)];
+		for(int i = 0; i < fonts.Length; i++){
+			fonts[i] = new Paladin.GUI.CustomFont(table[0, i], table[1, i]);
+		}
+		return fonts;
+	}
+	
 	
 	public static bool isFadeLoadingLevel = false;
 	
