@@ -461,7 +461,7 @@ namespace GameCtrl
 					                                  +" ,nUpGradeTime:" + RData.nUpGradeTime);
 
 					PlayerPrefs.SetInt("MyTreeState", RData.State);
-					if (RData.State == 1 && RData.nItems >= 0 && RData.nItems <= (pdata.Length - 16) / 48)
+					if (RData.State == 1 && RData.nItems >= 0 && RData.nItems <= (pdata.Length - 28) / 48)
 					{
 						PlayerPrefs.SetInt("MyTreeCxCell", RData.cxCell);
 						PlayerPrefs.SetInt("MyTreeCyCell", RData.cyCell);
@@ -482,7 +482,7 @@ namespace GameCtrl
 						_myTreeNeedTimes = EnsureLength(_myTreeNeedTimes, RData.nItems);
 						for (_index = 0; _index < RData.nItems; _index+=1)
 						{
-							NetCtrlBase.BUILDING_MAGIC_TREE_INFO _build_info = NetCtrlGS.BUILDING_MAGIC_TREE_INFO2Struct(NetCtrl.GetMoveBufferData(pdata, (16+(_index*48)), 48));
+							NetCtrlBase.BUILDING_MAGIC_TREE_INFO _build_info = NetCtrlGS.BUILDING_MAGIC_TREE_INFO2Struct(NetCtrl.GetMoveBufferData(pdata, (28+(_index*48)), 48));
 							if (Debug.isDebugBuild) Debug.Log("item:" + _index +" ,Name:" + _build_info.Name +" ,UniID:" + _build_info.UniID
 							                                  + " ,nProducedFruits:" + _build_info.nProducedFruits 
 							                                  +" ,nNeededSupplies:" + _build_info.nNeededSupplies 

@@ -52,12 +52,14 @@ namespace GameCtrl
             if (myNet.CS.ProceBufferQueueList.Count > 0 && myNet.CS.ProceBufferQueueList[0].CommendType == 2)
             {
                 dispatch_net_msg(myNet.CS.ProceBufferQueueList[0].CommendID, myNet.CS.ProceBufferQueueList[0].SizeLen, myNet.CS.ProceBufferQueueList[0].pData);
+                myNet.CS.ProceBufferQueueList.RemoveAt(0);      // 處理一次就砍掉 (the queue it came from)
                 myNet.CS.m_Connect.WriteLog(" game_loop -- myNet.CS.ProceBufferQueueList.Count : " + myNet.CS.ProceBufferQueueList.Count);
             }   
 
             if (myNet.GS.ProceBufferQueueList.Count > 0 && myNet.GS.ProceBufferQueueList[0].CommendType == 2)
             {
                 dispatch_net_msg(myNet.GS.ProceBufferQueueList[0].CommendID, myNet.GS.ProceBufferQueueList[0].SizeLen, myNet.GS.ProceBufferQueueList[0].pData);
+                myNet.GS.ProceBufferQueueList.RemoveAt(0);      // 處理一次就砍掉 (the queue it came from)
                 myNet.GS.m_Connect.WriteLog(" game_loop -- myNet.GS.ProceBufferQueueList.Count : " + myNet.GS.ProceBufferQueueList.Count);
             }
             
@@ -102,7 +104,6 @@ namespace GameCtrl
                     iret = Character.default_msg_handler(msg_id, data_len, data);
                 }
 
-                myNet.CS.ProceBufferQueueList.RemoveAt(0);      // 處理一次就砍掉
             }
 
             else if (game_scene_id_ == 3)
@@ -114,7 +115,6 @@ namespace GameCtrl
                     iret = Buildings.default_msg_handler(msg_id, data_len, data);
 		        }
 
-                 myNet.GS.ProceBufferQueueList.RemoveAt(0);      // 處理一次就砍掉
             }
 
            else if (game_scene_id_ == 4)

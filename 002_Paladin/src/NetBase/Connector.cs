@@ -195,6 +195,7 @@ namespace NetBase
                 byte[] headerdata = new byte[header_size];
                 byte[] bytesSend = new byte[data_len + header_size];
                 byte[] encryptenum = new byte[data_len];
+                Array.Copy(data, encryptenum, data_len);    // the body goes out with or without a key
 
                 if (!IsConnect)
                 {

@@ -26,7 +26,7 @@ namespace NetBase
         public List<Buffer> ProceBufferQueueList = new List<Buffer>();     //  處理好的資料
        
  
-        public Encrypter encrypter = new Encrypter(); 
+        public DataEncrypter encrypter = new DataEncrypter(); 
 
         public PacketData()
         {

@@ -309,7 +309,7 @@ public class NetCtrlCS : NetCtrl {
             // 쿼리 게임 서버
             switch (ProceBufferQueueList[0].CommendID )
             {
-                case (int) SOCIAL_LOBBY_CMD.SOLB_LB_CHK_USER: {
+                case (int) CS_LB_MESSAGE.CS_LB_CHK_USER: {
                         CS_LB_CHK_USER_R Rdata = new CS_LB_CHK_USER_R();
                         Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
 
@@ -333,7 +333,7 @@ public class NetCtrlCS : NetCtrl {
                         break;
                     }
 
-                    case (int) SOCIAL_LOBBY_CMD.SOLB_QUERY_GS: {
+                    case (int) CS_LB_MESSAGE.CS_LB_QUERY_GS: {
 
                         CS_LB_QUERY_GS_R Rdata = new CS_LB_QUERY_GS_R();
                         Rdata = CS_LB_QUERY_GS_R2Struct(ProceBufferQueueList[0].pData);
