@@ -5,6 +5,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GameCtrl;
 using NetCtrlBase;
@@ -71,16 +72,16 @@ namespace NetworkExample
 			Console.WriteLine("== PlayerPrefs (" + PlayerPrefs.FilePath + ")");
 			Ints("MyChCareerIdx", "MyChHeadIdx", "MyChBodyIdx", "MyChWeaponIdx", "MyChShieldIdx");
 			Ints("MyPLUniID", "MyQueryFmBuildingNo", "MyQueryBuildings", "MyAllBuildings");
-			Arrays("MyQueryBuildingBuildType", "MyQueryBuildingUniID", "MyQueryBuildingCellPosX", "MyQueryBuildingCellPosY",
+			Arrays("MyAllBuildings", "MyQueryBuildingBuildType", "MyQueryBuildingUniID", "MyQueryBuildingCellPosX", "MyQueryBuildingCellPosY",
 				"MyQueryBuildingcxCell", "MyQueryBuildingcyCell", "MyQueryBuildingBuildState", "MyQueryBuildingLevel",
 				"MyQueryBuildingBuildDirection", "MyQueryBuildingTime2Built", "MyQueryBuildingTime2Producted");
 			Ints("MyQuerySingleBuildInfoUniID", "MyQuerySingleBuildInfoCellPosX", "MyQuerySingleBuildInfoCellPosY", "MyQuerySingleBuildInfoLevel");
 			Ints("MyTreeCxCell", "MyTreeCyCell", "MyTreeUGCoins", "MyTreeUGSupplies", "MyTreeUGTime", "MyTreeItems");
-			Arrays("MyTreeItemName", "MyTreeItemID", "MyTreeItemProducedFruits", "MyTreeItemNeedSupplies", "MyTreeItemNeedTimes");
+			Arrays("MyTreeItems", "MyTreeItemName", "MyTreeItemID", "MyTreeItemProducedFruits", "MyTreeItemNeedSupplies", "MyTreeItemNeedTimes");
 			Ints("MyProducerUGCoins", "MyProducerItems");
-			Arrays("MyProducerItemName", "MyProducerItemSupplies", "MyProducerItemNeededCoins");
+			Arrays("MyProducerItems", "MyProducerItemName", "MyProducerItemSupplies", "MyProducerItemNeededCoins");
 			Ints("MyTrainingMaxSoliders", "MyTrainingItems");
-			Arrays("MyTrainingItemName", "MyTrainingItemProducedSoliders", "MyTrainingItemNeededCoins");
+			Arrays("MyTrainingItems", "MyTrainingItemName", "MyTrainingItemProducedSoliders", "MyTrainingItemNeededCoins");
 			Ints("MyStockMaxStocks", "MyStockID");
 			Console.WriteLine("  MyStockName = " + PlayerPrefs.GetString("MyStockName"));
 			Ints("MyCurCoins", "MyCurSupplies");
@@ -116,10 +117,12 @@ namespace NetworkExample
 			foreach (string k in keys) Console.WriteLine("  " + k + " = " + PlayerPrefs.GetInt(k));
 		}
 
-		static void Arrays(params string[] keys)
+		/// <summary>The first (count key) entries of each array: BuildingsS keeps the longer arrays of earlier data.</summary>
+		static void Arrays(string countKey, params string[] keys)
 		{
+			int n = PlayerPrefs.GetInt(countKey);
 			foreach (string k in keys)
-				Console.WriteLine("  " + k + " = [" + (k.EndsWith("Name") ? string.Join(", ", PlayerPrefsX.GetStringArray(k)) : string.Join(", ", PlayerPrefsX.GetIntArray(k))) + "]");
+				Console.WriteLine("  " + k + " = [" + (k.EndsWith("Name") ? string.Join(", ", PlayerPrefsX.GetStringArray(k).Take(n)) : string.Join(", ", PlayerPrefsX.GetIntArray(k).Take(n))) + "]");
 		}
 	}
 }

@@ -105,6 +105,7 @@ namespace GameServer
 					lock (Accounts) onApp(link, id, body);
 			}
 			link.Close();
+			lock (links) links.Remove(link);
 			Log(name + ": client gone");
 		}
 
@@ -122,9 +123,10 @@ namespace GameServer
 				link.Send(Link.AppType, 384, new Body().Int(state).Int(0).UInt(0).Text("", 68).Byte(0).Bytes);
 				return;
 			}
+			// then one character server record: not full, users in, address, port, name
 			int key = csKeys[a.PLUniID] = random.Next(1, int.MaxValue);
 			link.Send(Link.AppType, 384, new Body().Int(LoginOk).Int(key).UInt(a.PLUniID).Text(a.Guid, 68).Byte(1)
-				.Byte(0).UShort(links.Count).Text("127.0.0.1", 32).UShort(CsPort).Text("Character", 32).Bytes);
+				.Byte(0).UShort(0).Text("127.0.0.1", 32).UShort(CsPort).Text("Character", 32).Bytes);
 		}
 
 		// ---- character server ----
