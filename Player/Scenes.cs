@@ -146,6 +146,7 @@ namespace Player
 			fade.uiLabel_Tip = Text(fade.uiPanel, "uiLabel_Tip");
 			fade.uiSprite_Tip = Texture(fade.uiPanel, "uiSprite_Tip");
 			fade.uiPanel.SetActive(false);
+			Plugins(global);
 		}
 
 		/// <summary>The main menu; its Mission Start (levelStart) goes on to the level select.</summary>

@@ -64,7 +64,7 @@ public class CTBillingAndroidManager : MonoBehaviour
 		while(!isPurchaseCheckDone)
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds(0.5f) );
+			yield return StartCoroutine( Utility.WaitForSeconds(0.5f) );
 			processTime += Time.realtimeSinceStartup - TimePass;	
 			
 			if(processTime >= TimeOut) 	isPurchaseCheckDone = true;

@@ -75,7 +75,7 @@ public class CUBillingAndroidManager : MonoBehaviour
 		while(!isBillingSupportedCheckDone)
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds(0.5f) );
+			yield return StartCoroutine( Utility.WaitForSeconds(0.5f) );
 			processTime += Time.realtimeSinceStartup - TimePass;	
 			
 			if(processTime >= TimeOut) 	isBillingSupportedCheckDone = true;
@@ -98,7 +98,7 @@ public class CUBillingAndroidManager : MonoBehaviour
 		while(!isPurchaseCheckDone)
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds(0.5f) );
+			yield return StartCoroutine( Utility.WaitForSeconds(0.5f) );
 			processTime += Time.realtimeSinceStartup - TimePass;	
 			
 			if(processTime >= TimeOut) 	isPurchaseCheckDone = true;

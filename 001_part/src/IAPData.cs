@@ -7,8 +7,6 @@ using System.Collections;
 /// listeners report owned products and prices back through setItemStatus and setItemPrice.
 /// </summary>
 public class IAPData {
-	public static IAPData instance = new IAPData();
-	
 	// Gold1..Gold3 must stay consecutive: the confirm pages take their frame as iapIdx - Item_Idx_Gold1.
 	public const int Item_Idx_Gold1 = 0;
 	public const int Item_Idx_Gold2 = 1;
@@ -46,6 +44,9 @@ public class IAPData {
 	
 	/// <summary>Gold given by the gold packs Gold1..Gold4.</summary>
 	public static int[] GoldAmount = { 30000, 60000, 100000, 50000 };
+	
+	// Made after the tables above, which its fields are sized by.
+	public static IAPData instance = new IAPData();
 	
 	/// <summary>Prices as the store reports them; empty until a billing listener sets them.</summary>
 	public string[] ItemPrice = new string[ItemName.Length];
@@ -106,8 +107,40 @@ public class IAPData {
 	/// </summary>
 	public IEnumerator doItemPurchase(int idx) {
 		purchaseSucceeded = false;
-		if (Debug.isDebugBuild) Debug.Log("IAPData doItemPurchase(" + idx + ") " + ProductID[idx] + ": no billing manager, not bought");
-		yield break;
+		string productId = ProductID[idx];
+		if (Debug.isDebugBuild) Debug.Log("IAPData doItemPurchase(" + idx + ") " + productId);
+		MyIABAndroidEventHandler iabAndroid = null;
+		if (ConstInstance.useVELNENO_CMIAP && CMBillingAndroidManager.Instance) {
+			CMBillingAndroidManager cm = CMBillingAndroidManager.Instance;
+			yield return cm.StartCoroutine(cm.Billing(productId, isConsumable(idx)));
+			purchaseSucceeded = cm.isPurchaseSucceeded;
+		} else if (ConstInstance.useVELNENO_CTIAP && CTBillingAndroidManager.Instance) {
+			CTBillingAndroidManager ct = CTBillingAndroidManager.Instance;
+			yield return ct.StartCoroutine(ct.Billing(productId));
+			purchaseSucceeded = ct.isPurchaseSucceeded;
+		} else if (ConstInstance.useVELNENO_CUIAP && CUBillingAndroidManager.Instance) {
+			CUBillingAndroidManager cu = CUBillingAndroidManager.Instance;
+			if (!cu.isBillingSupported) yield return cu.StartCoroutine(cu.IABInit());
+			yield return cu.StartCoroutine(cu.Billing(productId, ItemName[idx], ItemPrice[idx]));
+			purchaseSucceeded = cu.isBillingSupported && cu.isPurchaseSucceeded;
+		} else if (ConstInstance.useVELNENO_UnionIAP && UnionBillingAndroidManager.Instance) {
+			UnionBillingAndroidManager union = UnionBillingAndroidManager.Instance;
+			if (!union.isBillingSupported) yield return union.StartCoroutine(union.IABInit());
+			yield return union.StartCoroutine(union.Billing(productId));
+			purchaseSucceeded = union.isBillingSupported && union.isPurchaseSucceeded;
+		} else if (ConstInstance.useAndroidIAB && MyGoogleIABEventListener.Instance) {
+			MyGoogleIABEventListener google = MyGoogleIABEventListener.Instance;
+			yield return google.StartCoroutine(google.purchaseProduct(productId, true));
+			purchaseSucceeded = google.isBillingSupported && google.isPurchaseSucceeded;
+			// A gold pack is consumed at once, so that it can be bought again.
+			if (purchaseSucceeded && isConsumable(idx)) yield return google.StartCoroutine(google.consumeProduct(productId, true));
+		} else if (ConstInstance.useAndroidIAB && (iabAndroid = Object.FindObjectOfType(typeof(MyIABAndroidEventHandler)) as MyIABAndroidEventHandler) != null) {
+			yield return iabAndroid.StartCoroutine(iabAndroid.purchaseProduct(productId, true));
+			purchaseSucceeded = iabAndroid.isPurchaseSucceeded;
+		} else {
+			if (Debug.isDebugBuild) Debug.Log("IAPData doItemPurchase: no billing manager, not bought");
+		}
+		if (Debug.isDebugBuild) Debug.Log("IAPData doItemPurchase(" + idx + ") " + productId + " ends " + (purchaseSucceeded ? "paid" : "unpaid"));
 	}
 	
 	/// <summary>Gives what a bought product gives, marks it owned and saves.</summary>

@@ -32,7 +32,7 @@ public class MyGoogleIABEventListener : GoogleIABEventListener
 	{
 		if (ConstInstance.useAndroidIAB)
 		{	
-		base.billingSupportedEvent();
+		base.Awake();
 		if (!Instance) Instance=this;
 		AndroidJavaClass activity = new AndroidJavaClass("com.paladin.Main.MainActivity");
 		obj_GooglePlayActivity = activity.GetStatic<AndroidJavaObject>("instance");

@@ -99,7 +99,7 @@ public class UnionBillingAndroidManager : MonoBehaviour
 		while ( !isBillingSupportedCheckDone )
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds( 0.5f ) );
+			yield return StartCoroutine( Utility.WaitForSeconds( 0.5f ) );
 			processTime += Time.realtimeSinceStartup - TimePass;
 			if ( processTime >= TimeOut )
 			{
@@ -124,7 +124,7 @@ public class UnionBillingAndroidManager : MonoBehaviour
 		while ( !isPurchaseCheckDone )
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds( 0.5f ) );
+			yield return StartCoroutine( Utility.WaitForSeconds( 0.5f ) );
 			processTime += Time.realtimeSinceStartup - TimePass;
 			if ( processTime >= TimeOut )
 			{
@@ -139,13 +139,13 @@ public class UnionBillingAndroidManager : MonoBehaviour
 		{
 			Debug.Log( "UnionBillingAndroidManager DKPlatformInit" );
 		}
-		isBillingSupportedCheckDone = false;
+		isDKPlatformInitCheckDone = false;
 		float processTime = 0f;
 		UnionBillingAndroid.Instance.DKPlatformInitSDK();
 		while ( !isDKPlatformInitCheckDone )
 		{
 			TimePass = Time.realtimeSinceStartup;
-			yield return StartCoroutine( Utility.WaitForRealSeconds( 0.5f ) );
+			yield return StartCoroutine( Utility.WaitForSeconds( 0.5f ) );
 			processTime += Time.realtimeSinceStartup - TimePass;
 			if ( processTime >= TimeOut )
 			{

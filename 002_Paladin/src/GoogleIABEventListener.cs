@@ -1,10 +1,12 @@
 /*
  * Logs each Google in-app billing event through one persistent object. The object subscribes to
- * the manager's static events while enabled and unsubscribes when disabled. Handlers are protected
- * virtual, so a subclass can override them to act on results. Awake keeps the first instance and
+ * the manager's static events while enabled and unsubscribes when disabled. Handlers are public
+ * virtual, so a subclass can override them to act on results; so are the billing calls, which a
+ * subclass fills in. Awake keeps the first instance and
  * destroys later duplicates.
  */
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 public class GoogleIABEventListener : MonoBehaviour  {
@@ -22,7 +24,7 @@ public class GoogleIABEventListener : MonoBehaviour  {
 		/// </summary>
 		private bool GoogleIABDebug = true;
 
-		protected virtual void Awake() {
+		public virtual void Awake() {
 			if(instance) {
 				GameObject.Destroy(gameObject);
 				
@@ -66,14 +68,28 @@ public class GoogleIABEventListener : MonoBehaviour  {
 		}
 		
 		
+		// Billing calls, filled in by a subclass
+		public virtual void setPaused( bool paused ) {}
+		
+		public virtual IEnumerator IABInit() { yield break; }
+		
+		public virtual IEnumerator queryInventory( string[] productIds ) { yield break; }
+		
+		public virtual IEnumerator purchaseProduct( string productId, bool isTimeout ) { yield break; }
+		
+		public virtual IEnumerator consumeProduct( string productId, bool isTimeout ) { yield break; }
+		
+		public virtual void stopBillingService() {}
+		
+		
 		// Listener functions go here
-		protected virtual void billingSupportedEvent() {
+		public virtual void billingSupportedEvent() {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "billingSupportedEvent" );
 				}
 		}
 		
-		protected virtual void billingNotSupportedEvent( string error ) {
+		public virtual void billingNotSupportedEvent( string error ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "billingNotSupportedEvent: " + error );
 				}
@@ -83,13 +99,13 @@ public class GoogleIABEventListener : MonoBehaviour  {
 		/// Both lists are ignored here; an override must read them to learn owned purchases and SKU
 		/// details.
 		/// </summary>
-		protected virtual void queryInventorySucceededEvent( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) {
+		public virtual void queryInventorySucceededEvent( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "queryInventorySucceededEvent" );
 				}
 		}
 		
-		protected virtual void queryInventoryFailedEvent( string error ) {
+		public virtual void queryInventoryFailedEvent( string error ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "queryInventoryFailedEvent: " + error );
 				}
@@ -98,13 +114,13 @@ public class GoogleIABEventListener : MonoBehaviour  {
 		/// <summary>
 		/// Receives the purchase data and its signature but logs neither.
 		/// </summary>
-		protected virtual void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature ) {
+		public virtual void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "purchaseCompleteAwaitingVerificationEvent" );
 				}
 		}
 		
-		protected virtual void purchaseSucceededEvent( GooglePurchase purchase ) {
+		public virtual void purchaseSucceededEvent( GooglePurchase purchase ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						// productId is read without a check, so the purchase argument must be
 						// non-null.
@@ -112,13 +128,13 @@ public class GoogleIABEventListener : MonoBehaviour  {
 				}
 		}
 		
-		protected virtual void purchaseFailedEvent( string error ) {
+		public virtual void purchaseFailedEvent( string error, int response ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
-						Debug.Log( "purchaseFailedEvent: " + error );
+						Debug.Log( "purchaseFailedEvent: " + error + ", response: " + response );
 				}
 		}
 		
-		protected virtual void consumePurchaseSucceededEvent( GooglePurchase purchase ) {
+		public virtual void consumePurchaseSucceededEvent( GooglePurchase purchase ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "consumePurchaseSucceededEvent: " + purchase.productId );
 				}
@@ -127,7 +143,7 @@ public class GoogleIABEventListener : MonoBehaviour  {
 		/// <summary>
 		/// Like every other handler, this one only logs the error text it receives.
 		/// </summary>
-		protected virtual void consumePurchaseFailedEvent( string error ) {
+		public virtual void consumePurchaseFailedEvent( string error ) {
 				if (Debug.isDebugBuild || GoogleIABDebug) {
 						Debug.Log( "consumePurchaseFailedEvent: " + error );
 				}

@@ -35,6 +35,13 @@ namespace UnityEngine.Host
 		/// <summary>Clears every object and the clock, for a fresh start (tests).</summary>
 		public static void Reset()
 		{
+			// The objects of the previous start are gone: disabled (unsubscribing their static events) and null to ==.
+			foreach (Behaviour b in live.ToList()) Send(b, "OnDisable");
+			foreach (GameObject g in gameObjects)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			gameObjects.Clear(); awoken.Clear(); live.Clear(); started.Clear(); routines.Clear();
 			scheduled.Clear(); pendingDestroy.Clear(); loading = 0; pendingLevel = null;
 			Time.Reset(); Input.Reset(); Application.loadedLevelName = ""; Application.loadedLevel = -1;
@@ -337,7 +344,7 @@ namespace UnityEngine.Host
 		{
 			Time.Advance(FrameStep);
 			foreach (Behaviour b in LiveList())
-				if (IsLive(b) && started.Add(b)) Send(b, "Start");
+				if (IsLive(b) && !DueToDestroy(b) && started.Add(b)) Send(b, "Start");
 			Broadcast("Update");
 			foreach (Scheduled s in scheduled.Where(s => Time.time >= s.at).ToList())
 			{
@@ -354,6 +361,12 @@ namespace UnityEngine.Host
 			}
 			EndOfFrame();
 			Input.NextFrame();
+		}
+
+		/// <summary>A component destroyed (or on an object destroyed) before its first frame gets no Start, as in Unity.</summary>
+		static bool DueToDestroy(Behaviour b)
+		{
+			return pendingDestroy.Any(d => Time.time >= d.Value && (ReferenceEquals(d.Key, b) || (d.Key is GameObject go && b.transform.IsChildOf(go.transform))));
 		}
 
 		static void EndOfFrame()

@@ -43,6 +43,9 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
+		/// <summary>Unity's old name for Destroy.</summary>
+		public static void DestroyObject(Object obj) { Destroy(obj); }
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

@@ -1,0 +1,5 @@
+/// <summary>How MyUMAdManager places its banner on an axis.</summary>
+public enum UMAdBannerPosKind
+{
+	CENTER
+}
