@@ -235,7 +235,6 @@ public class ConstInstance : MonoBehaviour {
 				result[2] = stage;
 			}
 		}
-		storeData(StoreDataType.PlayerInfo, true);
 		return result;
 	}
 	
@@ -380,8 +379,11 @@ public class ConstInstance : MonoBehaviour {
 		return data;
 	}
 	
-	/// <summary>Writes the stored PlayerPrefs to disk.</summary>
+	/// <summary>Writes the whole game (every part of storeData) to disk.</summary>
 	public static void writeFile(){
+		storeData(StoreDataType.PlayerInfo, true);
+		storeData(StoreDataType.Equipments, true);
+		storeData(StoreDataType.Rating, true);
 		PlayerPrefs.Save();
 	}
 	

@@ -7,8 +7,6 @@ using System.Collections;
 /// listeners report owned products and prices back through setItemStatus and setItemPrice.
 /// </summary>
 public class IAPData {
-	public static IAPData instance = new IAPData();
-	
 	// Gold1..Gold3 must stay consecutive: the confirm pages take their frame as iapIdx - Item_Idx_Gold1.
 	public const int Item_Idx_Gold1 = 0;
 	public const int Item_Idx_Gold2 = 1;
@@ -46,6 +44,9 @@ public class IAPData {
 	
 	/// <summary>Gold given by the gold packs Gold1..Gold4.</summary>
 	public static int[] GoldAmount = { 30000, 60000, 100000, 50000 };
+	
+	// Made after the tables above, which its fields are sized by.
+	public static IAPData instance = new IAPData();
 	
 	/// <summary>Prices as the store reports them; empty until a billing listener sets them.</summary>
 	public string[] ItemPrice = new string[ItemName.Length];
