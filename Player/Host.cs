@@ -49,7 +49,7 @@ namespace Player
 					Engine.UnitySendMessage(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : "");
 					Frames(1);
 					return true;
-				case "show": Console.Write(Show()); return true;
+				case "show": Console.Write(rest.Length == 0 ? Show() : Inspect.Describe(rest)); return true;
 			}
 			return false;
 		}

@@ -142,6 +142,7 @@ namespace Player
 			constInstance.levelLoadFade = fade;
 			fade.uiPanel = Child(global, "LoadingPanel");
 			fade.ui_BG = Texture(fade.uiPanel, "ui_BG");
+			LoadingBackground(fade.ui_BG);
 			fade.ui_Loading = Texture(fade.uiPanel, "ui_Loading");
 			fade.uiLabel_Tip = Text(fade.uiPanel, "uiLabel_Tip");
 			fade.uiSprite_Tip = Texture(fade.uiPanel, "uiSprite_Tip");

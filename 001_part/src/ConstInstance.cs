@@ -80,6 +80,21 @@ public class ConstInstance : MonoBehaviour {
 		return fonts;
 	}
 	
+	// Effects cost: FollowShadow keeps its shadow only at High.
+	static Effect_Level effectLevel = Effect_Level.High;
+	
+	public static Effect_Level getEffectLevel(){
+		return effectLevel;
+	}
+	
+	// Xperia Play key navigation: the one XperiaPlayInput (it survives scene loads) made on first use.
+	public static XperiaPlayInput GetXPlayInputObject(){
+		if(XperiaPlayInput.instance == null){
+			XperiaPlayInput.CreateXperiaPlayInputGameObject();
+		}
+		return XperiaPlayInput.instance;
+	}
+	
 	
 	public static bool isFadeLoadingLevel = false;
 	

@@ -48,7 +48,7 @@ namespace UnityEngine.Host
 		{
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type t = a.GetType(name);
+				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
 				if (t != null) return t;
 			}
 			return null;

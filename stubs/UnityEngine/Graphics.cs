@@ -210,7 +210,11 @@ namespace UnityEngine
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
+		public Rect pixelRect
+		{
+			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
+			set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
+		}
 
 		/// <summary>Perspective projection of a world point to screen pixels (z: distance along the view).</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)

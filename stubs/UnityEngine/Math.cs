@@ -81,6 +81,8 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
+		public float magnitude { get { return (float)Math.Sqrt(Dot(this, this)); } }
+		public Vector4 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1f / m) : zero; } }
 		public float this[int i]
 		{
 			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
@@ -379,16 +381,43 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
+		public int triangleIndex;
+		public Vector3 barycentricCoordinate;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
-	/// <summary>No physics scene on this device: rays hit nothing.</summary>
+	/// <summary>No physics engine on this device: rays hit only the triangles of the scene's enabled MeshColliders.</summary>
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Cast(new Ray(origin, direction), distance, out hitInfo); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Cast(new Ray(origin, direction), distance, out hitInfo); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Cast(ray, distance, out hitInfo); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Cast(ray, Mathf.Infinity, out hitInfo); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Cast(new Ray(origin, direction), distance, out RaycastHit _); }
+
+		/// <summary>The nearest triangle the ray crosses (Moller-Trumbore), with the hit's triangle index and barycentric weights.</summary>
+		static bool Cast(Ray ray, float maxDistance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			bool found = false;
+			foreach (MeshCollider c in (MeshCollider[])Object.FindObjectsOfType(typeof(MeshCollider)))
+			{
+				if (!c.enabled || c.sharedMesh == null) continue;
+				Vector3[] v = c.sharedMesh.vertices;
+				int[] t = c.sharedMesh.triangles;
+				for (int i = 0; i + 2 < t.Length; i += 3)
+				{
+					Vector3 a = c.transform.TransformPoint(v[t[i]]), e1 = c.transform.TransformPoint(v[t[i + 1]]) - a, e2 = c.transform.TransformPoint(v[t[i + 2]]) - a;
+					Vector3 p = Vector3.Cross(ray.direction, e2), s = ray.origin - a, q = Vector3.Cross(s, e1);
+					float det = Vector3.Dot(e1, p);
+					if (Math.Abs(det) < 1e-7f) continue;
+					float u = Vector3.Dot(s, p) / det, w = Vector3.Dot(ray.direction, q) / det, dist = Vector3.Dot(e2, q) / det;
+					if (u < 0 || w < 0 || u + w > 1 || dist < 0 || dist > maxDistance || (found && dist >= hit.distance)) continue;
+					found = true;
+					hit = new RaycastHit { point = ray.GetPoint(dist), normal = Vector3.Cross(e1, e2).normalized, distance = dist, collider = c, triangleIndex = i / 3, barycentricCoordinate = new Vector3(1 - u - w, u, w) };
+				}
+			}
+			return found;
+		}
 	}
 }

@@ -312,8 +312,9 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { LogError(exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		/// <summary>Nothing is drawn: the ray is printed, so what a script shows in the scene view can be read.</summary>
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { Console.WriteLine("[draw] ray from " + start + " along " + dir); }
+		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
 		public static void Break() { }
 	}
 
@@ -340,6 +341,10 @@ namespace UnityEngine
 			if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject)) return null;
+			// An untyped load of missing art cannot tell its kind: the fonts of Paladin.Util.ConstParameter lie in
+			// Resources/Font, each with its material beside it (name ending in _Mat).
+			if (systemTypeInstance == typeof(Object) && path.StartsWith("Font/"))
+				systemTypeInstance = path.EndsWith("_Mat") ? typeof(Material) : typeof(Font);
 			if (systemTypeInstance == typeof(Material)) return new Material((Shader)null) { name = path };
 			if (systemTypeInstance == typeof(Font)) return new Font { name = path };
 			if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = path };
