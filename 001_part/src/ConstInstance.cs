@@ -131,6 +131,14 @@ public class ConstInstance : MonoBehaviour {
 	
 	public static bool updateEquipmentInfo(){ return playerInfo.updateEquipmentInfo(); }
 	
+	// The level pages' Xperia Play focus grid: one, handed from page to page (each Init()s it when shown).
+	static XperiaPlayUI xplayUI;
+	
+	public static XperiaPlayUI GetXPlayUIObject(){
+		if(xplayUI == null) xplayUI = new XperiaPlayUI();
+		return xplayUI;
+	}
+	
 	// ---- levels ----
 	
 	static int stageCount(GameMode mode){ return mainLevelName[(int)mode].Length; }
@@ -387,10 +395,13 @@ public class ConstInstance : MonoBehaviour {
 		PlayerPrefs.Save();
 	}
 	
-	/// <summary>Hands the saved game on to the cloud save when Google Play Games is switched on.</summary>
+	/// <summary>Hands the saved game on to the cloud save (the sign-in listener) when Google Play Games is switched on.</summary>
 	public static void setCloudData(){
-		if(!useGPGS) return;
-		if(Debug.isDebugBuild) Debug.Log("ConstInstance setCloudData: no cloud-save listener");
+		if(!useGPGS || MyGPGSEventListener.Instance == null) return;
+		string data = "Money=" + playerInfo.money + "\nEquipment=" + joinRow(playerInfo.EquipmentIndex) + "\nStoreItemData=" + joinRows(StoreItemData)
+			+ "\nMainLevelData=" + joinRows(MainLevelData) + "\nLevelEvaluate=" + joinRows(levelEvaluate) + "\nLevelBestScore=" + joinRows(levelBestScore);
+		MyGPGSEventListener listener = MyGPGSEventListener.Instance;
+		listener.StartCoroutine(listener.doGameSaveData(MyGPGSEventListener.SLOT_KEY2, MyGPGSEventListener.SLOT_DESC2, data));
 	}
 	
 	static string joinRow(int[] row){

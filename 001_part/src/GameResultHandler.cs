@@ -2,6 +2,7 @@ using UnityEngine;
 using Paladin.GUI;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
+using System.Collections;
 
 [System.Serializable]
 public class GameResultHandler	: MonoBehaviour {
@@ -63,7 +64,7 @@ public class GameResultHandler	: MonoBehaviour {
 	bool isShowSuggestPage = false;
 	SuggestItemHandler suggestItemHandler;
 
-	IAPConfirmHandler		iapConfirmHandler;
+	IAPConfirmHandler2		iapConfirmHandler;
 
 	object isShowAD = null;
 
@@ -147,7 +148,7 @@ public class GameResultHandler	: MonoBehaviour {
 		for (int i=0; i<lineTexts.Length; i++)
 			lineTexts[i].enabled = (ConstInstance.buildLocal == Local.en_US);
 
-		for (int i=0; i<lineTexts.Length; i++)
+		for (int i=0; i<localTextures.Length; i++)
 			localTextures[i].enabled = !(ConstInstance.buildLocal == Local.en_US);
 
 		textOffset = (ConstInstance.buildLocal == Local.en_US) ? 16 : 8;
@@ -801,13 +802,13 @@ public class GameResultHandler	: MonoBehaviour {
 		setPause(true);
 
 		if(iapConfirmHandler == null)
-			iapConfirmHandler = (IAPConfirmHandler)FindObjectOfType(typeof(IAPConfirmHandler));
+			iapConfirmHandler = (IAPConfirmHandler2)FindObjectOfType(typeof(IAPConfirmHandler2));
 		if(iapConfirmHandler == null)
 		{
 			if(Debug.isDebugBuild) Debug.LogError("找不到 IAPConfirmHandler 物件");
 		}
 		else
-			iapConfirmHandler.showPage(true, 1, iapIndex, gameObject);
+			showIAPConfirm((int)IAPConfirmType2.UnlockSurvival, iapIndex);
 	}
 
 	public virtual void doUnlockMiniGameIAP()
@@ -816,13 +817,13 @@ public class GameResultHandler	: MonoBehaviour {
 		setPause(true);
 
 		if(iapConfirmHandler == null)
-			iapConfirmHandler = (IAPConfirmHandler)FindObjectOfType(typeof(IAPConfirmHandler));
+			iapConfirmHandler = (IAPConfirmHandler2)FindObjectOfType(typeof(IAPConfirmHandler2));
 		if(iapConfirmHandler == null)
 		{
 			if(Debug.isDebugBuild) Debug.LogError("找不到 IAPConfirmHandler 物件");
 		}
 		else
-			iapConfirmHandler.showPage(true, 2, iapIndex, gameObject);
+			showIAPConfirm((int)IAPConfirmType2.UnlockMiniGame, iapIndex);
 	}
 
 	public virtual void doFreeBulletIAP()
@@ -831,13 +832,13 @@ public class GameResultHandler	: MonoBehaviour {
 		setPause(true);
 		
 		if(iapConfirmHandler == null)
-			iapConfirmHandler = (IAPConfirmHandler)FindObjectOfType(typeof(IAPConfirmHandler));
+			iapConfirmHandler = (IAPConfirmHandler2)FindObjectOfType(typeof(IAPConfirmHandler2));
 		if(iapConfirmHandler == null)
 		{
 			if(Debug.isDebugBuild) Debug.LogError("找不到 IAPConfirmHandler 物件");
 		}
 		else
-			iapConfirmHandler.showPage(true, 3, IAPData.Item_Idx_FreeBullets, gameObject);
+			showIAPConfirm((int)IAPConfirmType2.FreeBullets, IAPData.Item_Idx_FreeBullets);
 	}
 
 	public virtual void doFreeGrenadeIAP()
@@ -846,13 +847,38 @@ public class GameResultHandler	: MonoBehaviour {
 		setPause(true);
 		
 		if(iapConfirmHandler == null)
-			iapConfirmHandler = (IAPConfirmHandler)FindObjectOfType(typeof(IAPConfirmHandler));
+			iapConfirmHandler = (IAPConfirmHandler2)FindObjectOfType(typeof(IAPConfirmHandler2));
 		if(iapConfirmHandler == null)
 		{
 			if(Debug.isDebugBuild) Debug.LogError("找不到 IAPConfirmHandler 物件");
 		}
 		else
-			iapConfirmHandler.showPage(true, 4, IAPData.Item_Idx_FreeGrenades, gameObject);
+			showIAPConfirm((int)IAPConfirmType2.FreeGrenade, IAPData.Item_Idx_FreeGrenades);
+	}
+
+	// The confirm page answers through onIAPConfirmResult; a purchase that is not made leaves everything as it was.
+	public virtual void showIAPConfirm(int frameType, int iapIdx)
+	{
+		iapIndex = iapIdx;
+		iapConfirmHandler.onIAPConfirmResult = onIAPConfirmResult;
+		StartCoroutine(iapConfirmHandler.showPage(true, frameType, iapIdx));
+	}
+
+	public virtual void onIAPConfirmResult(bool clickBuy)
+	{
+		iapConfirmHandler.onIAPConfirmResult = null;
+		if(clickBuy)
+			StartCoroutine(doIAPPurchase());
+		else
+			setPause(false);
+	}
+
+	public virtual IEnumerator doIAPPurchase()
+	{
+		yield return StartCoroutine(IAPData.instance.doItemPurchase(iapIndex));
+		if(IAPData.instance.isPurchaseSucceeded())
+			IAPData.instance.PurchaseWork(iapIndex);
+		setPause(false);
 	}
 
 	public virtual void checkUnlockPopUp()
