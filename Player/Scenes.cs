@@ -142,10 +142,12 @@ namespace Player
 			constInstance.levelLoadFade = fade;
 			fade.uiPanel = Child(global, "LoadingPanel");
 			fade.ui_BG = Texture(fade.uiPanel, "ui_BG");
+			LoadingBackground(fade.ui_BG);
 			fade.ui_Loading = Texture(fade.uiPanel, "ui_Loading");
 			fade.uiLabel_Tip = Text(fade.uiPanel, "uiLabel_Tip");
 			fade.uiSprite_Tip = Texture(fade.uiPanel, "uiSprite_Tip");
 			fade.uiPanel.SetActive(false);
+			Plugins(global);
 		}
 
 		/// <summary>The main menu; its Mission Start (levelStart) goes on to the level select.</summary>

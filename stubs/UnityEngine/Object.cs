@@ -43,6 +43,9 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
+		/// <summary>Unity's old name for Destroy.</summary>
+		public static void DestroyObject(Object obj) { Destroy(obj); }
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -316,6 +319,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
+		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -359,7 +364,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public Vector3 lossyScale { get { return localScale; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 

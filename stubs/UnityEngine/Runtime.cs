@@ -312,8 +312,9 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { LogError(exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		/// <summary>Nothing is drawn: the ray is printed, so what a script shows in the scene view can be read.</summary>
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { Console.WriteLine("[draw] ray from " + start + " along " + dir); }
+		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
 		public static void Break() { }
 	}
 
@@ -339,8 +340,13 @@ namespace UnityEngine
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-			// Untyped, the asset's own type (a font, a material) is unknown: missing, as Unity answers.
-			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object)) return null;
+			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject)) return null;
+			// An untyped load of missing art cannot tell its kind: the fonts of Paladin.Util.ConstParameter lie in
+			// Resources/Font, each with its material beside it (name ending in _Mat).
+			if (systemTypeInstance == typeof(Object) && path.StartsWith("Font/"))
+				systemTypeInstance = path.EndsWith("_Mat") ? typeof(Material) : typeof(Font);
+			// Other untyped loads of missing art cannot tell their kind either: missing, as Unity answers.
+			if (systemTypeInstance == typeof(Object)) return null;
 			if (systemTypeInstance == typeof(Material)) return new Material((Shader)null) { name = path };
 			if (systemTypeInstance == typeof(Font)) return new Font { name = path };
 			if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = path };
