@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -83,6 +84,13 @@ namespace Player
 			foreach (GUIText t in (GUIText[])UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
 				if (t.enabled)
 					b.AppendLine("  text " + PathOf(t.transform) + " \"" + (t.text ?? "").Replace("\n", "\\n") + "\"");
+			// What OnGUI drew, a run of the same element (a row of icons) as one line with its count.
+			List<string> drawn = Engine.GUIDrawn().ToList();
+			for (int i = 0, n; i < drawn.Count; i += n)
+			{
+				for (n = 1; i + n < drawn.Count && drawn[i + n] == drawn[i]; n++) { }
+				b.AppendLine("  gui " + drawn[i].Replace("\n", "\\n") + (n > 1 ? " x" + n : ""));
+			}
 			return b.ToString();
 		}
 	}

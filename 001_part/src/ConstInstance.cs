@@ -431,6 +431,24 @@ public class ConstInstance : MonoBehaviour {
 	
 	// ---- menus: promotion, referral (menu scenes) ----
 	
+	/// <summary>The player's own referral ID, shown on the VIP referral page: letters and digits of the
+	/// device's identifier, as many as a recommender ID may have (7).</summary>
+	public static string userIDBBS {
+		get {
+			string id = string.Empty;
+			foreach(char c in SystemInfo.deviceUniqueIdentifier)
+				if(char.IsLetterOrDigit(c) && id.Length < 7) id += c;
+			return id;
+		}
+	}
+	
+	/// <summary>Records the promotion page's answer: downloaded or not (Later).</summary>
+	public static void receivedPromotion(bool downloaded){
+		PlayerPrefs.SetInt("ReceivedPromotion", downloaded ? 1 : 0);
+		PlayerPrefs.Save();
+		if(Debug.isDebugBuild)Debug.Log("receivedPromotion " + (downloaded ? "downloaded" : "not downloaded"));
+	}
+	
 	// ---- screen: fonts, effects, Xperia Play objects (visual components) ----
 	
 	// The dialogs' fonts: the same table as Paladin.Util.ConstParameter.CUSTOM_FONT, one entry a column.

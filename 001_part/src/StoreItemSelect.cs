@@ -56,4 +56,151 @@ public class StoreItemSelect : MonoBehaviour {
 		if (result == 0) ConstInstance.StoreItemData[type][id][2] += getSubItemBuyCount(type, id);
 		return result;
 	}
+	
+	// ---- the store page's selection (StoreMenu): a tab is an item type, the selection an item ID of it ----
+	
+	public StoreMain storeMainScript;
+	public MainItemInfo mainItemInfo;
+	public SubItemInfo subItemInfo;
+	public GUIText moneyText;
+	public AudioDynamicObject playSoundScript;
+	
+	private int tabIndex = 0;
+	private int itemSelectIndex = 0;
+	// The control the pointer last focused, by kind (0 tabs, 1 item arrows, 2 buy gun, 3 buy bullet) and index.
+	private int focusedKind = -1;
+	private int focusedIndex = -1;
+	
+	public virtual void Start() {
+		// The panels show the first selection from their own Start.
+		selectTab(0);
+		updateMoney(0);
+	}
+	
+	public virtual string[] getItemInfo() { return getItemInfo(tabIndex, itemSelectIndex); }
+	public virtual int getItemCount() { return getItemCount(tabIndex, itemSelectIndex); }
+	public virtual int getMainItemPrice() { return getMainItemPrice(tabIndex, itemSelectIndex); }
+	public virtual int getSubItemPrice() { return getSubItemPrice(tabIndex, itemSelectIndex); }
+	public virtual int checkSubItem() { return checkSubItem(tabIndex, itemSelectIndex); }
+	
+	/// <summary>Buys one batch of the selected item's stock and takes its price. Returns checkSubItem's answer.</summary>
+	public virtual int buySubItem() {
+		int price = getSubItemPrice();
+		int result = buySubItem(tabIndex, itemSelectIndex);
+		if (result == 0) {
+			PlaySound(2);
+			updateMoney(-price);
+			saveStore();
+			refreshItemInfo();
+		}
+		return result;
+	}
+	
+	/// <summary>0 not bought, 1 bought, 2 equipped.</summary>
+	public virtual int getItemStatus() {
+		return ConstInstance.StoreItemData[tabIndex][itemSelectIndex][1];
+	}
+	
+	/// <summary>
+	/// Moves the selected item to status 1 (bought: takes its price when useMoney, and gives its starting
+	/// stock) or 2 (equipped: the item equipped before in its type goes back to bought). Money short opens
+	/// the store's IAP ask page. Returns whether the status changed.
+	/// </summary>
+	public virtual bool setItemStatus(int status, bool useMoney) {
+		int[] item = ConstInstance.StoreItemData[tabIndex][itemSelectIndex];
+		if (status == 1 && item[1] == 0) {
+			int price = getMainItemPrice();
+			if (useMoney && getMoney() < price) {
+				if (Debug.isDebugBuild) Debug.Log("StoreItemSelect setItemStatus: money " + getMoney() + " short of " + price);
+				getStoreMainScript().openIapAskPage(tabIndex, itemSelectIndex, true);
+				return false;
+			}
+			PlaySound(tabIndex == 3 ? 5 : 4);
+			if (useMoney) updateMoney(-price);
+			item[1] = 1;
+			item[2] = int.Parse(getItemInfo()[LevelData.ITEM_SUBITEM_BONUS]);
+			ConstInstance.setGunRemindData(tabIndex, itemSelectIndex, 2);
+			ConstInstance.setAllNewGunRemindData();
+		} else if (status == 2 && item[1] == 1) {
+			PlaySound(0);
+			int equipped = ConstInstance.playerInfo.EquipmentIndex[tabIndex];
+			if (equipped != -1) ConstInstance.StoreItemData[tabIndex][equipped][1] = 1;
+			item[1] = 2;
+			ConstInstance.playerInfo.EquipmentIndex[tabIndex] = itemSelectIndex;
+		} else {
+			return false;
+		}
+		saveStore();
+		refreshItemInfo();
+		if (mainItemInfo) mainItemInfo.updateNewGUITexture();
+		return true;
+	}
+	
+	public virtual int getTabIndex() { return tabIndex; }
+	
+	/// <summary>Shows the tab's item sheet from the item equipped in it, else from its first item.</summary>
+	public virtual void setTabIndex(int index) {
+		selectTab(index);
+		refreshItemInfo();
+	}
+	
+	void selectTab(int index) {
+		tabIndex = index;
+		int equipped = ConstInstance.playerInfo.EquipmentIndex[tabIndex];
+		itemSelectIndex = equipped != -1 ? equipped : itemAtPlace(0);
+	}
+	
+	public virtual int getItemSelectIndex() { return itemSelectIndex; }
+	
+	public virtual StoreMain getStoreMainScript() { return storeMainScript; }
+	
+	/// <summary>The selected weapon's stock, which fills its magazines.</summary>
+	public virtual int getWeaponMagazineSpace() { return getItemCount(); }
+	
+	/// <summary>Steps to the next (or previous) item of the sheet, round from the last to the first.</summary>
+	public virtual void NextSheetRightItem(bool next) {
+		int count = LevelData.ItemFullData[tabIndex].Length;
+		int place = LevelData.ShopItemDataSequeue[tabIndex][itemSelectIndex][0];
+		itemSelectIndex = itemAtPlace((place + (next ? 1 : count - 1)) % count);
+		refreshItemInfo();
+	}
+	
+	int itemAtPlace(int place) {
+		int[][] sheet = LevelData.ShopItemDataSequeue[tabIndex];
+		for (int id = 0; id < sheet.Length; id++)
+			if (sheet[id][0] == place) return id;
+		return 0;
+	}
+	
+	/// <summary>Adds change to the money (0 only shows it again) and shows the money.</summary>
+	public virtual void updateMoney(int change) {
+		if (change != 0) ConstInstance.setPlayerMoney(change);
+		if (moneyText) moneyText.text = "" + getMoney();
+	}
+	
+	public virtual void PlaySound(int idx) {
+		if (playSoundScript != null) playSoundScript.PlaySound(idx);
+	}
+	
+	public virtual void UISetTabFoucsed(int index) { setUIFocused(0, index); }
+	public virtual void UISetGunFocused() { setUIFocused(1, 0); }
+	public virtual void UISetBuyGunFocused() { setUIFocused(2, 0); }
+	public virtual void UISetBuyBulletFocused() { setUIFocused(3, 0); }
+	
+	void setUIFocused(int kind, int index) {
+		focusedKind = kind;
+		focusedIndex = index;
+	}
+	
+	/// <summary>The panels show the selected item again after a change of tab, item, status or stock.</summary>
+	void refreshItemInfo() {
+		if (mainItemInfo) mainItemInfo.UpdateItemInfo();
+		if (subItemInfo) subItemInfo.UpdateItemInfo();
+	}
+	
+	void saveStore() {
+		ConstInstance.storeData(StoreDataType.Equipments, true);
+		ConstInstance.storeData(StoreDataType.PlayerInfo, true);
+		ConstInstance.writeFile();
+	}
 }

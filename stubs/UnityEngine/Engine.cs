@@ -40,6 +40,9 @@ namespace UnityEngine.Host
 			Time.Reset(); Input.Reset(); Application.loadedLevelName = ""; Application.loadedLevel = -1;
 		}
 
+		/// <summary>What OnGUI drew in the last frame's repaint pass (labels, textures, text fields).</summary>
+		public static IEnumerable<string> GUIDrawn() { return GUI.drawn.ToList(); }
+
 		public static IEnumerable<GameObject> AllGameObjects() { return gameObjects.Where(g => !g.destroyed).ToList(); }
 
 		internal static void Register(GameObject go) { gameObjects.Add(go); }

@@ -210,6 +210,9 @@ namespace UnityEngine
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
+		/// <summary>Renders the camera now: nothing is drawn.</summary>
+		public void Render() { }
+
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 
 		/// <summary>Perspective projection of a world point to screen pixels (z: distance along the view).</summary>
@@ -334,11 +337,19 @@ namespace UnityEngine
 		public static bool enabled = true;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Label(Rect position, Texture image) { }
+		/// <summary>What the last repaint pass drew, one line an element, for the host's show.</summary>
+		internal static readonly List<string> drawn = new List<string>();
+
+		static void Drawn(string what)
+		{
+			if (Event.current != null && Event.current.type == EventType.Repaint) drawn.Add(what);
+		}
+
+		public static void Label(Rect position, string text) { Drawn("label \"" + text + "\""); }
+		public static void Label(Rect position, string text, GUIStyle style) { Drawn("label \"" + text + "\""); }
+		public static void Label(Rect position, Texture image) { Drawn("texture [" + (image != null ? image.name : "none") + "]"); }
 		public static void Box(Rect position, string text) { }
-		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image) { Drawn("texture [" + (image != null ? image.name : "none") + "]"); }
 		public static bool Button(Rect position, string text) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static void BeginGroup(Rect position) { }
@@ -351,12 +362,19 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text, int maxLength)
 		{
 			text = text ?? "";
+			Drawn("textfield \"" + text + "\"");
 			Event e = Event.current;
 			if (e == null || e.type != EventType.KeyDown) return text;
 			if (e.keyCode == KeyCode.Backspace && text.Length > 0) { e.Use(); return text.Substring(0, text.Length - 1); }
 			if (e.character != '\0' && e.character != '\n' && text.Length < maxLength) { e.Use(); return text + e.character; }
 			return text;
 		}
+	}
+
+	public static class GUIUtility
+	{
+		/// <summary>Turns the GUI about a point: nothing is drawn, so GUI.matrix is left as it is.</summary>
+		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { }
 	}
 
 	public static class GUILayout

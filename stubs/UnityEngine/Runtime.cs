@@ -156,7 +156,7 @@ namespace UnityEngine
 
 		internal static void Queue(Event e) { queued.Add(e); }
 
-		internal static void BeginGUI() { }
+		internal static void BeginGUI() { GUI.drawn.Clear(); }
 
 		/// <summary>The OnGUI passes of a frame: queued key events, then a repaint.</summary>
 		internal static List<Event> FrameEvents()
