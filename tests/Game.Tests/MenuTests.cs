@@ -43,8 +43,8 @@ namespace Game.Tests
 			Assert.True(confirm.viewObject.activeSelf);
 			Assert.Equal(0, Item(0, 1)[1]);
 
-			Run("click okTexture", "frames 3");
-			Assert.Contains("not bought", Log);
+			Run("click okTexture", "wait 2");
+			Assert.Contains("gold_30000 ends unpaid", Log);
 			Assert.False(confirm.viewObject.activeSelf);
 			Assert.Equal(5000, ConstInstance.getPlayerMoney());
 			Assert.Equal(0, Item(0, 1)[1]);
@@ -118,8 +118,8 @@ namespace Game.Tests
 
 			Run("click ProductMain/Product4/buttonTexture");
 			Assert.DoesNotContain("doItemPurchase", Log);
-			Run("click ProductMain/Product1/buttonTexture");
-			Assert.Contains("doItemPurchase(1)", Log);
+			Run("click ProductMain/Product1/buttonTexture", "wait 2");
+			Assert.Contains("doItemPurchase(1) gold_60000 ends unpaid", Log);
 			Assert.False(IAPData.instance.isPurchaseSucceeded());
 			Assert.False(products[1].isHave);
 		}
