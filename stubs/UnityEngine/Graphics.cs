@@ -213,7 +213,11 @@ namespace UnityEngine
 		/// <summary>Renders the camera now: nothing is drawn.</summary>
 		public void Render() { }
 
-		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
+		public Rect pixelRect
+		{
+			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
+			set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
+		}
 
 		/// <summary>Perspective projection of a world point to screen pixels (z: distance along the view).</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)
