@@ -102,6 +102,17 @@ namespace Player
 			Fill(page);
 		}
 
+		/// <summary>The main menu's handler and the promotion page over it (called from MainMenu).</summary>
+		static void MainMenuPages()
+		{
+			MainMenuHandler handler = Add<MainMenuHandler>(Root("MainMenu"));
+			handler.playSoundScript = MenuSound();
+			PromotionHandler promotion = Add<PromotionHandler>(Root("PromotionPage"));
+			GameObject page = promotion.gameObject;
+			promotion.buttonTextures = new GUITexture[] { Texture(page, "Later"), Texture(page, "Download2"), Texture(page, "DownloadZ") };
+			handler.promotionPage = promotion;
+		}
+
 		/// <summary>A page's sound player.</summary>
 		static AudioDynamicObject MenuSound()
 		{

@@ -155,6 +155,7 @@ namespace Player
 		static void MainMenu()
 		{
 			Add<levelStart>(Root("levelStart")).levelName = "GameLevelSelect";
+			MainMenuPages();
 		}
 
 		[Scene("GameLevelSelect", 2)]

@@ -79,6 +79,8 @@ public class SuggestItemHandler : MonoBehaviour {
 		} else {
 			showPage(false);
 			isPause = false;
+			GameResultHandler resultHandler = FindObjectOfType(typeof(GameResultHandler)) as GameResultHandler;
+			if (resultHandler != null) resultHandler.showGameResult(true);
 		}
 	}
 }

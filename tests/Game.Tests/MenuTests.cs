@@ -149,5 +149,19 @@ namespace Game.Tests
 			Assert.DoesNotContain("connectToVIPRKLogin", Log);
 			Assert.Equal(2, Log.Split("PlaySound Back").Length - 1);
 		}
+
+		[Theory]
+		[InlineData("Later", 0, null)]
+		[InlineData("Download2", 1, "market://details?id=com.example.shooter2")]
+		[InlineData("DownloadZ", 1, "market://details?id=com.example.shooterzombie")]
+		public void PromotionPageRecordsTheChoiceThenUnpausesTheMenuAndGoes(string button, int downloaded, string url)
+		{
+			Start("MainMenu");
+			Run("click PromotionPage/" + button, "frames 1");
+			Assert.Equal(downloaded, PlayerPrefs.GetInt("ReceivedPromotion", -1));
+			if (url != null) Assert.Contains("OpenURL " + url, Log);
+			Assert.Contains("MainMenuHandler setPause False", Log);
+			Assert.Null(GameObject.Find("PromotionPage"));
+		}
 	}
 }
