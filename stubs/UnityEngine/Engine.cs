@@ -48,6 +48,7 @@ namespace UnityEngine.Host
 		{
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
+				// Engine classes go by their short name too, as in AddComponent("GUIText").
 				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
 				if (t != null) return t;
 			}

@@ -336,15 +336,15 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			// An untyped load of missing art cannot tell its kind: the fonts of Paladin.Util.ConstParameter lie in
+			// Resources/Font, each with its material beside it (name ending in _Mat).
+			if (systemTypeInstance == typeof(Object) && path.StartsWith("Font/"))
+				systemTypeInstance = path.EndsWith("_Mat") ? typeof(Material) : typeof(Font);
 			string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(GameObject)) return null;
-			// An untyped load of missing art cannot tell its kind: the fonts of Paladin.Util.ConstParameter lie in
-			// Resources/Font, each with its material beside it (name ending in _Mat).
-			if (systemTypeInstance == typeof(Object) && path.StartsWith("Font/"))
-				systemTypeInstance = path.EndsWith("_Mat") ? typeof(Material) : typeof(Font);
 			if (systemTypeInstance == typeof(Material)) return new Material((Shader)null) { name = path };
 			if (systemTypeInstance == typeof(Font)) return new Font { name = path };
 			if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = path };
