@@ -29,7 +29,7 @@ namespace Player
 				b.AppendLine("  texture [" + N(go.guiTexture.texture) + "] " + go.guiTexture.color + " inset " + R(go.guiTexture.pixelInset)
 					+ " rect " + R(go.guiTexture.GetScreenRect()) + (go.guiTexture.enabled ? "" : " (disabled)"));
 			if (go.guiText != null)
-				b.AppendLine("  text \"" + go.guiText.text.Replace("\n", "\\n") + "\" font " + N(go.guiText.font) + " material " + N(go.guiText.material)
+				b.AppendLine("  text \"" + (go.guiText.text ?? "").Replace("\n", "\\n") + "\" font " + N(go.guiText.font) + " material " + N(go.guiText.material)
 					+ " " + go.guiText.material.color + " offset " + V(go.guiText.pixelOffset) + (go.guiText.enabled ? "" : " (disabled)"));
 			if (go.renderer != null)
 			{
