@@ -1,14 +1,14 @@
 // Stand-ins for the game's Java device helpers (com.paladin.ut.NotificationAlarm, com.paladin.ut.DataStorage,
-// com.paladin.Util.AndroidUtilities), android.os.Environment with java.io.File, and the IAB activity
-// com.paladin.Main.MainActivity, reached through AndroidJavaClass/AndroidJavaObject, which logs each call.
-// The device answers as a phone without a SIM card: no phone number.
-using com.unity3d.player;
+// com.paladin.Util.AndroidUtilities) and android.os.Environment with java.io.File, reached through
+// AndroidJavaClass/AndroidJavaObject, which logs each call. The device answers as a phone without a SIM card:
+// no phone number.
+using com.paladin.Main;
 
 namespace com.paladin.ut
 {
 	public class NotificationAlarm
 	{
-		public NotificationAlarm(UnityPlayer.Activity activity) { }
+		public NotificationAlarm(MainActivity activity) { }
 		public void SetNotificationAlarm() { }
 		public void CancelNotificationAlarm() { }
 	}
@@ -16,7 +16,7 @@ namespace com.paladin.ut
 	public class DataStorage
 	{
 		public static string getExternalStoragePath() { return "/storage/emulated/0/Android/data/com.paladin.game/files"; }
-		public static string getInternalStoragePath(UnityPlayer.Activity activity) { return "/data/data/com.paladin.game/files"; }
+		public static string getInternalStoragePath(MainActivity activity) { return "/data/data/com.paladin.game/files"; }
 	}
 }
 
@@ -27,16 +27,6 @@ namespace com.paladin.Util
 		public static string getPhoneNumber(bool debug) { return string.Empty; }
 		public static string getAndroidID(bool debug) { return "9774d56d682e549c"; }
 		public static string getLanguage(bool debug) { return "en"; }
-	}
-}
-
-namespace com.paladin.Main
-{
-	/// <summary>The game's activity as the Google IAB listener reaches it.</summary>
-	public class MainActivity
-	{
-		public static readonly MainActivity instance = new MainActivity();
-		public void setPaused(bool paused) { }
 	}
 }
 

@@ -2,6 +2,7 @@
 // com.paladin.Yijifen.YijifenViewer, com.paladin.Smaad.SmaadFacade, com.paladin.AppBrain.AppBrainFacade),
 // reached through AndroidJavaObject, which logs each call. A device without these services shows no wall or
 // banner; a points query or a spend is answered through the manager's failure callback (UnitySendMessage).
+using com.paladin.Main;
 using com.unity3d.player;
 
 namespace com.paladin.DianJin
@@ -66,7 +67,7 @@ namespace com.paladin.AppBrain
 {
 	public class AppBrainFacade
 	{
-		public AppBrainFacade(UnityPlayer.Activity activity) { }
+		public AppBrainFacade(MainActivity activity) { }
 		/// <summary>No remote settings reach this device: the default is the answer.</summary>
 		public string getSettings(string key, string defaultValue) { return defaultValue; }
 		public void maybeShowInterstitial() { }
