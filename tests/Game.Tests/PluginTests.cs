@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -219,6 +220,17 @@ namespace Game.Tests
 			Run("send TNKAndroidManager getUpdatePoints 12O");
 			Assert.Contains("FormatException", Log);
 			Assert.DoesNotContain("getUpdatePointsEvent: 12O", Log);
+		}
+
+		[Fact]
+		public void ThePausePageAndTheResultPageShowTheBannerThroughTheJavaSide()
+		{
+			Start("Stage1");
+			Run("frames 2", "apppause true");
+			Assert.Contains("[java] com.paladin.Admob.AdMobViewer#setupAds(1, 81,", Log);
+			Run("click quitTexture", "wait 3");
+			Assert.True(GameObject.Find("GameResult/GameResultPage/buttonTextures0").GetComponent<GUITexture>().enabled);
+			Assert.StartsWith("[java] com.paladin.Admob.AdMobViewer#setupAds(1, 81,", Log.Split('\n').Last(l => l.Contains("AdMobViewer#setupAds")));
 		}
 	}
 }
