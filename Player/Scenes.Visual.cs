@@ -288,5 +288,11 @@ namespace Player
 			hit.transform.position = new Vector3(0.5f, 0.5f, 0);
 			Add<HitTest>(hit);
 		}
+
+		[Scene("DialogMessageTo", 723)]
+		static void DialogMessageToScene()
+		{
+			Fill(Add<DialogMessageTo>(Root("DialogMessageTo")));
+		}
 	}
 }

@@ -26,7 +26,7 @@ public class ConstInstance : MonoBehaviour {
 	public static bool useDianJinOfferBanner = false;
 	public static bool useDianJinOfferWall = false;
 	public static bool useTapJoy = false;
-	public static bool useTNKOfferWall = false;
+	public static bool useTNKOfferWall = true;
 	public static bool useYijifenOfferWall = false;
 	public static bool showAdMobDebug = false;
 	

@@ -195,6 +195,7 @@ namespace Game.Tests
 		public void CheckPluginRemovesTheObjectsOfSwitchedOffPluginsAndPushwooshGetsItsCode()
 		{
 			ConstInstance.useVELNENO_CTIAP = true;
+			ConstInstance.useTNKOfferWall = false;
 			Start("GameLevelSelect");
 			Assert.Null(GameObject.Find("CMBillingAndroidManager"));
 			Assert.Null(GameObject.Find("TNKAndroidManager"));

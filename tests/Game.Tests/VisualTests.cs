@@ -72,6 +72,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheXperiaFocusSkipsDisabledSlotsAndWrapsBothWays()
+		{
+			Start("ColorAutoChange");
+			XperiaPlayUI ring = ConstInstance.GetXPlayUIObject();
+			ring.Init();
+			for (int i = 0; i < 4; i++) ring.Add(new GameObject("slot" + i), 0, i, i != 2);
+			ring.SetObjectMaxKind();
+			ring.SetObjectMaxIndex(0);
+			ring.SetShowEffectObject(0, 1);
+			ring.NextIndexShowEffectObject(true);
+			Assert.Equal(3, ring.Index);
+			ring.NextIndexShowEffectObject(true);
+			Assert.Equal(0, ring.Index);
+			ring.NextIndexShowEffectObject(false);
+			Assert.Equal(3, ring.Index);
+			ring.NextIndexShowEffectObject(false);
+			Assert.Equal(1, ring.Index);
+		}
+
+		[Fact]
 		public void CombinedChildrenBecomeOneMeshInTheParentsSpace()
 		{
 			Start("CombineChildren");
