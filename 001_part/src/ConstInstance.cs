@@ -152,7 +152,7 @@ public class ConstInstance : MonoBehaviour {
 		return new Vector2(mainLevelSelectIndex[(int)gameMode], gameMode == GameMode.Campaign ? mainLevelIndex : 0);
 	}
 	
-	public static bool isLevelOpen(Vector2 level){
+	static bool isLevelOpen(Vector2 level){
 		int stage = (int)level.x;
 		if(stage < 0 || stage >= stageCount(gameMode)) return false;
 		if(gameMode == GameMode.Campaign) return level.y < MainLevelData[(int)MainLevelDataType.Campaign][stage];
