@@ -32,6 +32,9 @@ public class ProductMain : MonoBehaviour
 	public virtual void Update()
 	{
 		if(waitToContinueCnt > 0) waitToContinueCnt--;
+		// Back fades to the scene the store was opened from.
+		if(!isPause && !ConstInstance.isFadeLoadingLevel && Paladin.Util.Utility.onBack_check())
+			ConstInstance.instance.levelLoadFade.FadeAndLoadLevel(ConstInstance.beforeSceneName, 0.5f);
 	}
 	
 	public virtual void PlaySound(int idx)

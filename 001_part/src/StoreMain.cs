@@ -21,6 +21,18 @@ public class StoreMain : MonoBehaviour
 		if(mainItemInfo) mainItemInfo.setPause(isPause);
 	}
 	
+	/// <summary>Back fades to the level the store was opened from, else to the main menu.</summary>
+	public virtual void Update()
+	{
+		if(isPause || ConstInstance.isFadeLoadingLevel) return;
+		if(Paladin.Util.Utility.onBack_check())
+		{
+			string backScene = ConstInstance.openStorefromGame ? ConstInstance.beforeSceneName : "MainMenu";
+			ConstInstance.openStorefromGame = false;
+			ConstInstance.instance.levelLoadFade.FadeAndLoadLevel(backScene, 0.5f);
+		}
+	}
+	
 	/// <summary>
 	/// Offers the gold pack that covers the shortfall for the item (tabIndex, itemIndex): its main
 	/// item price when isMainItem, else its sub-item price.

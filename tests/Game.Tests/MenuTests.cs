@@ -50,15 +50,32 @@ namespace Game.Tests
 			Assert.Equal(0, Item(0, 1)[1]);
 		}
 
-		[Fact]
-		public void EquippingMovesTheEquippedMark()
+		/// <summary>The first level, from the campaign's start, with this money.</summary>
+		void StartLevel(int money)
 		{
-			StartStore(50000);
+			ConstInstance.gameMode = GameMode.Campaign;
+			ConstInstance.mainLevelSelectIndex = new int[3];
+			ConstInstance.mainLevelIndex = 0;
+			ConstInstance.useVELNENO_IAP = false;
+			PlayerPrefs.SetInt("Money", money);
+			Start("Stage1");
+		}
+
+		[Fact]
+		public void EquippingMovesTheEquippedMarkAndBackReturnsToTheLevelTheStoreWasOpenedFrom()
+		{
+			StartLevel(50000);
+			Run("send GameControl levelEnd false", "wait 1", "click buttonTextures1", "wait 2");
+			Assert.Equal("StoreMenu", Application.loadedLevelName);
 			Run("click ArrowTextures1", "click BuyTexture", "click BuyTexture");
 			Assert.Equal(2, Item(0, 1)[1]);
 			Assert.Equal(1, Item(0, 0)[1]);
 			Assert.Equal(1, ConstInstance.playerInfo.EquipmentIndex[0]);
 			Assert.False(Find<MainItemInfo>().BuyTexture.enabled);
+
+			Run("key Escape", "wait 2");
+			Assert.Equal("Stage1", Application.loadedLevelName);
+			Assert.False(ConstInstance.openStorefromGame);
 		}
 
 		[Fact]
@@ -105,10 +122,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ProductButtonsBlinkAndAChoiceEndsUnpaidWhileOwnedOnesAreDimmed()
+		public void ProductButtonsBlinkAChoiceEndsUnpaidWhileOwnedOnesAreDimmedAndBackReturnsToTheLevel()
 		{
 			PlayerPrefs.SetString("IAPStatus", "00001");
-			Start("ProductStore");
+			StartLevel(0);
+			Run("frames 1", "apppause true", "click quitTexture", "frames 1", "click buttonTextures2", "frames 1", "click freeBulletTexture", "wait 2");
+			Assert.Equal("ProductStore", Application.loadedLevelName);
 			ProductData[] products = Find<ProductMain>().products;
 			Color before = products[0].buttonTexture.color;
 			Run("wait 0.5");
@@ -122,6 +141,9 @@ namespace Game.Tests
 			Assert.Contains("doItemPurchase(1) gold_60000 ends unpaid", Log);
 			Assert.False(IAPData.instance.isPurchaseSucceeded());
 			Assert.False(products[1].isHave);
+
+			Run("key Escape", "wait 2");
+			Assert.Equal("Stage1", Application.loadedLevelName);
 		}
 
 		[Fact]
