@@ -187,7 +187,8 @@ public class ConstInstance : MonoBehaviour {
 	
 	static int levelNumber(){
 		Vector2 cur = getCurrentLevel();
-		return (int)cur.x * LEVELS_PER_STAGE + (int)cur.y;
+		// Outside the campaign a stage has one slot.
+		return gameMode == GameMode.Campaign ? (int)cur.x * LEVELS_PER_STAGE + (int)cur.y : (int)cur.x;
 	}
 	
 	/// <summary>Stars (0 to 3) for a score (waves in Survival, 1000 for a survived run); the level keeps its best.</summary>

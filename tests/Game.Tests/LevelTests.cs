@@ -128,6 +128,14 @@ namespace Game.Tests
 			// A lower score keeps the best one.
 			ConstInstance.setLevelIndex(Vector2.zero);
 			Assert.Equal(19000, ConstInstance.updateBestScore(12000));
+
+			// Outside the campaign a stage keeps one slot: Survival stage 2 opens mini game 2, then shows its result page.
+			ConstInstance.gameMode = GameMode.Survival;
+			ConstInstance.mainLevelSelectIndex[1] = 1;
+			Start("Stage2");
+			Run("send GameControl levelEnd false", "wait 1", "click GameUnlockPage/quitTexture", "wait 1");
+			Assert.NotNull(Page("GameResult/GameResultPage"));
+			Assert.Equal(3, ConstInstance.levelEvaluate[1][1]);
 			Assert.DoesNotContain("Exception", Log);
 		}
 
