@@ -512,6 +512,24 @@ public class ConstInstance : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 	
+	/// <summary>Once when the game starts: sign-in and the owned-products query, each when switched on.</summary>
+	void Start(){
+		if(useGPGS && MyGPGSEventListener.Instance != null) StartCoroutine(signIn(MyGPGSEventListener.Instance));
+		if(useAndroidIAB && MyGoogleIABEventListener.Instance != null) StartCoroutine(restorePurchases(MyGoogleIABEventListener.Instance));
+	}
+	
+	/// <summary>Signs in, then checks the saved slot if signed in.</summary>
+	IEnumerator signIn(MyGPGSEventListener listener){
+		yield return listener.StartCoroutine(listener.authenticate());
+		if(listener.isAuthenticationSucceeded) yield return listener.StartCoroutine(listener.checkGameSaveData(MyGPGSEventListener.SLOT_KEY2));
+	}
+	
+	/// <summary>Starts billing, then asks which products are owned and their prices if billing is supported.</summary>
+	IEnumerator restorePurchases(MyGoogleIABEventListener listener){
+		yield return listener.StartCoroutine(listener.IABInit());
+		if(listener.isBillingSupported) yield return listener.StartCoroutine(listener.queryInventory(IAPData.ProductID));
+	}
+	
 	void OnLevelWasLoaded(int level){
 		if(Debug.isDebugBuild)Debug.Log("OnLevelWasLoaded " + Application.loadedLevelName + ", beforeSceneName = " + beforeSceneName);
 	}

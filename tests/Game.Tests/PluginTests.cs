@@ -176,19 +176,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CloudSaveAndSignInEndNotSignedIn()
+		public void TheStartUpSignInEndsNotSignedInTheBillingCheckNotSupportedAndCloudSaveNotSignedIn()
 		{
 			Start("GameLevelSelect");
+			Run("wait 1");
 			MyGPGSEventListener gpgs = MyGPGSEventListener.Instance;
+			Assert.True(gpgs.isAuthenticationCheckDone);
+			Assert.False(gpgs.isAuthenticationSucceeded);
+			Assert.Contains("authenticationFailedEvent: not signed in", Log);
+			Assert.DoesNotContain("loadSnapshot(", Log);
+			Assert.True(MyGoogleIABEventListener.Instance.isBillingSupportedCheckDone);
+			Assert.Contains("billingNotSupportedEvent: Billing service unavailable on device.", Log);
+			Assert.DoesNotContain("queryInventory(", Log);
+
 			RunFor(gpgs.doGameSaveData(MyGPGSEventListener.SLOT_KEY2, MyGPGSEventListener.SLOT_DESC2, "data"));
 			Assert.True(gpgs.isCloudDataSaveDone);
 			Assert.False(gpgs.isCloudDataSaveSucceeded);
 			Assert.DoesNotContain("saveSnapshot(", Log);
-
-			RunFor(gpgs.authenticate());
-			Assert.True(gpgs.isAuthenticationCheckDone);
-			Assert.False(gpgs.isAuthenticationSucceeded);
-			Assert.Contains("authenticationFailedEvent: not signed in", Log);
 		}
 
 		[Fact]
