@@ -50,10 +50,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void InfoPanelsBuildTheirLabelsAndColoursFromARowAndThePlayer()
+		public void InfoPanelsBuildTheirLabelsAndColoursFromARowAndThePlayerWhoseHeadTextureLoads()
 		{
 			Start("GameLevelSelect");
 			Character player = Hero("10", 100);
+			player._head_url = "http://127.0.0.1/head.png";
+			Assert.Null(player.getHeadTexture());
+			Run("frames 2");
+			Assert.Equal(player._head_url, player.getHeadTexture().name);
 			Transform parent = new GameObject("Info").transform;
 
 			EquipmentInfo equipment = new EquipmentInfo();

@@ -48,7 +48,8 @@ namespace Paladin.Game
         {
             if(!_head && _head_url!=null)
             {
-                setHeadTexture();
+                // The download runs on the global object; the texture is there once it ends.
+                ConstInstance.instance.StartCoroutine(setHeadTexture());
             }
             return _head;
         }
