@@ -5,7 +5,7 @@ namespace Player
 	/// <summary>
 	/// The level scenes, one layout for every scene name in ConstInstance.mainLevelName: the level's control
 	/// (GameControl), the player's input object, the pause and option pages, the result page with its ammo shop,
-	/// unlock and rating pop-ups, the IAP confirm page and the tutorial overlay.
+	/// unlock and rating pop-ups and suggestion page, the IAP confirm page and the tutorial overlay.
 	/// </summary>
 	public static partial class Scenes
 	{
@@ -70,6 +70,9 @@ namespace Player
 			GameObject rating = Root("GameRatingPage");
 			Fill(Add<GameRatingHandler>(rating));
 
+			// suggestion page after a death: with useVELNENO_IAP the result page's Awake finds and hides it; else hidden here
+			GameObject suggest = SuggestItems("SuggestArmorPage", audio, iapConfirm).gameObject;
+
 			// result page: the handler stays on, its page (GameResultPage) shows at the level end
 			GameObject result = Root("GameResult");
 			result.tag = "Tag_GameResult";
@@ -100,6 +103,7 @@ namespace Player
 			optionPage.SetActive(false);
 			unlock.SetActive(false);
 			rating.SetActive(false);
+			if (!ConstInstance.useVELNENO_IAP) suggest.SetActive(false);
 		}
 
 		static System.Collections.Generic.IEnumerable<Transform> Cast(this Transform t)

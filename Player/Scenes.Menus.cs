@@ -43,8 +43,13 @@ namespace Player
 		static void SuggestPage()
 		{
 			AudioDynamicObject sound = MenuSound();
-			IAPConfirmHandler2 iapConfirm = MenuIapConfirmPage(sound);
-			SuggestItemHandler handler = Add<SuggestItemHandler>(Root("SuggestPage"));
+			SuggestItems("SuggestPage", sound, MenuIapConfirmPage(sound));
+		}
+
+		/// <summary>A suggestion page (its scene's, or the level's after a death): a row an armour, the money and Continue.</summary>
+		static SuggestItemHandler SuggestItems(string name, AudioDynamicObject sound, IAPConfirmHandler2 iapConfirm)
+		{
+			SuggestItemHandler handler = Add<SuggestItemHandler>(Root(name));
 			handler.playSoundScript = sound;
 			for (int id = 0; id < LevelData.ItemFullData[3].Length; id++)
 			{
@@ -57,7 +62,7 @@ namespace Player
 				row.playSoundScript = sound;
 				Fill(row);
 			}
-			Fill(handler);
+			return Fill(handler);
 		}
 
 		/// <summary>The product store: one blinking button a product (the gold packs and the free ammo).</summary>

@@ -192,7 +192,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheSurvivalUnlockOfferOpensTheConfirmPageAndEndsUnpaid()
+		public void AWinOffersTheSurvivalUnlockWhichEndsUnpaidAndADeathOffersArmourBeforeTheResultPage()
 		{
 			ConstInstance.useVELNENO_IAP = true;
 			try
@@ -206,6 +206,17 @@ namespace Game.Tests
 				Assert.Contains("ends unpaid", Log);
 				Assert.Equal(0, ConstInstance.MainLevelData[(int)MainLevelDataType.Survival][0]);
 				Assert.False(IAPData.instance.getItemStatus(IAPData.Item_VELNENO_UnlockSurvival1));
+
+				// A death offers armour on the level's suggestion page; Continue shows the result page again.
+				Start("Stage1");
+				Assert.Null(Page("SuggestArmorPage"));
+				Run("send GameControl levelEnd true", "frames 2");
+				Assert.NotNull(Page("SuggestArmorPage/Armor0"));
+				Assert.Null(Page("GameResult/GameResultPage"));
+				Run("click SuggestArmorPage/continueTexture", "frames 1");
+				Assert.Null(Page("SuggestArmorPage"));
+				Assert.NotNull(Page("GameResult/GameResultPage"));
+				Assert.DoesNotContain("suggestArmorPage", Log);
 			}
 			finally { ConstInstance.useVELNENO_IAP = false; }
 		}

@@ -106,6 +106,7 @@ namespace Game.Tests
 		public void SuggestPageBuysAndEquipsArmourThenGoesOnToTheLevel()
 		{
 			PlayerPrefs.SetInt("Money", 5000);
+			SuggestItemHandler.setDisplayMode(true);
 			Start("SuggestPage");
 			Run("click SuggestPage/Armor1/buyButtonTexture");
 			Assert.Equal(0, Item(3, 1)[1]);
