@@ -194,9 +194,16 @@ namespace Player
 			GameObject enemy = Root("Enemy");
 			Animation anim = Add<Animation>(enemy);
 			foreach (string clip in new[] { "idle_back", "idle_face", "run_back", "run_face", "death_back", "death_face" })
-				anim.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
+				anim.AddClip(new AnimationClip { name = clip, length = clip.StartsWith("death") ? 2f : 1f }, clip);
 			anim.clip = anim["idle_face"].clip;
-			Add<AIAnimation_Base>(enemy);
+			Add<EnemyAnimation>(enemy);
+		}
+
+		/// <summary>As an enemy's script sets up its clips: the deaths play once, idling and running loop.</summary>
+		class EnemyAnimation : AIAnimation_Base
+		{
+			public override void setOnceState() { onceStates = new[] { 4, 5 }; }
+			public override void setLoopState() { loopStates = new[] { 0, 1, 2, 3 }; }
 		}
 
 		[Scene("FollowShadow", 714)]

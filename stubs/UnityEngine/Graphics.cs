@@ -282,7 +282,7 @@ namespace UnityEngine
 		public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) s.enabled = false; }
 		public void Sample() { }
 		public int GetClipCount() { return states.Count; }
-		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
+		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; this[newName].length = clip.length; }
 		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 	}
 

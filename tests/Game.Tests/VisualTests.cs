@@ -56,6 +56,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnEnemysOnceOnlyClipsHoldTheirLastFrameAndALengthIsItsClips()
+		{
+			Start("AIAnimation_Base");
+			Animation anim = Object("Enemy").animation;
+			Assert.Equal(WrapMode.ClampForever, anim["death_face"].wrapMode);
+			Assert.NotEqual(WrapMode.ClampForever, anim["run_face"].wrapMode);
+			Assert.False(anim.isPlaying);
+			AIAnimation_Base enemy = Object("Enemy").GetComponent<AIAnimation_Base>();
+			Assert.Equal(2f, enemy.getLength(4));
+			Assert.DoesNotContain("Exception", Log);
+		}
+
+		[Fact]
 		public void TheButtonPulseTurnsAtItsBoundsAndStaysBetweenItsColours()
 		{
 			Start("ColorAutoChange");
