@@ -42,7 +42,8 @@ namespace Player
 				case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); return true;
 				case "click": Click(rest); return true;
 				case "key":
-					Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+					if (!Enum.TryParse(rest, true, out KeyCode code)) { Console.WriteLine("key: no KeyCode " + rest); return true; }
+					Input.PressKey(code);
 					Frames(2);
 					return true;
 				case "apppause": Engine.ApplicationPause(bool.Parse(rest)); Frames(1); return true;

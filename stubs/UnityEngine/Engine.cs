@@ -151,15 +151,22 @@ namespace UnityEngine.Host
 			MethodInfo m = FindMethod(b.GetType(), name, arg == null ? 0 : 1);
 			found = m != null;
 			if (m == null) return null;
-			object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { Coerce(arg, m.GetParameters()[0].ParameterType) };
 			try
 			{
+				object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { Coerce(arg, m.GetParameters()[0].ParameterType) };
 				return m.Invoke(b, args);
 			}
 			catch (TargetInvocationException e)
 			{
 				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + b.GetType().Name + "." + name + "\n" + e.InnerException.StackTrace);
 				if (RethrowErrors) throw e.InnerException;
+				return null;
+			}
+			catch (ArgumentException e)
+			{
+				// A value that the method's parameter can't take: the call is logged and skipped.
+				Debug.LogError("Failed to call " + b.GetType().Name + "." + name + " with " + arg + ": " + e.Message);
+				if (RethrowErrors) throw;
 				return null;
 			}
 		}

@@ -1,7 +1,8 @@
 // Stand-ins for the game's Java offer-wall classes (com.paladin.DianJin.DianJinViewer, com.paladin.TNK.TNKViewer,
 // com.paladin.Yijifen.YijifenViewer, com.paladin.Smaad.SmaadFacade, com.paladin.AppBrain.AppBrainFacade),
 // reached through AndroidJavaObject, which logs each call. A device without these services shows no wall or
-// banner; a points query or a spend is answered through the manager's failure callback (UnitySendMessage).
+// banner; a points query or a spend is answered through the manager's failure callback (UnitySendMessage),
+// except TNK's points query, which answers nothing: its manager has no failure callback for it.
 using com.paladin.Main;
 using com.unity3d.player;
 
