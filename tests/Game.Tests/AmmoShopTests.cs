@@ -6,14 +6,6 @@ namespace Game.Tests
 	/// <summary>The ammo shop between levels (J4), opened from the result page's BuyBullet, and its buying rules.</summary>
 	public class AmmoShopTests : SceneTest
 	{
-		public AmmoShopTests()
-		{
-			ConstInstance.gameMode = GameMode.Campaign;
-			ConstInstance.mainLevelSelectIndex = new int[3];
-			ConstInstance.mainLevelIndex = 0;
-			ConstInstance.useVELNENO_IAP = false;
-		}
-
 		static GameStoreItemInfo Rifle { get { return GameObject.Find("GameStorePage/uiPanel/ItemGroups0").GetComponent<GameStoreItemInfo>(); } }
 
 		/// <summary>A saved game with this money and rifle stock; the level is quit and the shop opened.</summary>

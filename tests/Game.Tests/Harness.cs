@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Starts a scene as the Player does, with fresh PlayerPrefs and the game's static state reset; captures the log.</summary>
+	/// <summary>Starts a scene as the Player does, with fresh PlayerPrefs and the game's static state reset (the campaign's first level chosen); captures the log.</summary>
 	public abstract class SceneTest : IDisposable
 	{
 		readonly StringWriter log = new StringWriter();
@@ -22,6 +22,11 @@ namespace Game.Tests
 			ConstInstance.instance = null;
 			ConstInstance.isFadeLoadingLevel = false;
 			ConstInstance.beforeSceneName = string.Empty;
+			ConstInstance.gameMode = GameMode.Campaign;
+			ConstInstance.mainLevelSelectIndex = new int[3];
+			ConstInstance.mainLevelIndex = 0;
+			ConstInstance.useVELNENO_IAP = false;
+			SuggestItemHandler.setDisplayMode(true);
 			Console.SetOut(log);
 		}
 

@@ -6,14 +6,6 @@ namespace Game.Tests
 	/// <summary>The level scene: pause menu (J2), level end and result page (J3), tutorial (J10), and the rules they rest on.</summary>
 	public class LevelTests : SceneTest
 	{
-		public LevelTests()
-		{
-			ConstInstance.gameMode = GameMode.Campaign;
-			ConstInstance.mainLevelSelectIndex = new int[3];
-			ConstInstance.mainLevelIndex = 0;
-			ConstInstance.useVELNENO_IAP = false;
-		}
-
 		static GameObject Page(string name) { return GameObject.Find(name); }
 
 		static GameResultHandler Result { get { return Find<GameResultHandler>(); } }

@@ -50,13 +50,9 @@ namespace Game.Tests
 			Assert.Equal(0, Item(0, 1)[1]);
 		}
 
-		/// <summary>The first level, from the campaign's start, with this money.</summary>
+		/// <summary>The first level (the harness starts at the campaign's first level), with this money.</summary>
 		void StartLevel(int money)
 		{
-			ConstInstance.gameMode = GameMode.Campaign;
-			ConstInstance.mainLevelSelectIndex = new int[3];
-			ConstInstance.mainLevelIndex = 0;
-			ConstInstance.useVELNENO_IAP = false;
 			PlayerPrefs.SetInt("Money", money);
 			Start("Stage1");
 		}
@@ -106,7 +102,6 @@ namespace Game.Tests
 		public void SuggestPageBuysAndEquipsArmourThenGoesOnToTheLevel()
 		{
 			PlayerPrefs.SetInt("Money", 5000);
-			SuggestItemHandler.setDisplayMode(true);
 			Start("SuggestPage");
 			Run("click SuggestPage/Armor1/buyButtonTexture");
 			Assert.Equal(0, Item(3, 1)[1]);
