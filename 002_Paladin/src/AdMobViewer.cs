@@ -75,6 +75,7 @@ public class AdMobViewer
 						Debug.Log ("setupAds cls_AdMobViewer = " + cls_AdMobViewer);
 		
 				obj_AdMobViewer = new AndroidJavaObject("com.paladin.Admob.AdMobViewer", obj_Activity, MY_BANNER_UNIT_ID, showDebug);
+				cls_UnityPlayer.Dispose(); obj_Activity.Dispose(); cls_AdMobViewer.Dispose();
 				
 				if (Debug.isDebugBuild)
 						Debug.Log ("setupAds object = " + obj_AdMobViewer);

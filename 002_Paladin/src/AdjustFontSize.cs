@@ -11,7 +11,8 @@ public class AdjustFontSize : MonoBehaviour
 		guiText.fontSize = 0;
 		ScreenParameter.updateScale (1);
 		guiText.font = Resources.Load(ConstParameter.CUSTOM_FONT[0, ScreenParameter.getCustomFontSize() + FontSize]) as Font;
-		guiText.material = Resources.Load(ConstParameter.CUSTOM_FONT[1, ScreenParameter.getCustomFontSize() + FontSize]) as Material;
+		// A copy, so that the colour below does not change the font's shared material.
+		guiText.material = new Material(Resources.Load(ConstParameter.CUSTOM_FONT[1, ScreenParameter.getCustomFontSize() + FontSize]) as Material);
 		guiText.material.color = FontColor;
 	}
 }

@@ -21,7 +21,8 @@ public class AdjustFontSizeNew : MonoBehaviour
 		guiText.fontSize = 0;
 		ScreenParameter.updateScale (1);
 		guiText.font = Resources.Load(ConstParameter.ALL_CUSTOM_FONT[(int)fontKind][0, ScreenParameter.getCustomFontSize() + FontSize]) as Font;
-		guiText.material = Resources.Load(ConstParameter.ALL_CUSTOM_FONT[(int)fontKind][1, ScreenParameter.getCustomFontSize() + FontSize]) as Material;
+		// A copy, so that the colour below does not change the font's shared material.
+		guiText.material = new Material(Resources.Load(ConstParameter.ALL_CUSTOM_FONT[(int)fontKind][1, ScreenParameter.getCustomFontSize() + FontSize]) as Material);
 
 		if (isUseColor == true)
 		    	guiText.material.color = FontColor;

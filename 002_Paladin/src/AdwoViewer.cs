@@ -46,6 +46,7 @@ public class AdwoViewer {
 		 	UnityEngine.Debug.Log("setupAds cls_AdwoViewer = " + cls_AdwoViewer);
 		}		
 		obj_AdwoViewer = new UnityEngine.AndroidJavaObject("com.paladin.Adwo.AdwoViewer", obj_Activity, MY_BANNER_UNIT_ID, showDebug);
+		cls_UnityPlayer.Dispose(); obj_Activity.Dispose(); cls_AdwoViewer.Dispose();
 		if (UnityEngine.Debug.isDebugBuild) {
 			UnityEngine.Debug.Log("setupAds object = " + obj_AdwoViewer);
 		}		

@@ -310,9 +310,8 @@ public class XperiaPlayUI
 	}
 
 	/// <summary>
-	/// Changes group and resets index to 0. If slot 0 of the new group is disabled,
-	/// NextIndexShowEffectObject searches using the maxIndex held at that moment. maxIndex is
-	/// recomputed for the new kind only at the end.
+	/// Changes group and resets index to 0. maxIndex is recomputed for the new kind first, so if
+	/// slot 0 of the new group is disabled, NextIndexShowEffectObject searches that group's slots.
 	/// </summary>
 	public void NextKindShowEffectObject(bool is_down_next)
 	{
@@ -333,6 +332,7 @@ public class XperiaPlayUI
 				this.kind = this.maxKind - 1;
 			}
 		}
+		this.SetObjectMaxIndex(this.kind);
 		this.SetShowEffectObject(this.kind, this.index);
 		if (!this.CheckObjectEnable(this.kind, this.index))
 		{
@@ -348,7 +348,6 @@ public class XperiaPlayUI
 				this.index
 			}));
 		}
-		this.SetObjectMaxIndex(this.kind);
 	}
 
 	/// <summary>
@@ -779,11 +778,12 @@ public class YijifenViewer
 	}
 
 	/// <summary>
-	/// Runs once per instance, guarded by isInit. Both channel branches pick the same id and key.
+	/// Runs once per instance, guarded by isInit, and does nothing without the Java object. Both
+	/// channel branches pick the same id and key.
 	/// </summary>
 	public void init(int opchannel, int local, bool showDebug)
 	{
-		if (!this.isInit)
+		if (!this.isInit && YijifenViewer.obj_YijifenViewer != null)
 		{
 			switch (opchannel)
 			{

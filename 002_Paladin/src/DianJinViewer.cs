@@ -68,7 +68,8 @@ public class DianJinViewer {
 				getBalance (showDebug);
 				isInit = true;
 			}//end if
-		}catch(System.Exception){
+		}catch(System.Exception e){
+			UnityEngine.Debug.LogError("DianJinViewer init fail: " + e);
 		}//end try
 	}//end init
 	

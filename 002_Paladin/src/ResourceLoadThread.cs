@@ -1,7 +1,7 @@
 /*
- * Loads a prefab from Resources and instantiates it on a separate thread. run starts that thread
- * and joins it at once, so callers get the instance synchronously. The _loading flag and _instance
- * are shared between the worker and callers of isLoading or getInstance.
+ * Loads a prefab from Resources and instantiates it. run does the load on the calling thread, as
+ * the engine's load and instantiate calls only work on the main thread, so callers get the
+ * instance synchronously, or null when the load failed.
  */
 using UnityEngine;
 using System;
@@ -25,13 +25,13 @@ public class ResourceLoadThread {
     // 资源加载线程
     public void GetResource() {
         _loading = true;
+        _instance = null;
         
         try {
             _instance = UnityEngine.Object.Instantiate(Resources.Load(_resourceName, typeof(GameObject))) as GameObject;            
         }
         catch (Exception ex) {
-            // Exceptions are only logged, and _instance then keeps whatever an earlier call left
-            // in it, possibly null.
+            // Exceptions are logged, and _instance then stays null.
             Debug.Log(" << TEST >> GetResource() Exception:" + ex.ToString() );
         }
         
@@ -52,13 +52,8 @@ public class ResourceLoadThread {
     public GameObject run( string name ) {
         SetResourceName(name);
         
-        Thread aThread = new Thread( new ThreadStart(GetResource) );
-        aThread.Start();
-        
-        Thread.Sleep(1);
-        
-        // Block 线程完成前不返回        
-        aThread.Join();
+        // 在主线程加载, 完成前不返回
+        GetResource();
         
         return getInstance();
     }

@@ -25,7 +25,7 @@ public class StringLoader {
 	private static string[,] stringList = new string[,]{
 		{ "LEVEL:" , "HURT:", "ACCURACY:" , "KILL:", "HEADSHOT:" , "BEST:", "TOTALSCORE:"},
 		{ "關卡:" , "傷害:", "命中率:" , "殺敵數:", "爆頭:" , "最佳分數:", "總分:"},
-		{ "關卡:" , "傷害:", "命中率:" , "殺敵數:", "爆頭:" , "最佳分數:", "總分:"}
+		{ "关卡:" , "伤害:", "命中率:" , "杀敌数:", "爆头:" , "最佳分数:", "总分:"}
 	};
 	
 	public static localType currentLocal = localType.EN;

@@ -48,6 +48,7 @@ public class UmengViewer {
 
         obj_UmengViewer = new AndroidJavaObject("com.paladin.Umeng.UmengViewer",
             obj_Activity, MY_CLIENT_ID, MY_SLOT_ID, showDebug);
+        cls_UnityPlayer.Dispose(); obj_Activity.Dispose(); cls_UmengViewer.Dispose();
         if (UnityEngine.Debug.isDebugBuild)
             UnityEngine.Debug.Log("setupAds object = " + obj_UmengViewer);
     }
@@ -65,7 +66,8 @@ public class UmengViewer {
 	/// </summary> 
 	public void showExchange(bool showDebug)
 	{
-		obj_UmengViewer.Call("showExchange",  showDebug);
+		if(obj_UmengViewer != null)
+			obj_UmengViewer.Call("showExchange",  showDebug);
 	}
 
 	/// <summary> 

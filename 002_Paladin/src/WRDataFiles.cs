@@ -16,7 +16,7 @@ public class WRDataFiles : MonoBehaviour {
 	public void GetPathFilesName(string  filesname )
 	{
 		string parentName = string.Empty;
-		for(var ptN=transform.parent ;ptN.parent!=null;ptN =ptN.parent)
+		for(var ptN=transform.parent ;ptN!=null && ptN.parent!=null;ptN =ptN.parent)
 		{
 			parentName = ptN.name+"_"+parentName;
 		}
@@ -60,7 +60,8 @@ public class WRDataFiles : MonoBehaviour {
 			GetPathFilesName(fileName);		
 			if(EditData==null)
 				EditData = new WRFiles(pathName);
-			Datas = WRFiles.ByteArrayToString(EditData.ReadData(0,DataSize));
+			// A file not saved yet reads as zero bytes, which are no data.
+			Datas = WRFiles.ByteArrayToString(EditData.ReadData(0,DataSize)).TrimEnd('\0');
 			
 			var datasArray = Datas.Split(new char[1]{','},System.StringSplitOptions.RemoveEmptyEntries);
 			var ips = new float[datasArray.Length];

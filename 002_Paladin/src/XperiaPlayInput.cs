@@ -455,6 +455,7 @@ public class XperiaPlayInput : MonoBehaviour
 		{
 			movePos.x = 0;
 			movePos.y = 0;
+			moveDirection = 0;
 			timeToAccelerationCnt = 0f;
 		}
 	}
@@ -605,29 +606,36 @@ public class XperiaPlayInput : MonoBehaviour
 			{
                 leftStickVector = Vector2.zero;
 				rightStickVector = Vector2.zero;
+				leftStickDown = false;
+				rightStickDown = false;
 
 				timeToStickLAccelerationCnt = 0f;
 				timeToStickRAccelerationCnt = 0f;
 			}
 			else
 			{
+				// A pad is down when any touch is on it; a pad no touch is on is released after the loop.
+				leftStickDown = false;
+				rightStickDown = false;
 				for (int i = 0; i < count; i++)
 				{
 					touch = AndroidInput.GetSecondaryTouch(i);
 					touchPosition = touch.position;
 
 					lDiff = new Vector2(touchPosition.x - secondaryLeftStickCenter.x, touchPosition.y - secondaryLeftStickCenter.y);
-					leftStickDown = lDiff.sqrMagnitude <= secondaryPadRadiusInPixels * secondaryPadRadiusInPixels;
+					bool onLeftPad = lDiff.sqrMagnitude <= secondaryPadRadiusInPixels * secondaryPadRadiusInPixels;
 					
 					rDiff = new Vector2(touchPosition.x - secondaryRightStickCenter.x, touchPosition.y - secondaryRightStickCenter.y);
-					rightStickDown = rDiff.sqrMagnitude <= secondaryPadRadiusInPixels * secondaryPadRadiusInPixels;
-					if (leftStickDown)
+					bool onRightPad = rDiff.sqrMagnitude <= secondaryPadRadiusInPixels * secondaryPadRadiusInPixels;
+					if (onLeftPad)
 					{
+						leftStickDown = true;
                         if (stickMoveKind == STICK_VECTOR_MOVE_KIND.ACCUMULATIVE_MOVE)
                         {
                             if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary)
                             {
                                 lastPositionL = touch.position;
+                                leftStickVector = Vector2.zero;
                             }
                             else if (touch.phase == TouchPhase.Moved)
                             {
@@ -652,18 +660,16 @@ public class XperiaPlayInput : MonoBehaviour
                             }
                         }
 					}
-					else
-					{
-						timeToStickLAccelerationCnt = 0f;
-					}
 					
-					if(rightStickDown)
+					if(onRightPad)
 					{
+						rightStickDown = true;
                         if (stickMoveKind == STICK_VECTOR_MOVE_KIND.ACCUMULATIVE_MOVE)
                         {
                             if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary)
                             {
                                 lastPositionR = touch.position;
+                                rightStickVector = Vector2.zero;
                             }
                             else if (touch.phase == TouchPhase.Moved)
                             {
@@ -688,10 +694,16 @@ public class XperiaPlayInput : MonoBehaviour
                             }
                         }
 					}
-					else
-					{
-						timeToStickRAccelerationCnt = 0f;
-					}
+				}
+				if (!leftStickDown)
+				{
+					leftStickVector = Vector2.zero;
+					timeToStickLAccelerationCnt = 0f;
+				}
+				if (!rightStickDown)
+				{
+					rightStickVector = Vector2.zero;
+					timeToStickRAccelerationCnt = 0f;
 				}
 			}
 		}

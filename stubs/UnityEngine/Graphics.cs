@@ -114,7 +114,7 @@ namespace UnityEngine
 		public Texture mainTexture;
 
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; colors = new Dictionary<string, Color>(source.colors); }
+		public Material(Material source) { name = source.name; shader = source.shader; mainTexture = source.mainTexture; colors = new Dictionary<string, Color>(source.colors); }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }

@@ -80,6 +80,14 @@ namespace Game.Tests
 			skill.setLabelData(new[] { "K2", "Ice" });
 			Assert.Equal("Fire 2", skill.labelObject[0].text);
 			Assert.Contains("data is illegle, data.Length=2", Log);
+
+			// An empty requirement or price column leaves its label empty.
+			equipment.setLabelData(new[] { "E2", "Shield", "+1", "+1", "+1", "+1", "" });
+			Assert.Equal("", equipment.labelObject[6].text);
+			style.setLabelData(new[] { "S2", "Hood", "1", "+1", "+1", "+1", "+1", "", "", "" });
+			Assert.Equal(new[] { "", "", "" }, style.labelObject.Skip(6).Select(l => l.text));
+			skill.setLabelData(new[] { "K2", "Ice", "1", "Cools", "5", "", "", "" });
+			Assert.Equal(new[] { "", "", "" }, skill.labelObject.Skip(5).Select(l => l.text));
 		}
 
 		class Clicker : MonoBehaviour
@@ -164,6 +172,14 @@ namespace Game.Tests
 		public void WRDataFilesSavesWhatItsObjectGivesAndLoadsItBack()
 		{
 			Start("GameLevelSelect");
+			// An object at the root loads before it ever saved: nothing comes in.
+			File.Delete(Application.dataPath + "/../DataSave/GameLevelSelect_Crate.txt");
+			GameObject crate = new GameObject("Crate");
+			crate.AddComponent<WRDataFiles>().LoadData = true;
+			Values none = crate.AddComponent<Values>();
+			Run("frames 1");
+			Assert.Empty(none.loaded);
+
 			GameObject go = new GameObject("Turret");
 			go.transform.parent = new GameObject("Level").transform;
 			WRDataFiles data = go.AddComponent<WRDataFiles>();

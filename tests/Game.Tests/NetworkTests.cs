@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -74,12 +75,26 @@ namespace Game.Tests
 			Assert.Empty(net.CS.ProceBufferQueueList);
 		}
 
-		[Fact]
-		public void AWrongPasswordGetsTheLoginServersReason()
+		[Theory]
+		[InlineData("\n")]
+		[InlineData("\r\n")]		// a server list saved with Windows line ends
+		public void AWrongPasswordGetsTheLoginServersReason(string lineEnd)
 		{
-			StartServers();
-			game.init("knight", "shield");
-			Until(() => GameController.myNet.LS.m_State == (uint)NC_STATE.NC_STATE_NET_ERROR);
+			string resources = Directory.CreateTempSubdirectory().FullName;
+			Directory.CreateDirectory(Path.Combine(resources, "Conf"));
+			File.WriteAllText(Path.Combine(resources, "Conf", "FrontServerList.txt"), "// login server" + lineEnd + "127.0.0.1" + lineEnd);
+			Environment.SetEnvironmentVariable("RESOURCES_DIR", resources);
+			try
+			{
+				StartServers();
+				game.init("knight", "shield");
+				Until(() => GameController.myNet.LS.m_State == (uint)NC_STATE.NC_STATE_NET_ERROR);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("RESOURCES_DIR", null);
+				Directory.Delete(resources, true);
+			}
 			Assert.Contains("Login-密碼錯誤", Log);		// LoginS: reason 2, wrong password
 			Assert.Equal(NetCtrlDEFINE.S_STATE_INIT, GameController.myNet.CS.m_State);
 			Assert.NotEqual("CharacterSceen", Application.loadedLevelName);
@@ -104,10 +119,15 @@ namespace Game.Tests
 			byte[] wire = new byte[8 + body.Length + 8];
 			far.ReceiveTimeout = 5000;
 			for (int n = 0; n < wire.Length; ) n += far.Receive(wire, n, wire.Length - n, SocketFlags.None);
+			// the far end closes: the link reads as closed, and closing it again is harmless
+			far.Close();
+			Thread.Sleep(300);
+			Assert.False(sender.IsConnect);
 			sender.CloseConnect();
 			Assert.Equal(!enciphered, new ArraySegment<byte>(wire, 8, body.Length).SequenceEqual(body));
 
 			receiver.packetdata.copyPacketData(wire.Length, wire);
+			new Connector();		// another link's buffer leaves this one's data alone
 			receiver.ProcePacketDataQueueList.Add(new PacketDataStruct(0, wire.Length));
 			receiver.RunAnalyzePacketData();
 			receiver.RunAnalyzePacketData();

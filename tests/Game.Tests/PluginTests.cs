@@ -54,7 +54,7 @@ namespace Game.Tests
 			Assert.Contains("BillingResult=gold_30000|0", Log);
 		}
 
-		class PaidCm : CmBillingAndroid
+		internal class PaidCm : CmBillingAndroid
 		{
 			public override void DoBilling(bool useSms, bool isRepeated, string billingIndex, string cpParam, string objectName, string method)
 			{
@@ -225,6 +225,21 @@ namespace Game.Tests
 			Run("send TNKAndroidManager getUpdatePoints 12O");
 			Assert.Contains("FormatException", Log);
 			Assert.DoesNotContain("getUpdatePointsEvent: 12O", Log);
+		}
+
+		[Fact]
+		public void AViewerMadeWhileAdsAreOffDoesNothing()
+		{
+			Start("GameLevelSelect");
+			UmengViewer.isShowAds = false;
+			YijifenViewer.isShowAds = false;
+			try
+			{
+				new UmengViewer(0, 0, false).showExchange();
+				new YijifenViewer().init(10, 0, false);
+				Assert.DoesNotContain("[java]", Log);
+			}
+			finally { UmengViewer.isShowAds = YijifenViewer.isShowAds = true; }
 		}
 
 		[Fact]

@@ -1,5 +1,7 @@
 using System;
+using Paladin.Util;
 using UnityEngine;
+using UnityEngine.Host;
 using Xunit;
 
 namespace Game.Tests
@@ -102,6 +104,43 @@ namespace Game.Tests
 			Assert.Equal(3, ring.Index);
 			ring.NextIndexShowEffectObject(false);
 			Assert.Equal(1, ring.Index);
+
+			// Moving to a group whose first slot is off searches that group's own slots.
+			ring.Add(new GameObject("row0"), 1, 0, false);
+			ring.Add(new GameObject("row4"), 1, 4, true);
+			ring.SetObjectMaxKind();
+			ring.NextKindShowEffectObject(true);
+			Assert.Equal(new[] { 1, 4 }, new[] { ring.Kind, ring.Index });
+
+			// An arrow let go while another key is held stops the move.
+			XperiaPlayInput pad = ConstInstance.GetXPlayInputObject();
+			Input.PressKey(KeyCode.UpArrow);
+			Engine.Frame();
+			Assert.True(pad.GetMoveDirectionState());
+			Input.PressKey(KeyCode.X);
+			Engine.Frame();
+			Assert.False(pad.GetMoveDirectionState());
+		}
+
+		[Fact]
+		public void TheRendererHelpersReadTheRootsColourMakeItOpaqueAgainAndTheGUIFadeTakesItsTime()
+		{
+			Start("ColorAutoChange");
+			Transform root = new GameObject("Root").transform;
+			root.gameObject.AddComponent<MeshRenderer>().material.color = Color.red;
+			new GameObject("Child").transform.parent = root;
+			Assert.Equal(Color.red, Utility.getRenderersColorRecursive(root));
+
+			Utility.setRenderersAlphaRecursive(root, 0.5f, true);
+			Utility.setRenderersAlphaRecursive(root, 1f, false);
+			Assert.Equal("Diffuse", root.renderer.material.shader.name);
+			Assert.Equal(1f, root.renderer.material.color.a);
+
+			ConstInstance.instance.StartCoroutine(Utility.GUIFade(0f, 1f, 1f));
+			Run("wait 0.5");
+			Assert.InRange(Utility.guiAlpha, 0.4f, 0.6f);
+			Run("wait 1");
+			Assert.Equal(1f, Utility.guiAlpha);
 		}
 
 		[Fact]

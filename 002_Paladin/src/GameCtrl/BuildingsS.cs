@@ -785,7 +785,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_ALL_BUILDING_INFO_S.PLUniID = plunild;
 				GameController.send_net_msg(513, 4, NetCtrlGS.GS_LB_QUERY_ALL_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_ALL_BUILDING_INFO_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryAllBuildInfoData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryAllBuildInfoData fail. " + ex.ToString());
+				return false;}
 
 			return true;
 		}
@@ -806,7 +807,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S.CellPosY = ypos;
 				GameController.send_net_msg(514, 16, NetCtrlGS.GS_LB_QUERY_SINGLE_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQuerySingleBuildInfoData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQuerySingleBuildInfoData fail. " + ex.ToString());
+				return false;}
 
 			return true;
 		}
@@ -824,7 +826,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S.Level = ilv;
 				GameController.send_net_msg(515, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_MAGIC_TREE_S2Byte(_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTreeData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTreeData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}
@@ -842,7 +845,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_BUILDING_PRODUCER_S.Level = ilv;
 				GameController.send_net_msg(516, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_PRODUCER_S2Byte(_client_GS_LB_QUERY_BUILDING_PRODUCER_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryProducerData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryProducerData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}
@@ -861,7 +865,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_BUILDING_TRAINING_S.Level = ilv;
 				GameController.send_net_msg(517, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_TRAINING_S2Byte(_client_GS_LB_QUERY_BUILDING_TRAINING_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTrainingData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTrainingData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}
@@ -879,7 +884,8 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_BUILDING_STOCK_S.Level = ilv;
 				GameController.send_net_msg(519, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_STOCK_S2Byte(_client_GS_LB_QUERY_BUILDING_STOCK_S));
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryStockData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryStockData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}
@@ -894,7 +900,8 @@ namespace GameCtrl
 			{
 				GameController.send_net_msg(521);
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeTreeData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeTreeData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}
@@ -909,7 +916,8 @@ namespace GameCtrl
 			{
 				GameController.send_net_msg(522);
 			}catch (Exception ex) {
-				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeProductionData fail. " + ex.ToString());}
+				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeProductionData fail. " + ex.ToString());
+				return false;}
 			
 			return true;
 		}

@@ -184,6 +184,7 @@ namespace GameCtrl
                 {
 			        UnityEngine.Debug.Log("*Error : SendToEnterGame fail. " + ex.ToString());
                 }
+                return false;
             }
             return true;
         }

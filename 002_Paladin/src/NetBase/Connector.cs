@@ -37,7 +37,7 @@ namespace NetBase
             set { m_IsConnect = value; }
             get
             {
-                m_IsConnect = !(socket.Poll(1, SelectMode.SelectRead) && socket.Available == 0);
+                m_IsConnect = socket != null && !(socket.Poll(1, SelectMode.SelectRead) && socket.Available == 0);
                 return m_IsConnect;
             }
         }
@@ -134,6 +134,9 @@ namespace NetBase
             {
                 
                 WriteLog("*Error:Server is not active.  Please start server and try again. Connection Fail : IP : " + ip + " Port : " + port + "   ;   "+e.ToString());
+                if (socket != null) socket.Close();
+                socket = null;
+                throw;
             }
         }
 
@@ -337,10 +340,12 @@ namespace NetBase
                     temp_Packetdata.StartIdx = packetdata.ReadIdx;
                     temp_Packetdata.SizeLen = recv;
 
-                    packetdata.copyPacketData(recv, SocketbyteMessage);
-                    ProcePacketDataQueueList.Add(temp_Packetdata);
-                    // 接收更多.... 
-                    remote.BeginReceive(SocketbyteMessage, 0, SocketbyteMessage.Length, SocketFlags.None, new AsyncCallback(BeginClientRecieved), remote);
+                    // the main loop's RunAnalyzePacketData reads the same queue and buffer
+                    lock (ProcePacketDataQueueList)
+                    {
+                        packetdata.copyPacketData(recv, SocketbyteMessage);
+                        ProcePacketDataQueueList.Add(temp_Packetdata);
+                    }
                     
                     string tempstr = string.Empty;
                     for (int i = 0; i < recv; i++)
@@ -349,6 +354,8 @@ namespace NetBase
                         tempstr += ",";
                     }
                     WriteLog("(" + ProcePacketDataQueueList.Count + ")Recieved Data : " + tempstr);
+                    // 接收更多.... (after the log has read SocketbyteMessage)
+                    remote.BeginReceive(SocketbyteMessage, 0, SocketbyteMessage.Length, SocketFlags.None, new AsyncCallback(BeginClientRecieved), remote);
                 }
                 else
                 {
@@ -356,6 +363,8 @@ namespace NetBase
                     remote.Shutdown(SocketShutdown.Both);
                     remote.Disconnect(false);
                     remote.Close();
+                    m_IsConnect = false;
+                    socket = null;
                 }
                 return;
             }
@@ -368,6 +377,7 @@ namespace NetBase
       public void RunAnalyzePacketData()
       {
           // 從收到的封包清單中選第一包資料來看 
+          lock (ProcePacketDataQueueList)
           if (ProcePacketDataQueueList.Count > 0)
           {
               WriteLog("ProcePacketDataQueueList() - PacketData Len : " + ProcePacketDataQueueList[0].SizeLen);

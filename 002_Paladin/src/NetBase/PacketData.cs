@@ -18,7 +18,7 @@ namespace NetBase
     public class PacketData
     {
         public int MaxDataLen = 1024 * 100;
-        public static byte[] packetDatas;
+        public byte[] packetDatas;
         public int ReadIdx ;
         public int  upPacketDataSize ;
         public int iPacketDataLifeTime;

@@ -261,6 +261,8 @@ namespace NetCtrlBase
 
             m_State = 0;
             success = Connect(str_ip,port);
+            if (success == 0)
+                return success;
 
             m_State = 1;
             m_Connect.WriteLog("LogIn ~ Isok :" + success);

@@ -87,7 +87,7 @@ namespace NetCtrlBase
 
 				for(int i =0; i < fileline.Length; i++)
 				{
-					s1 = fileline[i];
+					s1 = fileline[i].TrimEnd('\r');
 					if(s1.Length > 0 && s1[0] != '/')
 					{
                         string[] stmp;
@@ -329,6 +329,7 @@ namespace NetCtrlBase
                     Debug.Log("*CS Socket Connecting fail");
 
                 CS.m_State = NetCtrlDEFINE.S_STATE_CUTCONNECT;
+                m_State = NetCtrlDEFINE.GNET_STATE_SEND_CS_LOGIN_SUCCQURY;
             }
 		}
 
@@ -368,6 +369,7 @@ namespace NetCtrlBase
                     Debug.Log("*GS Socket Connecting fail");
 
                 GS.m_State = NetCtrlDEFINE.S_STATE_CUTCONNECT;
+                m_State = NetCtrlDEFINE.GNET_STATE_READY_GS_LOGIN;
             }
 		}
 

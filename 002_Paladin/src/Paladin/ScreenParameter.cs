@@ -104,6 +104,7 @@ namespace Paladin
 			{
 				nativeScreenHeight = x;
 				nativeScreenWidth = y;
+				initScreenHeightWidth = true;
 		}	
 		
 			public static float getNativeScreenWidth()

@@ -63,7 +63,7 @@ namespace Paladin{
 			
 			public static bool onGUIRectClicked_check(Rect rect)
 			{
-		    	return onGUIRectFocused_check(rect) && hasAnyKeyDown();
+		    	return rect.Contains(Event.current.mousePosition) && hasAnyKeyDown();
 			}
 			
 			
@@ -298,30 +298,28 @@ namespace Paladin{
 				{
 					color = root.renderer.material.GetColor("_Color");
 				}
+				// The root's own colour comes first, then the first child that has one.
 				foreach (Transform child in root) 
 				{
-					color = getRenderersColorRecursive(child);
+					if (color == Color.clear) color = getRenderersColorRecursive(child);
 				}	
 				return color;
 			}
 			
 			public static void setRenderersAlphaRecursive(Transform root, float alpha, bool transparent)
 			{
-				if (transparent)
+				if (root.renderer)
 				{
-					if (root.renderer)
-					{
-						root.renderer.material.shader = Shader.Find(transparent?"Transparent/Diffuse":"Diffuse");
-		
-						Color color = root.renderer.material.GetColor("_Color");
-						color.a = alpha;
-						root.renderer.material.color = color;
-					}
-					foreach (Transform child in root) 
-					{
-						setRenderersAlphaRecursive(child, alpha, transparent);
-					}	
+					root.renderer.material.shader = Shader.Find(transparent?"Transparent/Diffuse":"Diffuse");
+	
+					Color color = root.renderer.material.GetColor("_Color");
+					color.a = alpha;
+					root.renderer.material.color = color;
 				}
+				foreach (Transform child in root) 
+				{
+					setRenderersAlphaRecursive(child, alpha, transparent);
+				}	
 			}
 			//==============================
 			public static Vector2 doDragtoScroll(Rect rect, float viewLength, float totalLength)
@@ -373,10 +371,11 @@ namespace Paladin{
 			}
 		
 			
-			public static void GUIFade(float start, float end, float length) 
+			public static IEnumerator GUIFade(float start, float end, float length) 
 		    {
 		        for (float i = 0.0f; i <= 1.0f; i += Time.deltaTime * (1.0f/length)) {
 		            guiAlpha = Mathf.Lerp(start, end, i);
+		            yield return null;
 		        }
 		        guiAlpha = end;
 		    }
@@ -386,7 +385,7 @@ namespace Paladin{
 			{
 				for (int i = 0; i < array.Length; i++)
 				{
-					int index = Random.Range(0, array.Length);
+					int index = Random.Range(i, array.Length);
 					if (index != i)
 					{
 						int temp = array[i];

@@ -26,6 +26,7 @@ namespace Paladin.GUI
         {
             m_Position = position;
 			m_draggingRect = draggingRect;
+            m_lastFingerId = -1;
         }
 
 		public bool Dragging
@@ -84,6 +85,7 @@ namespace Paladin.GUI
                     // The offset runs from the previous move, not from Began: (100,100) to
                     // (110,95) gives (10,-5), and the next move is measured from (110,95).
                     m_deltaPosition = touch.position - m_DragStart;
+                    m_Dragging = true;
                     Debug.Log("Inside m_draggingRect, m_deltaPosition = " + m_deltaPosition);
                     m_DragStart = touch.position;
                     Debug.Log("m_DragStart=" + m_DragStart);

@@ -57,7 +57,8 @@ namespace Paladin.GUI
             for (int i=0;i<labelObject.Length;i++)
             {
                 labelObject[i].text=labelInfos[i][0] ;
-                labelObject[i].material.color=labelColor[int.Parse(labelInfos[i][1])];
+                // an empty colour code goes with an empty text (an empty column of the row)
+                if (labelInfos[i][1]!=string.Empty) labelObject[i].material.color=labelColor[int.Parse(labelInfos[i][1])];
             }
         }
         public void setButton(int buttonIndex,int textureIndex,Transform transform)

@@ -107,7 +107,7 @@ namespace Paladin.Game
 
         public bool removeEquipment (int index)
         {
-            if (this._equipments.Count != 0 && index < this._equipments.Count)
+            if (this._equipments.Count != 0 && index >= 0 && index < this._equipments.Count)
             {
                 this._equipments.RemoveAt (index);
                 this._equipments.Sort ();
@@ -161,7 +161,7 @@ namespace Paladin.Game
 
         public bool removeSkill (int index)
         {
-            if (this._skills.Count != 0 && index < this._skills.Count)
+            if (this._skills.Count != 0 && index >= 0 && index < this._skills.Count)
             {
                 this._skills.RemoveAt (index);
                 this._skills.Sort ();
@@ -214,7 +214,7 @@ namespace Paladin.Game
 
         public bool removeStyle (int index)
         {
-            if (this._styles.Count != 0 && index < this._styles.Count)
+            if (this._styles.Count != 0 && index >= 0 && index < this._styles.Count)
             {
                 this._styles.RemoveAt (index);
                 this._styles.Sort ();
