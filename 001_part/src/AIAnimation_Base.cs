@@ -154,13 +154,13 @@ public class AIAnimation_Base : MonoBehaviour
 
 	public virtual bool isPlaying()
 	{
-		// The clip length is divided by animationSpeed so the end time matches the playback rate.
-		return animation[animation.clip.name].time < animation[animation.clip.name].length / animationSpeed;
+		// State time runs in clip time (speed is applied to it), so it is compared with the clip length.
+		return animation[animation.clip.name].time < animation[animation.clip.name].length;
 	}
 
 	public virtual bool isPlaying(float extendTime)
 	{
-		return animation[animation.clip.name].time < (animation[animation.clip.name].length + extendTime) / animationSpeed;
+		return animation[animation.clip.name].time < animation[animation.clip.name].length + extendTime;
 	}
 
 	public virtual bool isCrossFading(float passTime, float crossFadeTime)
@@ -168,7 +168,7 @@ public class AIAnimation_Base : MonoBehaviour
 		// During the cross-fade window the clip time is held at 0, so it still counts as playing.
 		if( passTime <= crossFadeTime / animationSpeed )
 			animation[animation.clip.name].time = 0.0f;
-		return animation[animation.clip.name].time < animation[animation.clip.name].length / animationSpeed;
+		return animation[animation.clip.name].time < animation[animation.clip.name].length;
 	}
 	
 	public virtual bool isCrossFading(float passTime, float crossFadeTime, float extendTime)
@@ -176,7 +176,7 @@ public class AIAnimation_Base : MonoBehaviour
 		if( passTime <= crossFadeTime / animationSpeed )
 			animation[animation.clip.name].time = 0.0f;
 
-		return animation[animation.clip.name].time < (animation[animation.clip.name].length + extendTime) / animationSpeed;
+		return animation[animation.clip.name].time < animation[animation.clip.name].length + extendTime;
 	}
 
 	public virtual void SetSpeed(float speed)

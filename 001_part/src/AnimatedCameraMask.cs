@@ -132,7 +132,7 @@ public class AnimatedCameraMask : MonoBehaviour {
 				if(passTime<aniVibraTime)thisTransform.position = Vector3.Lerp(endPosition,oriPosition,passTime/aniVibraTime);
 				// The mask is switched off once its own time is up, even if the shake is still
 				// running.
-				if(passTime>aniMaskTime)maskRenderer.enabled = false;
+				if(passTime>aniMaskTime && maskRenderer)maskRenderer.enabled = false;
 				
 			}else{
 				isAnimate = false;

@@ -291,12 +291,11 @@ public class GameStoreHandler : MonoBehaviour
     {
         if (isPause == false)
         {
-            // Back ends input handling for this frame, so no other button can fire in the same
-            // frame as leaving.
+            // Back leaves as the menu button does and ends input handling for this frame, so no
+            // other button can fire in the same frame as leaving.
             if (Utility.onBack_check())
             {
-                PlaySound(1);
-                StartCoroutine(handleBack());
+                OnButtonQuit();
                 return;
             }
                 
@@ -310,24 +309,23 @@ public class GameStoreHandler : MonoBehaviour
 
                 if (Utility.onXBtn_check())
                 {
-                    // The three indices map to equipment slots 0, 2 and 3. This mapping lines up
-                    // with the packing in showGameStore only when the slots before them are
-                    // filled.
+                    // The three indices are the item groups, packed by showGameStore; a group
+                    // left without an item is inactive.
                     if (xplayUI.Kind == 0)
                     {
                         if (xplayUI.Index == 0)
                         {
-                            if (playerInfo.EquipmentIndex[0] != -1)
+                            if (ItemGroups[0].active)
                                 GameStoreScripts[0].OnButtonBuyBullet();
                         }
                         else if (xplayUI.Index == 1)
                         {
-                            if (playerInfo.EquipmentIndex[2] != -1)
+                            if (ItemGroups[1].active)
                                 GameStoreScripts[1].OnButtonBuyBullet();
                         }
                         else if (xplayUI.Index == 2)
                         {
-                            if (playerInfo.EquipmentIndex[3] != -1)
+                            if (ItemGroups[2].active)
                                 GameStoreScripts[2].OnButtonBuyBullet();
                         }
                     }
@@ -923,7 +921,7 @@ public class GameStoreHandler : MonoBehaviour
             if(xplayUI != null)
             {
                 xplayUI.Release();
-                xplayUI.Init();
+                showGameStore(true);
             }
         }
         else
@@ -990,7 +988,7 @@ public class GameStoreHandler : MonoBehaviour
         if (Debug.isDebugBuild) Debug.Log("doIAPPurchaseFreeGrenade(), isPurchaseSucceeded: "+IAPData.instance.isPurchaseSucceeded());
         
         // On success the upgrade is applied, the grenade button is hidden, and the gamepad grid is
-        // reset. A failure resumes input with nothing changed.
+        // rebuilt without it. A failure resumes input with nothing changed.
         if(IAPData.instance.isPurchaseSucceeded())
         {
             IAPData.instance.PurchaseWork(iapIdx);
@@ -1000,7 +998,7 @@ public class GameStoreHandler : MonoBehaviour
             if(xplayUI != null)
             {
                 xplayUI.Release();
-                xplayUI.Init();
+                showGameStore(true);
             }
         }
         else

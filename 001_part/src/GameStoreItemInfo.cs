@@ -82,6 +82,10 @@ public class GameStoreItemInfo : MonoBehaviour {
          			byMe.guiTexture.enabled = showItem;
          		}
          	}
+		// The loop above enables every child; the captions follow the language, as in Start.
+		subItemText1.enabled = ( ConstInstance.buildLocal == Local.en_US ) && showItem;
+		subItemText2.enabled = ( ConstInstance.buildLocal == Local.en_US ) && showItem;
+		subItemTexture.enabled = !( ConstInstance.buildLocal == Local.en_US ) && showItem;
 	}
 
 	public void UpdateItemInfo() {

@@ -79,9 +79,10 @@ public class LevelLoadFade : MonoBehaviour {
 	}
 	
 	void OnLevelWasLoaded(int level){
-		// isFading is set only just before loading, so scene loads started elsewhere leave the
-		// panel as it is.
+		// isFading is set only just before loading and cleared here, so scene loads started
+		// elsewhere leave the panel as it is.
 		if (!isFading)return;
+		isFading = false;
 		
         if (Debug.isDebugBuild) Debug.LogWarning(this.GetInstanceID() + " -> FadeAndLoadLevel DoFadeOut");
 		

@@ -52,6 +52,7 @@ public class MyGPGSEventListener : Prime31.GPGSEventListener
 	
 	public override IEnumerator checkGameSaveData(string key){
 		isCloudDataCheckDone=false;
+		isCloudDataStatus=CLOUD_DATA_FAIL;
 		processTime=0;				
 		Prime31.PlayGameServices.loadSnapshot(key);
 		while (!isCloudDataCheckDone){
@@ -84,7 +85,7 @@ public class MyGPGSEventListener : Prime31.GPGSEventListener
 	
 	public override IEnumerator clearAllGameSaveData(){
 		isCloudDataDeleteDone=false;		
-		foreach (string key in gameSaveData.Keys)
+		foreach (string key in new ArrayList(gameSaveData.Keys))
 		{
 			if (Prime31.PlayGameServices.debugLog){
 				Debug.Log("clearAllGameSaveData key = "+key);

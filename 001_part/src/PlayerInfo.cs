@@ -103,12 +103,13 @@ public class PlayerInfo
 	 
 	/// <summary>
 	/// Refills ammo after a revive. Armour is restored to its limit, and grenades get one supply
-	/// batch, capped at the limit. Slot 1's reserve total is never changed here.
+	/// batch, capped at the limit. Slot 1's reserve total is never changed here, and an empty
+	/// slot (-1) is skipped.
 	/// </summary>
 	public virtual void  doReviveUpdateBullet ()
 	{
 		defent = ((EquipmentIndex[3] == - 1)) ? 0 : UnityBuiltins.parseInt(LevelData.ItemFullData[3][EquipmentIndex[3]][LevelData.ITEM_SUBITEM_LIMIT]);
-		if (bulletCurrentCount[2] < UnityBuiltins.parseInt(LevelData.ItemFullData[2][EquipmentIndex[2]][LevelData.ITEM_SUBITEM_LIMIT]))
+		if (EquipmentIndex[2] != - 1 && bulletCurrentCount[2] < UnityBuiltins.parseInt(LevelData.ItemFullData[2][EquipmentIndex[2]][LevelData.ITEM_SUBITEM_LIMIT]))
 		{
 			addSupplyBullet(2);
 			if (bulletCurrentCount[2] > UnityBuiltins.parseInt(LevelData.ItemFullData[2][EquipmentIndex[2]][LevelData.ITEM_SUBITEM_LIMIT]))
@@ -119,6 +120,8 @@ public class PlayerInfo
 		
 		for (int i = 0; i < 2; i++)
 		{
+			if (EquipmentIndex[i] == - 1)
+				continue;
 			// When stock is below the limit, the magazine is refilled to clip size and the reserve
 			// is set to the limit minus the clip. Otherwise the magazine is topped up from the
 			// reserve.
@@ -397,13 +400,12 @@ public class PlayerInfo
 			{
 				Debug.Log("ConstInstance PlayerInfo applyDamage() block=" + block);
 			}
-			// If the armour cannot cover its share, it is used up, and hp loses the part of the
-			// hit beyond the armour, scaled by (1 - block). With defent 10, damage 50 and block
-			// 0.4, the armour would need 20, so hp drops by (50 - 10) * 0.6 = 24 and defent goes
-			// to 0.
+			// If the armour cannot cover its share, it is used up, and hp loses the rest of the
+			// hit beyond the armour. With defent 10, damage 50 and block 0.4, the armour would
+			// need 20, so hp drops by 50 - 10 = 40 and defent goes to 0.
 			if (defent - damage * block < 0)
 			{
-				hp = Mathf.Max((float)0, hp - (damage - defent) * (1 - block));
+				hp = Mathf.Max((float)0, hp - (damage - defent));
 				defent = 0;
 			}
 			else

@@ -26,9 +26,8 @@ public class ProductData : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// mainScript is dereferenced here before the null check below, so that check only guards
-		// the later conditions.
-		if (this.mainScript.isPause)
+		// Without a main screen the button stays idle.
+		if (this.mainScript != null && this.mainScript.isPause)
 		{
 			return;
 		}

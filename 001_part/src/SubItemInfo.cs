@@ -38,16 +38,17 @@ public class SubItemInfo : MonoBehaviour {
 	}
 	
 	public virtual void showItemInfo(bool isShow){
-		// Early return keeps the per-child enable loop from running every time UpdateItemInfo is
-		// called with the same state.
-		if (showItem == isShow) return;
-		showItem = isShow;
-		foreach (Transform tr in transform){
-			if (tr.guiText){
-				tr.guiText.enabled = showItem;
-			}
-			if (tr.guiTexture){
-				tr.guiTexture.enabled = showItem;
+		// The per-child enable loop runs only when the state changes; the locale overrides below
+		// run on every call, so the first refresh sets them too.
+		if (showItem != isShow){
+			showItem = isShow;
+			foreach (Transform tr in transform){
+				if (tr.guiText){
+					tr.guiText.enabled = showItem;
+				}
+				if (tr.guiTexture){
+					tr.guiTexture.enabled = showItem;
+				}
 			}
 		}
 		// The caption texts are only used in English builds; other locales show the caption as an

@@ -98,6 +98,40 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheGamepadBuysForTheRowInFocusWhenTheFirstSlotIsEmpty()
+		{
+			PlayerPrefs.SetString("Equipment", "-1,0,0,-1");
+			OpenShop(1000, 30);
+			Run("key X");
+			Assert.Equal("4", Rifle.subItemArg1.text);		// the first row holds the grenades
+			Assert.Equal(700, ConstInstance.getPlayerMoney());
+		}
+
+		[Fact]
+		public void APaidFreeBulletsPurchaseDropsItsButtonAndTheGamepadStillMovesOverTheRows()
+		{
+			ConstInstance.useVELNENO_IAP = true;
+			ConstInstance.useVELNENO_CMIAP = true;
+			CmBillingAndroid.Instance = new PluginTests.PaidCm();
+			try
+			{
+				OpenShop(1000, 30);
+				Run("click freeBulletTexture", "frames 1", "click okTexture", "wait 2");
+				Assert.True(ConstInstance.playerInfo.freeBullet);
+				Assert.False(Find<GameStoreHandler>().freeBulletTexture.enabled);
+
+				Run("key DownArrow", "key X");		// down to the grenade row, and buy
+				Assert.Equal(4, ConstInstance.StoreItemData[2][0][2]);
+				Assert.Equal(700, ConstInstance.getPlayerMoney());
+			}
+			finally
+			{
+				ConstInstance.useVELNENO_CMIAP = false;
+				CmBillingAndroid.Instance = new CmBillingAndroid();
+			}
+		}
+
+		[Fact]
 		public void NextLoadsTheNextLevel()
 		{
 			OpenShop(1000, 30, true);

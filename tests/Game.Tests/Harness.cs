@@ -26,6 +26,7 @@ namespace Game.Tests
 			ConstInstance.mainLevelSelectIndex = new int[3];
 			ConstInstance.mainLevelIndex = 0;
 			ConstInstance.useVELNENO_IAP = false;
+			ConstInstance.buildLocal = Local.en_US;
 			SuggestItemHandler.setDisplayMode(true);
 			Console.SetOut(log);
 		}

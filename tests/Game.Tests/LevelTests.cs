@@ -132,6 +132,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ArmourTakesItsShareOnlyWhileItLastsAndAReviveRefillsOnlyTheEquippedSlots()
+		{
+			StartLevel();
+			PlayerInfo p = ConstInstance.playerInfo;
+			p.EquipmentIndex = new[] { 0, 0, -1, 0 };
+			// The vest blocks 40%: a hit of 50 needs 20 armour; with 10 the rest of the hit, 40, reaches hp.
+			p.hp = 100; p.defent = 20;
+			Assert.True(p.applyDamage(50));
+			Assert.Equal(70f, p.hp, 3);
+			p.hp = 100; p.defent = 10;
+			Assert.True(p.applyDamage(50));
+			Assert.Equal(60f, p.hp, 3);
+			Assert.Equal(0f, p.defent);
+
+			// No grenade equipped: the revive refills the rifle and the vest and leaves the empty slot alone.
+			p.bulletCurrentCount[0] = 0; p.bulletCurrentTotal[0] = 0;
+			p.doReviveUpdateBullet();
+			Assert.Equal(new[] { 5, 55 }, new[] { p.bulletCurrentCount[0], p.bulletCurrentTotal[0] });
+			Assert.Equal(100f, p.defent);
+		}
+
+		[Fact]
 		public void NextIsOffOnlyWhenTheNextLevelIsNotOpen()
 		{
 			StartLevel();

@@ -50,6 +50,19 @@ namespace Game.Tests
 			Assert.Equal(0, Item(0, 1)[1]);
 		}
 
+		[Fact]
+		public void InAnotherLanguageTheStoreShowsTheCaptionImageInPlaceOfTheEnglishTexts()
+		{
+			ConstInstance.buildLocal = Local.zh_TW;
+			StartStore(1000);
+			Run("frames 1");
+			SubItemInfo sub = Find<SubItemInfo>();
+			Assert.False(sub.subItemText1.enabled);
+			Assert.False(sub.subItemText2.enabled);
+			Assert.True(sub.subItemTexture2.enabled);
+			Assert.Equal("font_store01", sub.subItemTexture2.texture.name);
+		}
+
 		/// <summary>The first level (the harness starts at the campaign's first level), with this money.</summary>
 		void StartLevel(int money)
 		{
