@@ -173,7 +173,8 @@ namespace Game.Tests
 		{
 			Start("GameLevelSelect");
 			// An object at the root loads before it ever saved: nothing comes in.
-			File.Delete(Application.dataPath + "/../DataSave/GameLevelSelect_Crate.txt");
+			string crateFile = Application.dataPath + "/../DataSave/GameLevelSelect_Crate.txt";
+			if (File.Exists(crateFile)) File.Delete(crateFile);
 			GameObject crate = new GameObject("Crate");
 			crate.AddComponent<WRDataFiles>().LoadData = true;
 			Values none = crate.AddComponent<Values>();
