@@ -920,7 +920,6 @@ public class GameStoreHandler : MonoBehaviour
 
             if(xplayUI != null)
             {
-                xplayUI.Release();
                 showGameStore(true);
             }
         }
@@ -997,7 +996,6 @@ public class GameStoreHandler : MonoBehaviour
             
             if(xplayUI != null)
             {
-                xplayUI.Release();
                 showGameStore(true);
             }
         }

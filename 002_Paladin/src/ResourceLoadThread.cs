@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using System;
-using System.Threading;
 
 public class ResourceLoadThread {
     private bool _loading;

@@ -602,21 +602,19 @@ public class XperiaPlayInput : MonoBehaviour
 		if (AndroidInput.secondaryTouchEnabled)
 		{
 			int count = AndroidInput.touchCountSecondary;
+			// A pad is down when any touch is on it; a pad no touch is on is released.
+			leftStickDown = false;
+			rightStickDown = false;
 			if(count == 0)
 			{
                 leftStickVector = Vector2.zero;
 				rightStickVector = Vector2.zero;
-				leftStickDown = false;
-				rightStickDown = false;
 
 				timeToStickLAccelerationCnt = 0f;
 				timeToStickRAccelerationCnt = 0f;
 			}
 			else
 			{
-				// A pad is down when any touch is on it; a pad no touch is on is released after the loop.
-				leftStickDown = false;
-				rightStickDown = false;
 				for (int i = 0; i < count; i++)
 				{
 					touch = AndroidInput.GetSecondaryTouch(i);
