@@ -19,7 +19,7 @@ public class AdjustFontSizeNew : MonoBehaviour
 				Debug.Log ("<<" + name + ">> DYNAMIC_LOADING Font");
 
 		guiText.fontSize = 0;
-		ScreenParameter.updateScale (1);
+		ScreenParameter.updateScale (ScreenParameter.SCALE_HEIGHT);
 		guiText.font = Resources.Load(ConstParameter.ALL_CUSTOM_FONT[(int)fontKind][0, ScreenParameter.getCustomFontSize() + FontSize]) as Font;
 		// A copy, so that the colour below does not change the font's shared material.
 		guiText.material = new Material(Resources.Load(ConstParameter.ALL_CUSTOM_FONT[(int)fontKind][1, ScreenParameter.getCustomFontSize() + FontSize]) as Material);

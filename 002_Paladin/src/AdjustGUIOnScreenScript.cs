@@ -125,12 +125,12 @@ public class AdjustGUIOnScreenScript : MonoBehaviour
 				break;
 				
 			case ScaleType.RefHeight:
-				ScreenParameter.updateScale(1);
+				ScreenParameter.updateScale(ScreenParameter.SCALE_HEIGHT);
 				texScale = ScreenParameter.getCurrentScaleY();
 				break;
 			
 			case ScaleType.RefWidth:
-				ScreenParameter.updateScale(2);
+				ScreenParameter.updateScale(ScreenParameter.SCALE_WIDTH);
 				texScale = ScreenParameter.getCurrentScaleX();
 				break;
 				

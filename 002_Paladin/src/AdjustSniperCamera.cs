@@ -39,7 +39,7 @@ public class AdjustSniperCamera : MonoBehaviour {
 	/// </summary>
 	void Start ()
 	{
-		ScreenParameter.updateScale (1);
+		ScreenParameter.updateScale (ScreenParameter.SCALE_HEIGHT);
 		#region 设置相机的显示范围
 		sniperViewSize = sniperViewSize * ScreenParameter.getCurrentScaleY ();//物理屏幕顶面显示范围设定
 		sniperCamera.pixelRect = new Rect ((Screen.width - sniperViewSize.x) / 2, (Screen.height - sniperViewSize.y) / 2, sniperViewSize.x, sniperViewSize.y);

@@ -7,7 +7,7 @@ using Paladin;
 
 public class GuiRatioFixer : MonoBehaviour {
     private void Start() {
-        Paladin.Util.ScreenParameter.updateScale(1);
+        Paladin.Util.ScreenParameter.updateScale(Paladin.Util.ScreenParameter.SCALE_HEIGHT);
 
         Vector3 scaleValue = this.transform.localScale;
         scaleValue.x = scaleValue.x * Paladin.Util.ScreenParameter.getCurrentScaleX();

@@ -28,7 +28,7 @@ namespace Paladin
 			private const int CustomtFont_LARGE = 1;	
 			private const int CustomtFont_MIDDLE = 2;	
 			private const int CustomtFont_SAMLL= 3;	
-			public static int _CustomtFontSize = 1;
+			public static int _CustomtFontSize = CustomtFont_LARGE;
 
 			public static float UI_CELL = 8f * _scaleRelationX;
 			

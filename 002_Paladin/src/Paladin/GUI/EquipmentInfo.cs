@@ -27,7 +27,7 @@ namespace Paladin.GUI
 		
 		protected override void calcLabelPosition(Transform transform)
 		{
-            ScreenParameter.updateScale(1);
+            ScreenParameter.updateScale(ScreenParameter.SCALE_HEIGHT);
 
 			// Create and generate the labels of product description..........
 			for(int i=0; i<labelObject.Length;i++)

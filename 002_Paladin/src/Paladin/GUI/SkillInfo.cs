@@ -25,7 +25,7 @@ namespace Paladin.GUI
         }
         protected override void calcLabelPosition(Transform transform)
         {
-            ScreenParameter.updateScale (1);
+            ScreenParameter.updateScale (ScreenParameter.SCALE_HEIGHT);
             for (int i=0; i<labelObject.Length; i++)
             {
                 GameObject gameObject = new GameObject ("GO_Skill" + i);
