@@ -121,9 +121,8 @@ public class XperiaPlayInput : MonoBehaviour
 	
 	public static GameObject CreateXperiaPlayInputGameObject()
 	{
-		GameObject XperiaPlayInputGameObject = null;
-		XperiaPlayInputGameObject = new GameObject("XperiaPlayInput");
-		XperiaPlayInput XperiaPlayInputScript = XperiaPlayInputGameObject.AddComponent("XperiaPlayInput") as XperiaPlayInput;
+		GameObject XperiaPlayInputGameObject = new GameObject("XperiaPlayInput");
+		XperiaPlayInputGameObject.AddComponent("XperiaPlayInput");
 
 		if (Debug.isDebugBuild)
 			Debug.Log ("XperiaPlayInput - CreateXperiaPlayInputGameObject");

@@ -9,8 +9,7 @@ namespace Paladin
 		{
 			public static T[] FindObjectsOfType<T>()
 			{
-				T[] result = UnityEngine.Object.FindObjectsOfType(typeof(T)) as T[];
-				return result;
+				return UnityEngine.Object.FindObjectsOfType(typeof(T)) as T[];
 			}
 			public static T GetComponent<T>(Component caller) where T : Component
 			{
@@ -24,19 +23,17 @@ namespace Paladin
 			public static T[] GetComponentsInChildren<T>(Component parent) where T : Component
 			{
 				Component[] component = parent.GetComponentsInChildren(typeof(T));
-				T[] array = Array.ConvertAll<Component, T>(component, delegate(Component component0) {
+				return Array.ConvertAll<Component, T>(component, delegate(Component component0) {
                 	return component0 as T;
                 });
-				return array;
 			}
 
 			public static T[] GetComponentsInChildren<T>(GameObject parent) where T : Component
 			{
 				Component[] component = parent.GetComponentsInChildren(typeof(T));
-				T[] array = Array.ConvertAll<Component, T>(component, delegate(Component component0) {
+				return Array.ConvertAll<Component, T>(component, delegate(Component component0) {
                 	return component0 as T;
                 });
-				return array;
 			}
 		} 
 
