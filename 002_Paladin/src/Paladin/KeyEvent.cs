@@ -87,7 +87,7 @@ namespace Paladin
 				return isKeyUsed;
 			}
 
-			public static void kreReset()
+			public static void resetKey()
 			{
 				isKeyPressed = false;
 				isKeyUsed = false;
