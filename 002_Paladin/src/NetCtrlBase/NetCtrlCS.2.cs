@@ -1,7 +1,0 @@
-using System.Net.Sockets;
-
-using P31RestKit;
-
-namespace NetCtrlBase
-{
-}
