@@ -35,7 +35,6 @@ namespace NetCtrlBase
 
         // CommendType of a queued system command (type 1), such as the login permission (ID 3) that LogIn queues
         public const byte PRO_QUEUE_TYPE_PROCE = 1;
-        public const byte T_SC_Q_ID_CHAT = 1;
 
         public NetCtrl()
     	{

@@ -283,8 +283,8 @@ public class NetCtrlCS : NetCtrl {
         }
         if (ProceBufferQueueList.Count > 0) {
             m_Connect.WriteLog("CSRunLoop - Test ProceBufferQueueList.Count : (" + ProceBufferQueueList.Count + ") CommandID: "+ ProceBufferQueueList[0].CommendID );
-            if (ProceBufferQueueList[0].CommendType == T_SC_Q_ID_CHAT ) {
-                if ( ProceBufferQueueList[0].CommendID == (int)SubSetText.LOGIN_PERMISSION ) {
+            if (ProceBufferQueueList[0].CommendType == PRO_QUEUE_TYPE_PROCE ) {
+                if ( ProceBufferQueueList[0].CommendID == (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION ) {
 
                     if (m_State != 2) {
 

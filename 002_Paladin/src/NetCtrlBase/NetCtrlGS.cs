@@ -1204,9 +1204,9 @@ namespace NetCtrlBase
          {
             m_Connect.WriteLog("GSRunLoop - Test ProceBufferQueueList.Count : (" + ProceBufferQueueList.Count + ") CommandID: " + ProceBufferQueueList[0].CommendID);
 
-            if (ProceBufferQueueList[0].CommendType == 1)
+            if (ProceBufferQueueList[0].CommendType == PRO_QUEUE_TYPE_PROCE)
             {
-                if (ProceBufferQueueList[0].CommendID == 3)
+                if (ProceBufferQueueList[0].CommendID == (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION)
                 {
                      if (m_State != 2)
                      {
