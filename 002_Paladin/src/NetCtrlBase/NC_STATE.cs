@@ -1,8 +1,8 @@
 namespace NetCtrlBase
 {
 	/// <summary>
-	/// NetCtrlLS.m_State after its steps; the numbers are the LOGIN_LS_STATE steps that NetCtrlCS and NetCtrlGS set
-	/// by number, and NetCtrlAll reads them as NetCtrlDEFINE.S_STATE_FAIL and S_STATE_SUCC.
+	/// NetCtrlLS.m_State after its steps; the numbers are the LOGIN_LS_STATE steps that NetCtrlCS and NetCtrlGS also set
+	/// (as LOGIN_*_STATE and NetCtrlDEFINE), and NetCtrlAll reads them as NetCtrlDEFINE.S_STATE_FAIL and S_STATE_SUCC.
 	/// </summary>
 	public enum NC_STATE : uint
 	{

@@ -38,7 +38,7 @@ namespace NetCtrlBase
 
         public NetCtrl()
     	{
-		    m_State = 0;
+		    m_State = NetCtrlDEFINE.S_STATE_INIT;
 		    m_RLS_Use = 0;
 		    m_RLS_ID = 0;
 		    m_RLS_IP = string.Empty;
@@ -258,18 +258,18 @@ namespace NetCtrlBase
             m_RLS_Port = 0;
             m_RLS_Name = "";
 
-            m_State = 0;
+            m_State = NetCtrlDEFINE.S_STATE_INIT;
             success = Connect(str_ip,port);
             if (success == 0)
                 return success;
 
-            m_State = 1;
+            m_State = NetCtrlDEFINE.S_STATE_CONNECT;
             m_Connect.WriteLog("LogIn ~ Isok :" + success);
 
             SysCommandLoginPermissionStruct tmpcmdlogin;
             tmpcmdlogin.m_iErrorCode = 1;
             tmpcmdlogin.m_uiIndex = 0;
-            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)1, (ushort)3, (ushort)SysCommandLoginPermissionStruct2Byte(tmpcmdlogin).Length,  SysCommandLoginPermissionStruct2Byte(tmpcmdlogin));
+            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer(PRO_QUEUE_TYPE_PROCE, (ushort)SystemCommandID.S2C_SCID_LOGIN_PERMISSION, (ushort)SysCommandLoginPermissionStruct2Byte(tmpcmdlogin).Length,  SysCommandLoginPermissionStruct2Byte(tmpcmdlogin));
             ProceBufferQueueList.Add(tmpCtrlBuffer);
             
             return success;
@@ -289,7 +289,7 @@ namespace NetCtrlBase
         // 處理Buffer命令判斷為何
         public byte RunLoop()
         {
-            if (m_State == 0 || m_State == 4)
+            if (m_State == NetCtrlDEFINE.S_STATE_INIT || m_State == NetCtrlDEFINE.S_STATE_CUTCONNECT)
             {
                 return 0;
             }
@@ -304,18 +304,18 @@ namespace NetCtrlBase
                 {
                     switch (m_Connect.GetMessageBufferCommandID((ushort)0))
                     {
-                        case 0:     // S2C_SCID_KEEPALIVE
+                        case (int)SystemCommandID.S2C_SCID_KEEPALIVE:
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_KEEPALIVE  return   C2S_SCID_KEEPALIVE_ACK ");
-                            m_Connect.SendSysData(1);
+                            m_Connect.SendSysData((int)SystemCommandID.C2S_SCID_KEEPALIVE_ACK);
                             break;
-                        case 3:	    // 允許登入                       
+                        case (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION:	    // 允許登入                       
                             CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)m_Connect.GetMessageBufferCommandType((ushort)0),(ushort) m_Connect.GetMessageBufferCommandID((ushort)0), (ushort)m_Connect.GetMessageBufferDataSize((ushort)0),m_Connect.GetMessageBufferData((ushort)0));
                             ProceBufferQueueList.Add(tmpCtrlBuffer);
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_LOGIN_PERMISSION :  允許登入回傳  ");
                             break;
-                        case 5:				// 登出	
+                        case (int)SystemCommandID.S2C_SCID_LOGOUT:				// 登出	
                             m_Connect.CloseConnect();
-				            m_State = 4;
+				            m_State = NetCtrlDEFINE.S_STATE_CUTCONNECT;
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_LOGOUT :  允許登出 ");
                             break;
                         default:
@@ -356,8 +356,8 @@ namespace NetCtrlBase
         {
 	        if (m_Connect.IsConnect) 
             {
-		        m_Connect.SendSysData(4);
-		        m_State = 3;		// 等待連線中斷
+		        m_Connect.SendSysData((int)SystemCommandID.C2S_SCID_LOGOUT);
+		        m_State = NetCtrlDEFINE.S_STATE_FAIL;		// 等待連線中斷
 	        }
         }
     }

@@ -286,7 +286,7 @@ public class NetCtrlCS : NetCtrl {
             if (ProceBufferQueueList[0].CommendType == PRO_QUEUE_TYPE_PROCE ) {
                 if ( ProceBufferQueueList[0].CommendID == (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION ) {
 
-                    if (m_State != 2) {
+                    if (m_State != (uint)LOGIN_CS_STATE.LOGIN_CS_CHK_CARDNAME) {
 
                         CS_LB_CHK_USER_S CLBSend = new CS_LB_CHK_USER_S();
 
@@ -294,9 +294,9 @@ public class NetCtrlCS : NetCtrl {
                         CLBSend.PLUniID  = PLUniID;
                         CLBSend.Account  = m_Account;
 
-                        m_Connect.SendData(384, CS_LB_CHK_USER_S2Byte(CLBSend), 32 + 4 + 4 + 4);
+                        m_Connect.SendData((int)CS_LB_MESSAGE.CS_LB_CHK_USER, CS_LB_CHK_USER_S2Byte(CLBSend), 32 + 4 + 4 + 4);
 
-                        m_State = 2;
+                        m_State = (uint)LOGIN_CS_STATE.LOGIN_CS_CHK_CARDNAME;
                         m_Connect.WriteLog("Login to CS ,  Pass! ");
                     }
                     m_Connect.WriteLog ( "@DIY - CSRunLoop() - S2C_SCID_LOGIN_PERMISSION " );
@@ -319,12 +319,12 @@ public class NetCtrlCS : NetCtrl {
 
                         if (Rdata.State == 1)
                         {
-                            m_State = 7;
+                            m_State = NetCtrlDEFINE.S_STATE_OTHER_LOGIN;
                             m_Connect.WriteLog ("Login  to CS Succend" );
                         }
                         else
                         {
-                            m_State = 3;
+                            m_State = NetCtrlDEFINE.S_STATE_FAIL;
                             m_Connect.WriteLog ("Login to CS Fail : " + Rdata.State );
                         }
 
@@ -349,7 +349,7 @@ public class NetCtrlCS : NetCtrl {
                             RLS_IP = Rdata.SrvIP;
                             RLS_Port = Rdata.SrvPORT;
                             RLS_Use = 1;
-                            m_State = 5;
+                            m_State = NetCtrlDEFINE.S_STATE_SUCC;
                         }
 
                         ProceBufferQueueList.RemoveAt(0);

@@ -14,7 +14,7 @@ namespace NetCtrlBase
 		public const uint GNET_STATE_CLOSE_AP = 7;
 		public const uint GNET_STATE_RELEASE = 8;
 
-		// NetCtrl.m_State: the LOGIN_*_STATE steps, which NetCtrl, NetCtrlCS and NetCtrlGS set by number
+		// NetCtrl.m_State: the LOGIN_*_STATE steps, which NetCtrl, NetCtrlCS and NetCtrlGS set
 		public const uint S_STATE_INIT = 0;				// LOGIN_*_INIT: RunLoop waits
 		public const uint S_STATE_CONNECT = 1;			// LOGIN_*_CONNECTED
 		public const uint S_STATE_FAIL = 3;				// LOGIN_*_DISCONNECT: refused, or logging out (NetCtrl.LogOut)

@@ -1208,20 +1208,20 @@ namespace NetCtrlBase
             {
                 if (ProceBufferQueueList[0].CommendID == (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION)
                 {
-                     if (m_State != 2)
+                     if (m_State != (uint)LOGIN_GS_STATE.LOGIN_GS_LOGIN)
                      {
                          GS_LB_CHK_USER_S GS_LB_CHK_USERData;
                          GS_LB_CHK_USERData.LoginKey = (int)LoginSrvKey;
                          GS_LB_CHK_USERData.PLUniID = PLUniID;
                          GS_LB_CHK_USERData.Account = m_Account;
-                         m_Connect.SendData(512, GS_LB_CHK_USER_S2Byte(GS_LB_CHK_USERData), 44);
-                         m_State = 2;
+                         m_Connect.SendData((int)GS_LB_MESSAGE.GS_LB_CHK_USER, GS_LB_CHK_USER_S2Byte(GS_LB_CHK_USERData), 44);
+                         m_State = (uint)LOGIN_GS_STATE.LOGIN_GS_LOGIN;
                      }
                     m_Connect.WriteLog("@DIY - GSRunLoop() - S2C_SCID_LOGIN_PERMISSION ");
                      ProceBufferQueueList.RemoveAt(0);
                 }
             }
-            else if (ProceBufferQueueList[0].CommendID == 512)
+            else if (ProceBufferQueueList[0].CommendID == (int)GS_LB_MESSAGE.GS_LB_CHK_USER)
             {
                 GS_LB_CHK_USER_R GS_LB_CHK_USERData = GS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
                 NowReasonKind = 0;
@@ -1230,12 +1230,12 @@ namespace NetCtrlBase
                 
                 if (GS_LB_CHK_USERData.State == 1)
                 {
-                    m_State = 7;
+                    m_State = NetCtrlDEFINE.S_STATE_OTHER_LOGIN;
                     m_Connect.WriteLog("Login  to GS Succend");
                 }
                 else
                 {
-                    m_State = 3;
+                    m_State = NetCtrlDEFINE.S_STATE_FAIL;
                     m_Connect.WriteLog("Login to GS Fail : " + GS_LB_CHK_USERData.State);
                 }
                 ProceBufferQueueList.RemoveAt(0);
