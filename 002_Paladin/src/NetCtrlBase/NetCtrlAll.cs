@@ -58,9 +58,7 @@ namespace NetCtrlBase
         /// <returns>현재는 아무값이나 돌려준다.</returns> 
         public int InitLocalUserList( string filesname)
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
         /// <summary>
@@ -126,9 +124,7 @@ namespace NetCtrlBase
         /// <returns>현재는 아무값이나 돌려준다.</returns> 
         public int InitArgvData( string[] argvString )
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
 
@@ -253,7 +249,7 @@ namespace NetCtrlBase
                 if(GS.m_State == NetCtrlDEFINE.S_STATE_CUTCONNECT)   
                 {
                     m_State = NetCtrlDEFINE.GNET_STATE_CUTCONNECT ;
-					m_Player.State = 6 ;
+					m_Player.State = (uint)PL_STATE.PL_STATE_LOGIN_BUILDING_FAILED ;
                 }
                 else if(GS.m_State == NetCtrlDEFINE.S_STATE_SUCC 
                      || GS.m_State == NetCtrlDEFINE.S_STATE_FAIL)
@@ -313,7 +309,7 @@ namespace NetCtrlBase
 
 	            CS.PLUniID     = LS.PLUniID;
 	            CS.LoginSrvKey = LS.LoginSrvKey;
-	            CS.LogIn(LS.RLS_IP, (int)LS.RLS_Port, "CSLog.txt");
+	            CS.LogIn(LS.RLS_IP, LS.RLS_Port, "CSLog.txt");
 
 
                 if (Debug.isDebugBuild)
@@ -337,7 +333,7 @@ namespace NetCtrlBase
 
         if( CS.NowReason != -1 && CS.NowReasonKind == 0 && CS.NowReason == 1 )
 		{
-			m_Player.State = 4 ;
+			m_Player.State = (uint)PL_STATE.PL_STATE_CS_CONNECTED ;
 			m_State = NetCtrlDEFINE.GNET_STATE_SEND_CS_LOGIN ;
 		}
 
@@ -347,13 +343,13 @@ namespace NetCtrlBase
 
 			try
 			{
-				m_Player.State = 5 ;
+				m_Player.State = (uint)PL_STATE.PL_STATE_LOGIN_BUILDING ;
 	            m_Player.LoginSrvKey = CS.LoginSrvKey ;
 
 	            GS.PLUniID     = CS.PLUniID;
 	            GS.LoginSrvKey = CS.LoginSrvKey;
 
-				GS.LogIn(CS.RLS_IP, (int)CS.RLS_Port, "GSLog.txt");
+				GS.LogIn(CS.RLS_IP, CS.RLS_Port, "GSLog.txt");
 
 
 

@@ -22,7 +22,7 @@ namespace NetCtrlBase
 		public const uint S_STATE_SUCC = 5;				// LOGIN_*_IDLE: the next server's address is known
 		public const uint S_STATE_OTHER_LOGIN = 7;		// LOGIN_CS_CHARACTER / LOGIN_GS_BUILDING: logged in on this server
 
-		// PLAYER.State: the PL_STATE steps (LC_LinkMsgType), which NetCtrlAll also sets by number (4, 5, 6)
+		// PLAYER.State: the PL_STATE steps (PLAYER.cs), which NetCtrlAll also sets by their own names (4, 5, 6)
 		public const uint PL_STATE_INIT = 0;				// PL_STATE_LOGIN
 		public const uint PL_STATE_CUTCONNECT = 1;			// PL_STATE_LOGIN_FAILED
 		public const uint PL_STATE_SUCC = 2;				// PL_STATE_LOGIN_CHARACTER
