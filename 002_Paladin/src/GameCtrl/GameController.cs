@@ -28,7 +28,7 @@ namespace GameCtrl
                 return false;
             }
 
-            flags_ = (uint)SceenBase.SET_BIT_FIELD(flags_, 2);
+            flags_ = SceenBase.SET_BIT_FIELD(flags_, 2);
             myNet.InitLoginServerList("Conf/FrontServerList");
 
             myNet.KeyAccountPwLS(account,password);

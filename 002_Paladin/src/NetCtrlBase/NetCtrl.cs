@@ -300,16 +300,16 @@ namespace NetCtrlBase
             if (m_Connect.IsMessageBuffer() > 0)
             {
                 // 指令是 SYS level 時
-                if (m_Connect.GetMessageBufferCommandType((ushort)0) == 1)
+                if (m_Connect.GetMessageBufferCommandType(0) == 1)
                 {
-                    switch (m_Connect.GetMessageBufferCommandID((ushort)0))
+                    switch (m_Connect.GetMessageBufferCommandID(0))
                     {
                         case (int)SystemCommandID.S2C_SCID_KEEPALIVE:
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_KEEPALIVE  return   C2S_SCID_KEEPALIVE_ACK ");
                             m_Connect.SendSysData((int)SystemCommandID.C2S_SCID_KEEPALIVE_ACK);
                             break;
                         case (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION:	    // 允許登入                       
-                            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)m_Connect.GetMessageBufferCommandType((ushort)0),(ushort) m_Connect.GetMessageBufferCommandID((ushort)0), (ushort)m_Connect.GetMessageBufferDataSize((ushort)0),m_Connect.GetMessageBufferData((ushort)0));
+                            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer(m_Connect.GetMessageBufferCommandType(0),m_Connect.GetMessageBufferCommandID(0), m_Connect.GetMessageBufferDataSize(0),m_Connect.GetMessageBufferData(0));
                             ProceBufferQueueList.Add(tmpCtrlBuffer);
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_LOGIN_PERMISSION :  允許登入回傳  ");
                             break;
@@ -319,26 +319,26 @@ namespace NetCtrlBase
                             m_Connect.WriteLog("SysCommandID : S2C_SCID_LOGOUT :  允許登出 ");
                             break;
                         default:
-				            m_Connect.WriteLog("*SysCommand ID is not validable. - SysCommandID : " + m_Connect.GetMessageBufferCommandID((ushort)0));
+				            m_Connect.WriteLog("*SysCommand ID is not validable. - SysCommandID : " + m_Connect.GetMessageBufferCommandID(0));
                             break;
                     }
                 }
-                else if (m_Connect.GetMessageBufferCommandType((ushort)0) == 2) 
+                else if (m_Connect.GetMessageBufferCommandType(0) == 2) 
                 {
-			        switch (m_Connect.GetMessageBufferCommandID((ushort)0)) 
+			        switch (m_Connect.GetMessageBufferCommandID(0)) 
                     {
 			            default:
-                            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)m_Connect.GetMessageBufferCommandType((ushort)0), (ushort)m_Connect.GetMessageBufferCommandID((ushort)0), (ushort)m_Connect.GetMessageBufferDataSize((ushort)0),m_Connect.GetMessageBufferData((ushort)0));
+                            CtrlBuffer tmpCtrlBuffer = new CtrlBuffer(m_Connect.GetMessageBufferCommandType(0), m_Connect.GetMessageBufferCommandID(0), m_Connect.GetMessageBufferDataSize(0),m_Connect.GetMessageBufferData(0));
                             ProceBufferQueueList.Add(tmpCtrlBuffer);
 			                break;
                     }
                 } 
                 else 
                 {
-			        m_Connect.WriteLog("***not good CommandType : " + m_Connect.GetMessageBufferCommandType((ushort)0));
+			        m_Connect.WriteLog("***not good CommandType : " + m_Connect.GetMessageBufferCommandType(0));
 		        }
 
-		        m_Connect.DeleteMessageBuffer((ushort)0);
+		        m_Connect.DeleteMessageBuffer(0);
             }
 
             return 1;
