@@ -311,7 +311,7 @@ namespace GameCtrl
 			
 			switch(msg_id)
 			{
-				case 513: //查詢所有建築設施
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_ALL_BUILDING_INFO: //查詢所有建築設施
 				{
 					NetCtrlBase.GS_LB_QUERY_ALL_BUILDING_INFO_R RData = NetCtrlGS.GS_LB_QUERY_ALL_BUILDING_INFO_R2Struct(pdata);
 
@@ -431,7 +431,7 @@ namespace GameCtrl
 				}
 					break;
 
-				case 514: //查詢個別建築設施
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_SINGLE_BUILDING_INFO: //查詢個別建築設施
 				{
 					NetCtrlBase.GS_LB_QUERY_SINGLE_BUILDING_INFO_R RData = NetCtrlGS.GS_LB_QUERY_SINGLE_BUILDING_INFO_R2Struct(pdata);
 
@@ -449,7 +449,7 @@ namespace GameCtrl
 				}
 					break;
 				
-				case 515: //查詢魔法樹
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_MAGIC_TREE: //查詢魔法樹
 				{
 					NetCtrlBase.GS_LB_QUERY_BUILDING_MAGIC_TREE_R RData = NetCtrlGS.GS_LB_QUERY_BUILDING_MAGIC_TREE_R2Struct(pdata);
 
@@ -523,7 +523,7 @@ namespace GameCtrl
 				}
 					break;
 				
-				case 516: //查詢生產設備
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_PRODUCER: //查詢生產設備
 				{
 					NetCtrlBase.GS_LB_QUERY_BUILDING_PRODUCER_R RData = NetCtrlGS.GS_LB_QUERY_BUILDING_PRODUCER_R2Struct(pdata);
 
@@ -594,7 +594,7 @@ namespace GameCtrl
 				}
 					break;
 				
-				case 517: //查詢訓練設備
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_TRAINING: //查詢訓練設備
 				{
 					NetCtrlBase.GS_LB_QUERY_BUILDING_TRAINING_R RData = NetCtrlGS.GS_LB_QUERY_BUILDING_TRAINING_R2Struct(pdata);
 
@@ -674,13 +674,13 @@ namespace GameCtrl
 				}
 					break;
 				
-				case 518: //查詢研究設備
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_RD: //查詢研究設備
 				{
 					if (Debug.isDebugBuild) Debug.Log("GS_LB_QUERY_BUILDING_RD");
 				}
 					break;
 				
-				case 519: //查詢倉庫設備
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_STOCK: //查詢倉庫設備
 				{
 					NetCtrlBase.GS_LB_QUERY_BUILDING_STOCK_R RData = NetCtrlGS.GS_LB_QUERY_BUILDING_STOCK_R2Struct(pdata);
 
@@ -717,13 +717,13 @@ namespace GameCtrl
 				}
 					break;
 
-				case 520: //查詢裝飾建築
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_DECORATION: //查詢裝飾建築
 				{
 					if (Debug.isDebugBuild) Debug.Log("GS_LB_QUERY_BUILDING_DECORATION");
 				}
 					break;
 
-				case 521: //魔法樹升級
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_UPGRADE_BUILDING_MAGIC_TREE: //魔法樹升級
 				{
 					NetCtrlBase.GS_LB_UPGRADE_BUILDING_MAGIC_TREE_R RData = NetCtrlGS.GS_LB_UPGRADE_BUILDING_MAGIC_TREE_R2Struct(pdata);
 					if (Debug.isDebugBuild) Debug.Log("GS_LB_UPGRADE_BUILDING_MAGIC_TREE-state:" + RData.State +" ,nCurCoins:" + RData.nCurCoins +" ,nCurSupplies: " + RData.nCurSupplies);
@@ -741,7 +741,7 @@ namespace GameCtrl
 				}
 					break;
 
-				case 522: //生產設備升級
+				case (int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_UPGRADE_BUILDING_PRODUCTION: //生產設備升級
 				{
 					NetCtrlBase.GS_LB_UPGRADE_BUILDING_PRODUCTION_R RData = NetCtrlGS.GS_LB_UPGRADE_BUILDING_PRODUCTION_R2Struct(pdata);
 					if (Debug.isDebugBuild) Debug.Log("GS_LB_UPGRADE_BUILDING_PRODUCTION-state:" + RData.State +" ,nCurCoins:" + RData.nCurCoins +" ,nCurSupplies: " + RData.nCurSupplies);
@@ -783,7 +783,7 @@ namespace GameCtrl
 			{
 				NetCtrlBase.GS_LB_QUERY_ALL_BUILDING_INFO_S _client_GS_LB_QUERY_ALL_BUILDING_INFO_S;
 				_client_GS_LB_QUERY_ALL_BUILDING_INFO_S.PLUniID = plunild;
-				GameController.send_net_msg(513, 4, NetCtrlGS.GS_LB_QUERY_ALL_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_ALL_BUILDING_INFO_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_ALL_BUILDING_INFO, 4, NetCtrlGS.GS_LB_QUERY_ALL_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_ALL_BUILDING_INFO_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryAllBuildInfoData fail. " + ex.ToString());
 				return false;}
@@ -805,7 +805,7 @@ namespace GameCtrl
 				_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S.UniID = unild;
 				_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S.CellPosX = xpos;
 				_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S.CellPosY = ypos;
-				GameController.send_net_msg(514, 16, NetCtrlGS.GS_LB_QUERY_SINGLE_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_SINGLE_BUILDING_INFO, 16, NetCtrlGS.GS_LB_QUERY_SINGLE_BUILDING_INFO_S2Byte(_client_GS_LB_QUERY_SINGLE_BUILDING_INFO_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQuerySingleBuildInfoData fail. " + ex.ToString());
 				return false;}
@@ -824,7 +824,7 @@ namespace GameCtrl
 				NetCtrlBase.GS_LB_QUERY_BUILDING_MAGIC_TREE_S _client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S;
 				_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S.Style = istyle;
 				_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S.Level = ilv;
-				GameController.send_net_msg(515, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_MAGIC_TREE_S2Byte(_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_MAGIC_TREE, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_MAGIC_TREE_S2Byte(_client_GS_LB_QUERY_BUILDING_MAGIC_TREE_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTreeData fail. " + ex.ToString());
 				return false;}
@@ -843,7 +843,7 @@ namespace GameCtrl
 				NetCtrlBase.GS_LB_QUERY_BUILDING_PRODUCER_S _client_GS_LB_QUERY_BUILDING_PRODUCER_S;
 				_client_GS_LB_QUERY_BUILDING_PRODUCER_S.Style = istyle;
 				_client_GS_LB_QUERY_BUILDING_PRODUCER_S.Level = ilv;
-				GameController.send_net_msg(516, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_PRODUCER_S2Byte(_client_GS_LB_QUERY_BUILDING_PRODUCER_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_PRODUCER, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_PRODUCER_S2Byte(_client_GS_LB_QUERY_BUILDING_PRODUCER_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryProducerData fail. " + ex.ToString());
 				return false;}
@@ -863,7 +863,7 @@ namespace GameCtrl
 				NetCtrlBase.GS_LB_QUERY_BUILDING_TRAINING_S _client_GS_LB_QUERY_BUILDING_TRAINING_S;
 				_client_GS_LB_QUERY_BUILDING_TRAINING_S.Style = istyle;
 				_client_GS_LB_QUERY_BUILDING_TRAINING_S.Level = ilv;
-				GameController.send_net_msg(517, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_TRAINING_S2Byte(_client_GS_LB_QUERY_BUILDING_TRAINING_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_TRAINING, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_TRAINING_S2Byte(_client_GS_LB_QUERY_BUILDING_TRAINING_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryTrainingData fail. " + ex.ToString());
 				return false;}
@@ -882,7 +882,7 @@ namespace GameCtrl
 				NetCtrlBase.GS_LB_QUERY_BUILDING_STOCK_S _client_GS_LB_QUERY_BUILDING_STOCK_S;
 				_client_GS_LB_QUERY_BUILDING_STOCK_S.Style = istyle;
 				_client_GS_LB_QUERY_BUILDING_STOCK_S.Level = ilv;
-				GameController.send_net_msg(519, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_STOCK_S2Byte(_client_GS_LB_QUERY_BUILDING_STOCK_S));
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_QUERY_BUILDING_STOCK, 8, NetCtrlGS.GS_LB_QUERY_BUILDING_STOCK_S2Byte(_client_GS_LB_QUERY_BUILDING_STOCK_S));
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToQueryStockData fail. " + ex.ToString());
 				return false;}
@@ -898,7 +898,7 @@ namespace GameCtrl
 		{		
 			try
 			{
-				GameController.send_net_msg(521);
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_UPGRADE_BUILDING_MAGIC_TREE);
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeTreeData fail. " + ex.ToString());
 				return false;}
@@ -914,7 +914,7 @@ namespace GameCtrl
 		{		
 			try
 			{
-				GameController.send_net_msg(522);
+				GameController.send_net_msg((int)NetCtrlBase.GS_LB_MESSAGE.GS_LB_UPGRADE_BUILDING_PRODUCTION);
 			}catch (Exception ex) {
 				if (Debug.isDebugBuild) Debug.Log("*Error : SendToUPGradeProductionData fail. " + ex.ToString());
 				return false;}

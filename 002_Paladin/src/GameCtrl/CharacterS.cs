@@ -44,7 +44,7 @@ namespace GameCtrl
         {
             switch (msg_id)
             {
-                        case 385:       // CS_LB_GET_CHARACTER
+                        case (int)CS_LB_MESSAGE.CS_LB_GET_CHARACTER:
                             {
                                 NetCtrlBase.CS_LB_GET_CHARACTER_R command = NetCtrlBase.NetCtrlCS.CS_LB_GET_CHARACTER_R2Struct(pdata);
                                 if (UnityEngine.Debug.isDebugBuild)
@@ -75,7 +75,7 @@ namespace GameCtrl
                                 }
                             }
                             break;
-			            case 386:       // CS_LB_SET_CHARACTER
+			            case (int)CS_LB_MESSAGE.CS_LB_SET_CHARACTER:
                             {
                                 CS_LB_SET_CHARACTER_R command = NetCtrlBase.NetCtrlCS.CS_LB_SET_CHARACTER_R2Struct(pdata);
 
@@ -108,7 +108,7 @@ namespace GameCtrl
                                 }
                             }
                             break;
-			            case 387:       // CS_LB_POST_SYS_MSG
+			            case (int)CS_LB_MESSAGE.CS_LB_POST_SYS_MSG:
                             {	
 #region "convert PlayerPrefs and myStringBufData"
 				                CS_LB_POST_SYS_MSG_R command = NetCtrlBase.NetCtrlCS.CS_LB_POST_SYS_MSG_R2Struct(pdata);		
@@ -157,7 +157,7 @@ namespace GameCtrl
 			    command.WeaponIdx = PlayerPrefs.GetInt("MyChWeaponIdx");
 			    command.ShieldIdx = PlayerPrefs.GetInt("MyChShieldIdx");
 
-			    GameCtrl.GameController.send_net_msg(386, 20u, NetCtrlBase.NetCtrlCS.CS_LB_SET_CHARACTER_S2Byte(command));
+			    GameCtrl.GameController.send_net_msg((int)CS_LB_MESSAGE.CS_LB_SET_CHARACTER, 20u, NetCtrlBase.NetCtrlCS.CS_LB_SET_CHARACTER_S2Byte(command));
 #endregion
             }
             catch (Exception ex)
@@ -175,7 +175,7 @@ namespace GameCtrl
             {
 #region "Send"
                 // 送出訊息
-                GameController.send_net_msg(388);
+                GameController.send_net_msg((int)CS_LB_MESSAGE.CS_LB_QUERY_GS);
 #endregion
             }
             catch (Exception ex)
@@ -191,7 +191,7 @@ namespace GameCtrl
 
         public void SendToGetCharacterDataTest()
         {
-            GameController.send_net_msg(385);
+            GameController.send_net_msg((int)CS_LB_MESSAGE.CS_LB_GET_CHARACTER);
         }
 
         public void SendToPostSysMsg_MyTest(short mytype,string mymsg)
@@ -230,7 +230,7 @@ namespace GameCtrl
                 if (UnityEngine.Debug.isDebugBuild)
                     UnityEngine.Debug.Log("send_net_msg_tomytest ");
 
-                GameController.send_net_msg_tomytest(387 ,(uint)(command.MsgLen + 2 + 2) ,btmp);
+                GameController.send_net_msg_tomytest((int)CS_LB_MESSAGE.CS_LB_POST_SYS_MSG ,(uint)(command.MsgLen + 2 + 2) ,btmp);
             }
             catch (Exception ex)
             {
