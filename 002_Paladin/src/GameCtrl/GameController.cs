@@ -23,12 +23,12 @@ namespace GameCtrl
 
         public bool init(string account,string password)
         {
-            if (SceenBase.IF_BIT_FIELD(flags_, 2))
+            if (SceenBase.IF_BIT_FIELD(flags_, (uint)GAMECONTROLLER_STATE.GAMECONTROLLER_INIT))
             {
                 return false;
             }
 
-            flags_ = SceenBase.SET_BIT_FIELD(flags_, 2);
+            flags_ = SceenBase.SET_BIT_FIELD(flags_, (uint)GAMECONTROLLER_STATE.GAMECONTROLLER_INIT);
             myNet.InitLoginServerList("Conf/FrontServerList");
 
             myNet.KeyAccountPwLS(account,password);
@@ -39,7 +39,7 @@ namespace GameCtrl
         // 處理網路封包
         public int game_loop()
         {
-            if (!SceenBase.IF_BIT_FIELD(flags_, 2))
+            if (!SceenBase.IF_BIT_FIELD(flags_, (uint)GAMECONTROLLER_STATE.GAMECONTROLLER_INIT))
             {
                 return 1;
             }
@@ -65,22 +65,22 @@ namespace GameCtrl
             
             if (game_scene_id_ == 5)
             {
-                next_scene(1);            // for login or other
+                next_scene((int)JGameScene.GAMESCENE_LOGIN);            // for login or other
             }
             
-            else if (game_scene_id_ == 1)            // for login or other
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_LOGIN)            // for login or other
             {
                 Login.next_logic();
             }
-			else if (game_scene_id_ == 2)
+			else if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
 			{
                 Character.next_logic();
 			}
-			else if (game_scene_id_ == 3)
+			else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
 			{
                 Buildings.next_logic();
 			}
-			else if (game_scene_id_ == 4)
+			else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_FIGHTING)
 			{
 			}
 
@@ -91,11 +91,11 @@ namespace GameCtrl
         public int dispatch_net_msg(int msg_id, uint data_len, byte[] data)
         {
             int iret = -1;
-            if (game_scene_id_ == 1)
+            if (game_scene_id_ == (int)JGameScene.GAMESCENE_LOGIN)
             {
             }
             
-            else if (game_scene_id_ == 2)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
             {
                 iret = Character.dispatch_msg(msg_id, data_len, data);
 
@@ -106,7 +106,7 @@ namespace GameCtrl
 
             }
 
-            else if (game_scene_id_ == 3)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
             {
                 iret = Buildings.dispatch_msg(msg_id, data_len, data);
 
@@ -117,7 +117,7 @@ namespace GameCtrl
 
             }
 
-           else if (game_scene_id_ == 4)
+           else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_FIGHTING)
            {
            }
             return iret;
@@ -126,11 +126,11 @@ namespace GameCtrl
         // 發送網路命令
         public static int send_net_msg(int msg_id)
         {
-            if (game_scene_id_ == 2)
+            if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
             {
 			    myNet.CS.m_Connect.SendData(msg_id);
             }
-            else if (game_scene_id_ == 3)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
             {
 			    myNet.GS.m_Connect.SendData(msg_id);
             }
@@ -143,11 +143,11 @@ namespace GameCtrl
         // 發送網路命令
         public static int send_net_msg(int msg_id, uint data_len, byte[] data)
         {
-            if (game_scene_id_ == 2)
+            if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
             {
 			    myNet.CS.m_Connect.SendData(msg_id, data, (int)data_len);
             }
-            else if (game_scene_id_ == 3)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
             {
 			    myNet.GS.m_Connect.SendData(msg_id, data, (int)data_len);
             }
@@ -161,11 +161,11 @@ namespace GameCtrl
         {
             CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)2, (ushort)msg_id, (ushort)0, null);
 
-            if (game_scene_id_ == 2)
+            if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
             {
 			    myNet.CS.ProceBufferQueueList.Add(tmpCtrlBuffer);
             }
-            else if (game_scene_id_ == 3)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
             {
 			    myNet.GS.ProceBufferQueueList.Add(tmpCtrlBuffer);
             }
@@ -180,11 +180,11 @@ namespace GameCtrl
         {
             CtrlBuffer tmpCtrlBuffer = new CtrlBuffer((ushort)2, (ushort)msg_id, (ushort)data_len, data);
 
-            if (game_scene_id_ == 2)
+            if (game_scene_id_ == (int)JGameScene.GAMESCENE_CHAEACTER)
             {
 			    myNet.CS.ProceBufferQueueList.Add(tmpCtrlBuffer);
             }
-            else if (game_scene_id_ == 3)
+            else if (game_scene_id_ == (int)JGameScene.GAMESCENE_GAME_BUILDINGS)
             {
 			    myNet.GS.ProceBufferQueueList.Add(tmpCtrlBuffer);
             }
@@ -223,7 +223,7 @@ namespace GameCtrl
 
             switch (scene_id)
             {
-                    case 1:     // 登入伺服器畫面
+                    case (int)JGameScene.GAMESCENE_LOGIN:     // 登入伺服器畫面
                         if (game_scene_id_ == 5)
                         {
                             ret = create_login_object();
@@ -231,18 +231,18 @@ namespace GameCtrl
 
                         break;
 
-			        case 2:
+			        case (int)JGameScene.GAMESCENE_CHAEACTER:
 								
 				        ret = create_character_object();
                         UnityEngine.Application.LoadLevel("CharacterSceen");
 				        break;
-			        case 3:	// 最大的遊戲世界畫面
+			        case (int)JGameScene.GAMESCENE_GAME_BUILDINGS:	// 最大的遊戲世界畫面
 								
 				        ret = create_game_buildings_object();
                         UnityEngine.Application.LoadLevel("BuildingsSceen");
 				        break;
 
-			        case 4:	// 最大的遊戲對戰畫面
+			        case (int)JGameScene.GAMESCENE_GAME_FIGHTING:	// 最大的遊戲對戰畫面
 
 				        break;
                     default:
@@ -283,7 +283,7 @@ namespace GameCtrl
 				    if (UnityEngine.Debug.isDebugBuild)
 						    UnityEngine.Debug.Log("Login-" + "正常登入");
 
-				    next_scene(2);
+				    next_scene((int)JGameScene.GAMESCENE_CHAEACTER);
                 }
 
 			    myNet.LS.NowReason = -1;			
@@ -311,7 +311,7 @@ namespace GameCtrl
 					    if (UnityEngine.Debug.isDebugBuild)
 							    UnityEngine.Debug.Log("Login Game Buildings -" + "正常登入");
 
-					    next_scene(3);
+					    next_scene((int)JGameScene.GAMESCENE_GAME_BUILDINGS);
 			    }
 
 			    myNet.GS.NowReason = -1;			
