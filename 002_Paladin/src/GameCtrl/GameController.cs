@@ -305,7 +305,7 @@ namespace GameCtrl
 			    Buildings.now_reason1 = myNet.GS.NowReason1;
 			
 
-			    if (myNet.GS.NowReasonKind==0 && myNet.GS.NowReason == 1) {
+			    if (myNet.GS.NowReasonKind==(byte)REASON_KIND.REASON_KIND_LOGIN && myNet.GS.NowReason == 1) {
 					    Login.now_reason = -1;	
 
 					    if (UnityEngine.Debug.isDebugBuild)

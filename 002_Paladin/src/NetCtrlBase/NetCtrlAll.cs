@@ -331,7 +331,7 @@ namespace NetCtrlBase
 
 		CS.CSRunLoop();
 
-        if( CS.NowReason != -1 && CS.NowReasonKind == 0 && CS.NowReason == 1 )
+        if( CS.NowReason != -1 && CS.NowReasonKind == (byte)REASON_KIND.REASON_KIND_LOGIN && CS.NowReason == 1 )
 		{
 			m_Player.State = (uint)PL_STATE.PL_STATE_CS_CONNECTED ;
 			m_State = NetCtrlDEFINE.GNET_STATE_SEND_CS_LOGIN ;
@@ -371,7 +371,7 @@ namespace NetCtrlBase
 
 		GS.GSRunLoop();
 
-		if( GS.NowReason != -1 && GS.NowReasonKind == 0 && GS.NowReason == 1 )
+		if( GS.NowReason != -1 && GS.NowReasonKind == (byte)REASON_KIND.REASON_KIND_LOGIN && GS.NowReason == 1 )
 		{
 			m_Player.State = NetCtrlDEFINE.PL_GAME_ING_CONNECT ;
 			m_State = NetCtrlDEFINE.GNET_STATE_WAIT_LOGIN ;

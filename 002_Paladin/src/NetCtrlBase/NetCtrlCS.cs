@@ -313,7 +313,7 @@ public class NetCtrlCS : NetCtrl {
                         CS_LB_CHK_USER_R Rdata = new CS_LB_CHK_USER_R();
                         Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
 
-                        NowReasonKind = 0;
+                        NowReasonKind = (byte)REASON_KIND.REASON_KIND_LOGIN;
                         NowReason = Rdata.State;
                         NowReason1 = -1;
 

@@ -1224,7 +1224,7 @@ namespace NetCtrlBase
             else if (ProceBufferQueueList[0].CommendID == (int)GS_LB_MESSAGE.GS_LB_CHK_USER)
             {
                 GS_LB_CHK_USER_R GS_LB_CHK_USERData = GS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
-                NowReasonKind = 0;
+                NowReasonKind = (byte)REASON_KIND.REASON_KIND_LOGIN;
                 NowReason = GS_LB_CHK_USERData.State;
                 NowReason1 = -1;
                 
