@@ -5,10 +5,10 @@ namespace NetBase
 { 
     public struct PacketDataStruct
     {
-        public PacketDataStruct(int p1, int  p2 )
+        public PacketDataStruct(int startIdx, int  sizeLen )
        {
-           StartIdx = p1;
-           SizeLen = p2;
+           StartIdx = startIdx;
+           SizeLen = sizeLen;
        }
 
         public int StartIdx; //開始位置

@@ -310,8 +310,7 @@ public class NetCtrlCS : NetCtrl {
             switch (ProceBufferQueueList[0].CommendID )
             {
                 case (int) CS_LB_MESSAGE.CS_LB_CHK_USER: {
-                        CS_LB_CHK_USER_R Rdata = new CS_LB_CHK_USER_R();
-                        Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
+                        CS_LB_CHK_USER_R Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
 
                         NowReasonKind = (byte)REASON_KIND.REASON_KIND_LOGIN;
                         NowReason = Rdata.State;
@@ -335,8 +334,7 @@ public class NetCtrlCS : NetCtrl {
 
                     case (int) CS_LB_MESSAGE.CS_LB_QUERY_GS: {
 
-                        CS_LB_QUERY_GS_R Rdata = new CS_LB_QUERY_GS_R();
-                        Rdata = CS_LB_QUERY_GS_R2Struct(ProceBufferQueueList[0].pData);
+                        CS_LB_QUERY_GS_R Rdata = CS_LB_QUERY_GS_R2Struct(ProceBufferQueueList[0].pData);
 
                         m_Connect.WriteLog ( " CS_LB_QUERY_GS - Re Login GS Server - IP: " + 
                             Rdata.SrvIP + " ,PORT: " + Rdata.SrvPORT + " ,State: " + Rdata.State );
