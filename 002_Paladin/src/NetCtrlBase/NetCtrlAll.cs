@@ -74,35 +74,35 @@ namespace NetCtrlBase
             // Local Just Test
             LogInIP = "127.0.0.1";
 
-            TextAsset m_LoginServerList = Resources.Load(filesname, typeof(TextAsset)) as TextAsset;
+            TextAsset serverList = Resources.Load(filesname, typeof(TextAsset)) as TextAsset;
 
-			if(m_LoginServerList)
+			if(serverList)
 			{
                 if (Debug.isDebugBuild)
-                    Debug.Log("InitLoginServerList : TextAsset: " + m_LoginServerList);
-				string[] fileline = m_LoginServerList.text.Split('\n');
-				string   s1;
+                    Debug.Log("InitLoginServerList : TextAsset: " + serverList);
+				string[] fileline = serverList.text.Split('\n');
+				string   line;
 
 				for(int i =0; i < fileline.Length; i++)
 				{
-					s1 = fileline[i].TrimEnd('\r');
-					if(s1.Length > 0 && s1[0] != '/')
+					line = fileline[i].TrimEnd('\r');
+					if(line.Length > 0 && line[0] != '/')
 					{
-                        string[] stmp;
+                        string[] octets;
 
-                        stmp = s1.Split (tok);
+                        octets = line.Split (tok);
 
-                        if(stmp.Length == 4 )
+                        if(octets.Length == 4 )
                         {
                             if (Debug.isDebugBuild)
-                                Debug.Log("InitLoginServerList : s1: " + s1);
-                            LogInIP = s1;
+                                Debug.Log("InitLoginServerList : s1: " + line);
+                            LogInIP = line;
                             
                         }
                         else
                         {
                             if (Debug.isDebugBuild)
-                                Debug.Log("IP Error : " + s1);
+                                Debug.Log("IP Error : " + line);
                         }
 						break;
 					}
