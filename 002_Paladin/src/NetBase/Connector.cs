@@ -197,8 +197,8 @@ namespace NetBase
 
                 byte[] headerdata = new byte[header_size];
                 byte[] bytesSend = new byte[data_len + header_size];
-                byte[] encryptenum = new byte[data_len];
-                Array.Copy(data, encryptenum, data_len);    // the body goes out with or without a key
+                byte[] body = new byte[data_len];
+                Array.Copy(data, body, data_len);    // the body goes out with or without a key
 
                 if (!IsConnect)
                 {
@@ -229,17 +229,17 @@ namespace NetBase
                     tempstr = string.Empty;
                     for (i = 0; i < data_len; i++)
                     {
-                        encryptenum[i] = data[i];
+                        body[i] = data[i];
                         tempstr += data[i].ToString();
                         tempstr += ",";
                     }
                     WriteLog("Encrypter ~ Send Data - CommandType : " + command_type + ", CommandID : " + ID + ", Data : " + tempstr);
-                    encryptenum = packetdata.encrypter.Encrypt(encryptenum, data_len);
+                    body = packetdata.encrypter.Encrypt(body, data_len);
                     WriteLog("Encrypter ~ Send Data :  end . bytesSend.Length:" + bytesSend.Length + " header_size :" + header_size);
                 }
 
                 headerdata.CopyTo(bytesSend, 0);
-                encryptenum.CopyTo(bytesSend, header_size);
+                body.CopyTo(bytesSend, header_size);
                 socket.SendTo(bytesSend, 0, bytesSend.Length, SocketFlags.None, TargetIEP);
                 
                 tempstr = string.Empty;
