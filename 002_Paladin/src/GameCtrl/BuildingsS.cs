@@ -26,10 +26,10 @@ namespace GameCtrl
                 PlayerPrefs.SetInt("MyTreeItems", 4);
 
 				string[] _myTreeName = new string[PlayerPrefs.GetInt("MyTreeItems")];
-				int _int;
-				for (_int = 0;_int < _myTreeName.Length; _int++)
+				int i;
+				for (i = 0;i < _myTreeName.Length; i++)
 				{
-					_myTreeName[_int] = "aaa" + (_int+1);
+					_myTreeName[i] = "aaa" + (i+1);
 				}
 				if (!PlayerPrefsX.SetStringArray("MyTreeItemName", _myTreeName))
 				{
@@ -37,9 +37,9 @@ namespace GameCtrl
 				}
 
 				int[] _myTreeID = new int[PlayerPrefs.GetInt("MyTreeItems")];
-				for (_int = 0;_int < _myTreeID.Length; _int++)
+				for (i = 0;i < _myTreeID.Length; i++)
 				{
-					_myTreeID[_int] = _int+1;
+					_myTreeID[i] = i+1;
 				}
 				if (!PlayerPrefsX.SetIntArray("MyTreeItemID", _myTreeID))
 				{
@@ -76,10 +76,10 @@ namespace GameCtrl
                 PlayerPrefs.SetInt("MyProducerItems", 4);
 				
 				string[] _myProducerName = new string[PlayerPrefs.GetInt("MyProducerItems")];
-				int _int;
-				for (_int = 0;_int < _myProducerName.Length; _int++)
+				int i;
+				for (i = 0;i < _myProducerName.Length; i++)
 				{
-					_myProducerName[_int] = "bbb" + (_int+1);
+					_myProducerName[i] = "bbb" + (i+1);
 				}
 				if (!PlayerPrefsX.SetStringArray("MyProducerItemName", _myProducerName))
 				{
@@ -87,9 +87,9 @@ namespace GameCtrl
 				}
 				
 				int[] _myProducerID = new int[PlayerPrefs.GetInt("MyProducerItems")];
-				for (_int = 0;_int < _myProducerID.Length; _int++)
+				for (i = 0;i < _myProducerID.Length; i++)
 				{
-					_myProducerID[_int] = _int+1;
+					_myProducerID[i] = i+1;
 				}
 				if (!PlayerPrefsX.SetIntArray("MyProducerItemID", _myProducerID))
 				{
@@ -127,10 +127,10 @@ namespace GameCtrl
                 PlayerPrefs.SetInt("MyTrainingItems", 4);
 
 				string[] _myTrainingName = new string[PlayerPrefs.GetInt("MyTrainingItems")];
-				int _int;
-				for (_int = 0;_int < _myTrainingName.Length; _int++)
+				int i;
+				for (i = 0;i < _myTrainingName.Length; i++)
 				{
-					_myTrainingName[_int] = "bbb" + (_int+1);
+					_myTrainingName[i] = "bbb" + (i+1);
 				}
 				if (!PlayerPrefsX.SetStringArray("MyTrainingItemName", _myTrainingName))
 				{
@@ -138,9 +138,9 @@ namespace GameCtrl
 				}
 				
 				int[] _myTrainingID = new int[PlayerPrefs.GetInt("MyTrainingItems")];
-				for (_int = 0;_int < _myTrainingID.Length; _int++)
+				for (i = 0;i < _myTrainingID.Length; i++)
 				{
-					_myTrainingID[_int] = _int+1;
+					_myTrainingID[i] = i+1;
 				}
 				if (!PlayerPrefsX.SetIntArray("MyTrainingItemID", _myTrainingID))
 				{
@@ -209,10 +209,10 @@ namespace GameCtrl
                 PlayerPrefs.SetInt("MyAllBuildings", 4);
 
 				int[] _BuildType = new int[PlayerPrefs.GetInt("MyAllBuildings")];
-				int _int;
-				for (_int = 0;_int < _BuildType.Length; _int++)
+				int i;
+				for (i = 0;i < _BuildType.Length; i++)
 				{
-					_BuildType[_int] = _int+1;
+					_BuildType[i] = i+1;
 				}
 				if (!PlayerPrefsX.SetIntArray("MyQueryBuildingBuildType", _BuildType))
 				{
