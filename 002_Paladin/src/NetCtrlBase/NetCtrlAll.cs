@@ -58,9 +58,7 @@ namespace NetCtrlBase
         /// <returns>현재는 아무값이나 돌려준다.</returns> 
         public int InitLocalUserList( string filesname)
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
         /// <summary>
@@ -76,35 +74,35 @@ namespace NetCtrlBase
             // Local Just Test
             LogInIP = "127.0.0.1";
 
-            TextAsset m_LoginServerList = Resources.Load(filesname, typeof(TextAsset)) as TextAsset;
+            TextAsset serverList = Resources.Load(filesname, typeof(TextAsset)) as TextAsset;
 
-			if(m_LoginServerList)
+			if(serverList)
 			{
                 if (Debug.isDebugBuild)
-                    Debug.Log("InitLoginServerList : TextAsset: " + m_LoginServerList);
-				string[] fileline = m_LoginServerList.text.Split('\n');
-				string   s1;
+                    Debug.Log("InitLoginServerList : TextAsset: " + serverList);
+				string[] fileline = serverList.text.Split('\n');
+				string   line;
 
 				for(int i =0; i < fileline.Length; i++)
 				{
-					s1 = fileline[i].TrimEnd('\r');
-					if(s1.Length > 0 && s1[0] != '/')
+					line = fileline[i].TrimEnd('\r');
+					if(line.Length > 0 && line[0] != '/')
 					{
-                        string[] stmp;
+                        string[] octets;
 
-                        stmp = s1.Split (tok);
+                        octets = line.Split (tok);
 
-                        if(stmp.Length == 4 )
+                        if(octets.Length == 4 )
                         {
                             if (Debug.isDebugBuild)
-                                Debug.Log("InitLoginServerList : s1: " + s1);
-                            LogInIP = s1;
+                                Debug.Log("InitLoginServerList : s1: " + line);
+                            LogInIP = line;
                             
                         }
                         else
                         {
                             if (Debug.isDebugBuild)
-                                Debug.Log("IP Error : " + s1);
+                                Debug.Log("IP Error : " + line);
                         }
 						break;
 					}
@@ -126,9 +124,7 @@ namespace NetCtrlBase
         /// <returns>현재는 아무값이나 돌려준다.</returns> 
         public int InitArgvData( string[] argvString )
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
 
@@ -253,7 +249,7 @@ namespace NetCtrlBase
                 if(GS.m_State == NetCtrlDEFINE.S_STATE_CUTCONNECT)   
                 {
                     m_State = NetCtrlDEFINE.GNET_STATE_CUTCONNECT ;
-					m_Player.State = 6 ;
+					m_Player.State = (uint)PL_STATE.PL_STATE_LOGIN_BUILDING_FAILED ;
                 }
                 else if(GS.m_State == NetCtrlDEFINE.S_STATE_SUCC 
                      || GS.m_State == NetCtrlDEFINE.S_STATE_FAIL)
@@ -313,7 +309,7 @@ namespace NetCtrlBase
 
 	            CS.PLUniID     = LS.PLUniID;
 	            CS.LoginSrvKey = LS.LoginSrvKey;
-	            CS.LogIn(LS.RLS_IP, (int)LS.RLS_Port, "CSLog.txt");
+	            CS.LogIn(LS.RLS_IP, LS.RLS_Port, "CSLog.txt");
 
 
                 if (Debug.isDebugBuild)
@@ -335,9 +331,9 @@ namespace NetCtrlBase
 
 		CS.CSRunLoop();
 
-        if( CS.NowReason != -1 && CS.NowReasonKind == 0 && CS.NowReason == 1 )
+        if( CS.NowReason != -1 && CS.NowReasonKind == (byte)REASON_KIND.REASON_KIND_LOGIN && CS.NowReason == 1 )
 		{
-			m_Player.State = 4 ;
+			m_Player.State = (uint)PL_STATE.PL_STATE_CS_CONNECTED ;
 			m_State = NetCtrlDEFINE.GNET_STATE_SEND_CS_LOGIN ;
 		}
 
@@ -347,13 +343,13 @@ namespace NetCtrlBase
 
 			try
 			{
-				m_Player.State = 5 ;
+				m_Player.State = (uint)PL_STATE.PL_STATE_LOGIN_BUILDING ;
 	            m_Player.LoginSrvKey = CS.LoginSrvKey ;
 
 	            GS.PLUniID     = CS.PLUniID;
 	            GS.LoginSrvKey = CS.LoginSrvKey;
 
-				GS.LogIn(CS.RLS_IP, (int)CS.RLS_Port, "GSLog.txt");
+				GS.LogIn(CS.RLS_IP, CS.RLS_Port, "GSLog.txt");
 
 
 
@@ -375,7 +371,7 @@ namespace NetCtrlBase
 
 		GS.GSRunLoop();
 
-		if( GS.NowReason != -1 && GS.NowReasonKind == 0 && GS.NowReason == 1 )
+		if( GS.NowReason != -1 && GS.NowReasonKind == (byte)REASON_KIND.REASON_KIND_LOGIN && GS.NowReason == 1 )
 		{
 			m_Player.State = NetCtrlDEFINE.PL_GAME_ING_CONNECT ;
 			m_State = NetCtrlDEFINE.GNET_STATE_WAIT_LOGIN ;

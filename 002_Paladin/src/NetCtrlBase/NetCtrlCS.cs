@@ -283,10 +283,10 @@ public class NetCtrlCS : NetCtrl {
         }
         if (ProceBufferQueueList.Count > 0) {
             m_Connect.WriteLog("CSRunLoop - Test ProceBufferQueueList.Count : (" + ProceBufferQueueList.Count + ") CommandID: "+ ProceBufferQueueList[0].CommendID );
-            if (ProceBufferQueueList[0].CommendType == T_SC_Q_ID_CHAT ) {
-                if ( ProceBufferQueueList[0].CommendID == (int)SubSetText.LOGIN_PERMISSION ) {
+            if (ProceBufferQueueList[0].CommendType == PRO_QUEUE_TYPE_PROCE ) {
+                if ( ProceBufferQueueList[0].CommendID == (int)SystemCommandID.S2C_SCID_LOGIN_PERMISSION ) {
 
-                    if (m_State != 2) {
+                    if (m_State != (uint)LOGIN_CS_STATE.LOGIN_CS_CHK_CARDNAME) {
 
                         CS_LB_CHK_USER_S CLBSend = new CS_LB_CHK_USER_S();
 
@@ -294,9 +294,9 @@ public class NetCtrlCS : NetCtrl {
                         CLBSend.PLUniID  = PLUniID;
                         CLBSend.Account  = m_Account;
 
-                        m_Connect.SendData(384, CS_LB_CHK_USER_S2Byte(CLBSend), 32 + 4 + 4 + 4);
+                        m_Connect.SendData((int)CS_LB_MESSAGE.CS_LB_CHK_USER, CS_LB_CHK_USER_S2Byte(CLBSend), 32 + 4 + 4 + 4);
 
-                        m_State = 2;
+                        m_State = (uint)LOGIN_CS_STATE.LOGIN_CS_CHK_CARDNAME;
                         m_Connect.WriteLog("Login to CS ,  Pass! ");
                     }
                     m_Connect.WriteLog ( "@DIY - CSRunLoop() - S2C_SCID_LOGIN_PERMISSION " );
@@ -310,21 +310,20 @@ public class NetCtrlCS : NetCtrl {
             switch (ProceBufferQueueList[0].CommendID )
             {
                 case (int) CS_LB_MESSAGE.CS_LB_CHK_USER: {
-                        CS_LB_CHK_USER_R Rdata = new CS_LB_CHK_USER_R();
-                        Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
+                        CS_LB_CHK_USER_R Rdata = CS_LB_CHK_USER_R2Struct(ProceBufferQueueList[0].pData);
 
-                        NowReasonKind = 0;
+                        NowReasonKind = (byte)REASON_KIND.REASON_KIND_LOGIN;
                         NowReason = Rdata.State;
                         NowReason1 = -1;
 
                         if (Rdata.State == 1)
                         {
-                            m_State = 7;
+                            m_State = NetCtrlDEFINE.S_STATE_OTHER_LOGIN;
                             m_Connect.WriteLog ("Login  to CS Succend" );
                         }
                         else
                         {
-                            m_State = 3;
+                            m_State = NetCtrlDEFINE.S_STATE_FAIL;
                             m_Connect.WriteLog ("Login to CS Fail : " + Rdata.State );
                         }
 
@@ -335,8 +334,7 @@ public class NetCtrlCS : NetCtrl {
 
                     case (int) CS_LB_MESSAGE.CS_LB_QUERY_GS: {
 
-                        CS_LB_QUERY_GS_R Rdata = new CS_LB_QUERY_GS_R();
-                        Rdata = CS_LB_QUERY_GS_R2Struct(ProceBufferQueueList[0].pData);
+                        CS_LB_QUERY_GS_R Rdata = CS_LB_QUERY_GS_R2Struct(ProceBufferQueueList[0].pData);
 
                         m_Connect.WriteLog ( " CS_LB_QUERY_GS - Re Login GS Server - IP: " + 
                             Rdata.SrvIP + " ,PORT: " + Rdata.SrvPORT + " ,State: " + Rdata.State );
@@ -349,7 +347,7 @@ public class NetCtrlCS : NetCtrl {
                             RLS_IP = Rdata.SrvIP;
                             RLS_Port = Rdata.SrvPORT;
                             RLS_Use = 1;
-                            m_State = 5;
+                            m_State = NetCtrlDEFINE.S_STATE_SUCC;
                         }
 
                         ProceBufferQueueList.RemoveAt(0);
