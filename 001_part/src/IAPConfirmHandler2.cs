@@ -72,7 +72,7 @@ public class IAPConfirmHandler2 : MonoBehaviour
     int currentType;
     
     bool isClickBuy;
-    public CompilerGenerated.et onIAPConfirmResult;
+    public Action<bool> onIAPConfirmResult;
 
     public IAPConfirmHandler2()
     {
