@@ -125,12 +125,12 @@ namespace Player
 
 		// ---- scenes ----
 
-		/// <summary>The first scene: the global ConstInstance with its loading fade, and bx, which goes on to the main menu.</summary>
+		/// <summary>The first scene: the global ConstInstance with its loading fade, and BootToMainMenu, which goes on to the main menu.</summary>
 		[Scene("Boot", 0)]
 		static void Boot()
 		{
 			Global();
-			Add<bx>(Root("bx"));
+			Add<BootToMainMenu>(Root("BootToMainMenu"));
 		}
 
 		/// <summary>The global object that Boot leaves behind for every later scene (DontDestroyOnLoad).</summary>

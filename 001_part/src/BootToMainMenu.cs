@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class bx : MonoBehaviour
+public class BootToMainMenu : MonoBehaviour
 {
 	public virtual void Awake ()
 	{
