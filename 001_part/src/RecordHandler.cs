@@ -9,15 +9,13 @@ public class RecordHandler : MonoBehaviour
 	/// </summary>
 	public virtual void dataTransfer(int fromV, int toV)
 	{
-		int num = toV;
-		if (num != 2)
+		if (toV != 2)
 		{
-			if (num == 3)
+			if (toV == 3)
 			{
-				int num2 = fromV;
-				if (num2 != 1)
+				if (fromV != 1)
 				{
-					if (num2 == 2)
+					if (fromV == 2)
 					{
 						this.doTransferV2toV3();
 					}
