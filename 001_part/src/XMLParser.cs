@@ -11,24 +11,23 @@ public class XMLParser
 
 	private string[] GetElementAttributes(string aXMLString, string aElementName)
 	{
-		int num = aXMLString.IndexOf("<" + aElementName + ">");
-		int num2 = aXMLString.IndexOf("</" + aElementName + ">");
+		int openIndex = aXMLString.IndexOf("<" + aElementName + ">");
+		int closeIndex = aXMLString.IndexOf("</" + aElementName + ">");
 		// Returns null when either tag is missing or the close tag comes before the open tag.
-		if (num > -1 && num2 > num)
+		if (openIndex > -1 && closeIndex > openIndex)
 		{
 			// 2 counts the '<' and '>' of the open tag, so for "MSG" the content starts 5 past
-			// num.
-			int num3 = num + 2 + aElementName.Length;
-			int num4 = num2 - num3;
-			string text = aXMLString.Substring(num3, num4);
-			text = text.Trim();
+			// openIndex.
+			int contentStart = openIndex + 2 + aElementName.Length;
+			int contentLength = closeIndex - contentStart;
+			string content = aXMLString.Substring(contentStart, contentLength);
+			content = content.Trim();
 			// Splits on commas only; entries keep inner spaces and empty entries stay in the
 			// array.
-			string[] array = text.Split(new char[]
+			return content.Split(new char[]
 			{
 				","[0]
 			});
-			return array;
 		}
 		return null;
 	}
