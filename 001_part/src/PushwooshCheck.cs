@@ -18,24 +18,24 @@ public class PushwooshCheck : MonoBehaviour
 		else
 		{
 			// Only en_US, ja_JP and zh_TW get a code; other locales leave APP_CODE empty.
-			string text = string.Empty;
+			string appCode = string.Empty;
 			if (ConstInstance.buildLocal == Local.en_US)
 			{
-				text = "PUSHWOOSH_APP_CODE_EN";
+				appCode = "PUSHWOOSH_APP_CODE_EN";
 			}
 			else if (ConstInstance.buildLocal == Local.ja_JP)
 			{
-				text = "PUSHWOOSH_APP_CODE_JP";
+				appCode = "PUSHWOOSH_APP_CODE_JP";
 			}
 			else if (ConstInstance.buildLocal == Local.zh_TW)
 			{
-				text = ((!this.testMode) ? "PUSHWOOSH_APP_CODE_TW" : "PUSHWOOSH_APP_CODE_TW_TEST");
+				appCode = ((!this.testMode) ? "PUSHWOOSH_APP_CODE_TW" : "PUSHWOOSH_APP_CODE_TW_TEST");
 			}
 			if (Debug.isDebugBuild)
 			{
-				Debug.Log("PushwooshCheck app_id=" + text);
+				Debug.Log("PushwooshCheck app_id=" + appCode);
 			}
-			Pushwoosh.APP_CODE = text;
+			Pushwoosh.APP_CODE = appCode;
 		}
 	}
 }
