@@ -59,8 +59,7 @@ public class PromotionHandler : MonoBehaviour
 
 	public virtual void showPage(bool isShow)
 	{
-		GameObject gameObject = base.gameObject;
-		gameObject.SetActiveRecursively(isShow);
+		base.gameObject.SetActiveRecursively(isShow);
 	}
 
 	public virtual void Reset()
@@ -190,31 +189,31 @@ public class PromotionHandler : MonoBehaviour
 	public virtual void OnButtonDownload2()
 	{
 		this.HandlerPlaySound(0);
-		string str;
+		string url;
 		if (ConstInstance.buildLocal != Local.en_US)
 		{
 			if (ConstInstance.buildLocal == Local.ja_JP)
 			{
-				str = "market://details?id=com.example.shooter2jp";
+				url = "market://details?id=com.example.shooter2jp";
 			}
 			else if (ConstInstance.buildLocal == Local.zh_CN)
 			{
-				str = "market://details?id=com.example.shooter2cn";
+				url = "market://details?id=com.example.shooter2cn";
 			}
 			else if (ConstInstance.buildLocal == Local.zh_TW)
 			{
-				str = "market://details?id=com.example.shooter2tw";
+				url = "market://details?id=com.example.shooter2tw";
 			}
 			else
 			{
 				// Locales other than en_US, ja_JP, zh_CN and zh_TW get no store page, but the
 				// choice is still logged and recorded.
-				str = string.Empty;
+				url = string.Empty;
 			}
 		}
 		else
 		{
-			str = "market://details?id=com.example.shooter2";
+			url = "market://details?id=com.example.shooter2";
 		}
 		if (ConstInstance.useFlurry)
 		{
@@ -223,13 +222,13 @@ public class PromotionHandler : MonoBehaviour
 			Prime31.FlurryAnalytics.logEvent("Download More", dictionary);
 		}
 		// An empty URL is never opened, so the page just closes.
-		if (str != string.Empty)
+		if (url != string.Empty)
 		{
-			Application.OpenURL(str);
+			Application.OpenURL(url);
 		}
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log("OnButtonDownload, webURL=" + str);
+			Debug.Log("OnButtonDownload, webURL=" + url);
 		}
 		ConstInstance.receivedPromotion(true);
 		this.showPrePage();
@@ -238,20 +237,20 @@ public class PromotionHandler : MonoBehaviour
 	public virtual void OnButtonDownloadZ()
 	{
 		this.HandlerPlaySound(0);
-		string text = "market://details?id=com.example.shooterzombie";
+		string url = "market://details?id=com.example.shooterzombie";
 		if (ConstInstance.useFlurry)
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary.Add("Select", "GSZ");
 			Prime31.FlurryAnalytics.logEvent("Download More", dictionary);
 		}
-		if (text != string.Empty)
+		if (url != string.Empty)
 		{
-			Application.OpenURL(text);
+			Application.OpenURL(url);
 		}
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log("OnButtonDownload, webURL=" + text);
+			Debug.Log("OnButtonDownload, webURL=" + url);
 		}
 		ConstInstance.receivedPromotion(true);
 		this.showPrePage();
