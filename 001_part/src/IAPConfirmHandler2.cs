@@ -184,11 +184,11 @@ StartCoroutine_Auto(showPage(true, (int)testType, testIapIndex));
         
         // Types 5 to 7 share one icon prefix and append a 1-based number. For example, the second
         // unlock after the matching first item gives "GUI/btn_stage_0" + 2.
-        if (currentType == 5)
+        if (currentType == (int)IAPConfirmType2.UnlockCampaign)
             iconName = iconName + (currentIndex - IAPData.Item_VELNENO_UnlockCampaign1 + 1);
-        else if (currentType == 6)
+        else if (currentType == (int)IAPConfirmType2.UnlockSurvival)
             iconName = iconName + (currentIndex - IAPData.Item_VELNENO_UnlockSurvival1 + 1);
-        else if (currentType == 7)
+        else if (currentType == (int)IAPConfirmType2.UnlockMiniGame)
             iconName = iconName + (currentIndex - IAPData.Item_VELNENO_UnlockMiniGame1 + 1);
         
         if (Debug.isDebugBuild)
