@@ -405,18 +405,18 @@ public class PlayerInfo
 			// need 20, so hp drops by 50 - 10 = 40 and defent goes to 0.
 			if (defent - damage * block < 0)
 			{
-				hp = Mathf.Max((float)0, hp - (damage - defent));
+				hp = Mathf.Max(0f, hp - (damage - defent));
 				defent = 0;
 			}
 			else
 			{
-				defent = Mathf.Max((float)0, defent - damage * block);
-				hp = Mathf.Max((float)0, hp - damage * (1 - block));
+				defent = Mathf.Max(0f, defent - damage * block);
+				hp = Mathf.Max(0f, hp - damage * (1 - block));
 			}
 		}
 		else
 		{
-			hp = Mathf.Max((float)0, hp - damage);
+			hp = Mathf.Max(0f, hp - damage);
 		}
 		// totalHurt adds the full incoming damage, including the part the armour blocked.
 		totalHurt += damage;
