@@ -231,9 +231,9 @@ public class MainItemInfo : RotateSingleGUI{
             TapTextures[i].color = (i != storeItemSelect.getTabIndex() ? ConstParameter.COLOR_DISABLED : ConstParameter.COLOR_NORMAL);
             // Z sets draw order: tabs 0..3 sit at 5, 4, 3, 2, and the selected tab gets 5 more so
             // it is always in front of the others.
-            var temp = 5 - i + (i != storeItemSelect.getTabIndex() ? 0 : 5);
+            var depth = 5 - i + (i != storeItemSelect.getTabIndex() ? 0 : 5);
             var localPos = TapTextures[i].transform.localPosition;
-            localPos.z = temp;
+            localPos.z = depth;
             TapTextures[i].transform.localPosition = localPos;
         }
     } 
@@ -416,11 +416,11 @@ public class MainItemInfo : RotateSingleGUI{
     }
 
     public virtual void updateNewGUITexture() {
-        bool[] temp = ConstInstance.getGunRemindState();
+        bool[] remindState = ConstInstance.getGunRemindState();
         // Indexes beyond newGUITextures' length throw; null slots are only logged.
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < remindState.Length; i++)
             if (newGUITextures[i] != null)
-                newGUITextures[i].enabled = temp[i];
+                newGUITextures[i].enabled = remindState[i];
             else if (Debug.isDebugBuild) Debug.LogError("newGUITextures is Empty!");
     }
 }
