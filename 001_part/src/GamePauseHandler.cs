@@ -2,8 +2,6 @@ using UnityEngine;
 using Paladin.Util;
 using Paladin.GUI;
 
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Pause menu driven both by touch buttons and by the Xperia Play key navigation, plus the banner
 /// ad while paused.
@@ -90,7 +88,7 @@ public class GamePauseHandler : MonoBehaviour{
 
              // Colors are reset and the navigation grid rebuilt each time the menu opens, so focus
              // starts on resume, at grid index 0.
-             if (! RuntimeServices.EqualityOperator(xplayUI, null)) {
+             if (xplayUI != null) {
 
                  resumeTexture.color = ConstParameter.COLOR_NORMAL;
                  optionTexture.color = ConstParameter.COLOR_NORMAL;
@@ -125,7 +123,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         // The viewer is built once, from the first ad flag that is set, and reused for every later
         // show or hide.
-        if (RuntimeServices.EqualityOperator(adViewer, null)) 
+        if (adViewer == null) 
             if(ConstInstance.useAdMob) adViewer = new AdMobViewer((int)ConstInstance.operatorChannel,(int)ConstInstance.buildLocal,false);
             else if (ConstInstance.useAdwo) adViewer = new AdwoViewer((int)ConstInstance.operatorChannel,(int)ConstInstance.buildLocal,false);
             else if (ConstInstance.useUmeng) adViewer = new UmengViewer((int)ConstInstance.operatorChannel, (int)ConstInstance.buildLocal,false);
@@ -134,7 +132,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         // The setup branch follows the same flag order as creation, so the cast matches the viewer
         // built; with no ad flag set, adViewer stays null and nothing is shown.
-        if (!RuntimeServices.EqualityOperator(adViewer, null))
+        if (adViewer != null)
             if (ConstInstance.useAdMob) (adViewer as AdMobViewer).setupAds(isShow,81,ConstInstance.showAdMobDebug);
             else if (ConstInstance.useAdwo) (adViewer as AdwoViewer).setupAds(isShow,81,ConstInstance.showAdMobDebug);
             else if (ConstInstance.useUmeng) (adViewer as UmengViewer).setupAds(isShow, 81,ConstInstance.showAdMobDebug);
@@ -161,7 +159,7 @@ public class GamePauseHandler : MonoBehaviour{
                 keyBoardState = xplayInput.GetKeyboardState();
             }
 
-            if ( !RuntimeServices.EqualityOperator(xplayUI, null) ) {
+            if ( xplayUI != null ) {
 
                 xplayUI.ShowEffect( keyBoardState );
 
@@ -209,7 +207,7 @@ public class GamePauseHandler : MonoBehaviour{
 
                 // Touch focus moves the key highlight to the touched button, keeping both input
                 // paths on the same item.
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null) && xplayUI.Index != 0) {
+                if ( xplayUI != null && xplayUI.Index != 0) {
                     xplayUI.SetShowEffectObject(0, 0);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -234,7 +232,7 @@ public class GamePauseHandler : MonoBehaviour{
 
 
 
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null)  && xplayUI.Index != 1) {
+                if ( xplayUI != null  && xplayUI.Index != 1) {
                     xplayUI.SetShowEffectObject(0, 1);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -254,7 +252,7 @@ public class GamePauseHandler : MonoBehaviour{
                 ConstParameter.COLOR_NORMAL, 
                 ConstParameter.COLOR_FOCUSED )) {
 
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null)  && xplayUI.Index != 2) {
+                if ( xplayUI != null  && xplayUI.Index != 2) {
                     xplayUI.SetShowEffectObject(0, 2);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -278,7 +276,7 @@ public class GamePauseHandler : MonoBehaviour{
     public virtual void OnButtonQuit() {
 
         PlaySound(1);
-        if ( !RuntimeServices.EqualityOperator(xplayUI, null) ) {
+        if ( xplayUI != null ) {
             xplayUI.Release();
         }
         gameControl.setQuit();

@@ -203,7 +203,7 @@ public class GameResultHandler	: MonoBehaviour {
 			
 		// The viewer is built once, on first use, for the first ad network whose flag is set;
 		// later calls reuse it.
-		if (RuntimeServices.EqualityOperator(adViewer, null))
+		if (adViewer == null)
 		{
 			if(ConstInstance.useAdMob)
 				adViewer = new AdMobViewer((int)ConstInstance.operatorChannel, (int)ConstInstance.buildLocal, false);
@@ -216,7 +216,7 @@ public class GameResultHandler	: MonoBehaviour {
 		}
 					
 		// If no ad network flag is set, adViewer stays null and no banner is ever set up.
-		if (!RuntimeServices.EqualityOperator(adViewer, null))
+		if (adViewer != null)
 		{
 			if(ConstInstance.useAdMob)
 				(adViewer as AdMobViewer).setupAds(RuntimeServices.UnboxBoolean(isShow),81, ConstInstance.showAdMobDebug);
@@ -320,7 +320,7 @@ public class GameResultHandler	: MonoBehaviour {
 		if(xplayInput != null)
 			isEnableXPlay = xplayInput.GetKeyboardState();
 
-		if (!RuntimeServices.EqualityOperator(xplayUI, null))
+		if (xplayUI != null)
 		{
 			xplayUI.ShowEffect(isEnableXPlay);
 	
@@ -505,7 +505,7 @@ public class GameResultHandler	: MonoBehaviour {
 							lastFocusId = i;
 						}
 						
-						if (!RuntimeServices.EqualityOperator(xplayUI, null))
+						if (xplayUI != null)
 						{
 							// xplayFocusedList maps a touch button to {Index, Kind}, but
 							// SetShowEffectObject takes (Kind, Index). That is why the two are
@@ -946,7 +946,7 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();
 		
 		resetHandler();
@@ -978,7 +978,7 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();		
 			
 		resetHandler();
@@ -1005,7 +1005,7 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();		
 			
 		resetHandler();
@@ -1031,7 +1031,7 @@ public class GameResultHandler	: MonoBehaviour {
 	public virtual void InitUI()
 	{
 		bool isEnableXPlay = true;
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 		{
 			xplayUI.Init();
 			// Buttons marked disabled keep their colour, and that colour decides whether the

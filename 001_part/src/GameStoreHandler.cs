@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using Paladin.GUI;
 using Paladin.Util;
 
