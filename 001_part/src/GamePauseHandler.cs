@@ -77,14 +77,12 @@ public class GamePauseHandler : MonoBehaviour{
     }
     
     public virtual void  showGamePause( bool isShow  ){
-        bool b = true;
-        GameObject gameObject = this.gameObject;
         // Activating the whole hierarchy also turns the three button textures on or off with the
         // menu.
         gameObject.SetActiveRecursively(isShow);
         showAD(isShow);
 
-        if (isShow == b) {
+        if (isShow) {
 
              // Colors are reset and the navigation grid rebuilt each time the menu opens, so focus
              // starts on resume, at grid index 0.

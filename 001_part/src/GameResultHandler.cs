@@ -178,17 +178,15 @@ public class GameResultHandler	: MonoBehaviour {
 	}
 
 	public virtual void showGameResult(bool isShowResult, bool isShowAD) {
-		bool isInitUI = true;
-
 		gameResultPage.SetActiveRecursively(isShowResult);
 		// Showing the page un-pauses Update, and hiding it pauses it, so touch and gamepad input
 		// is read only while the results are visible.
 		isPause = !isShowResult;
 
 		showAD(isShowAD);
-		// isInitUI is always true, so the gamepad focus list is rebuilt only when the page is
+		// The gamepad focus list is rebuilt only when the page is
 		// being shown, not when it is hidden.
-		if( isShowResult == isInitUI)
+		if( isShowResult)
 			InitUI();
 	}
 	
@@ -736,8 +734,7 @@ public class GameResultHandler	: MonoBehaviour {
 		// play seconds and a 0/1 survived flag for the leaderboards, so every score that reads the
 		// old values must stay above this point.
 		ConstInstance.updatePlayerMoney(args[6] + rating);
-		int sec = (int) Time.timeSinceLevelLoad;
-		args[0] = sec;
+		args[0] = (int) Time.timeSinceLevelLoad;
 		args[5] = (isDead)? 0:1;
 		ConstInstance.updateLeaderBoards(args);
 		ConstInstance.checkArchievements();
@@ -1030,7 +1027,6 @@ public class GameResultHandler	: MonoBehaviour {
 		
 	public virtual void InitUI()
 	{
-		bool isEnableXPlay = true;
 		if(xplayUI != null)
 		{
 			xplayUI.Init();
@@ -1049,7 +1045,7 @@ public class GameResultHandler	: MonoBehaviour {
 			xplayUI.SetObjectMaxKind();
 			
 			// Focus starts on the next-level button when it is shown, otherwise on try again.
-			if(buttonTextures[4].enabled == isEnableXPlay)
+			if(buttonTextures[4].enabled)
 			{	
 				xplayUI.SetObjectMaxIndex(1);
 				xplayUI.SetShowEffectObject(1, 1);

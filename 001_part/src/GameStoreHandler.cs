@@ -139,8 +139,6 @@ public class GameStoreHandler : MonoBehaviour
     /// </summary>
     public virtual void showGameStore(bool isShow)
     {
-        bool result = true;
-
         // Input is live only while the shop is shown.
         isPause = !isShow;
         
@@ -201,8 +199,8 @@ public class GameStoreHandler : MonoBehaviour
             updateMoney();
         }
         
-        // result is always true, so the grid is rebuilt on every open and never on close.
-        if(isShow == result && xplayUI != null)
+        // The grid is rebuilt on every open and never on close.
+        if(isShow && xplayUI != null)
         {
             xplayUI.Init();
             
