@@ -113,11 +113,11 @@ public class GameResultHandler	: MonoBehaviour {
 		else
 			gameResultPage.SetActiveRecursively(false);
 
-		gameControl = (GameControl)mainObject.GetComponent(typeof(GameControl)) as GameControl;
-		gamePauseHandler = (GamePauseHandler)mainObject.GetComponent(typeof(GamePauseHandler)) as GamePauseHandler;
-		gameStoreHandler = (GameStoreHandler)gameStoreObject.GetComponent(typeof(GameStoreHandler)) as GameStoreHandler;
-		gameUnlockHandler = (GameUnlockHandler)gameUnlockObject.GetComponent(typeof(GameUnlockHandler)) as GameUnlockHandler;
-		gameRatingHandler = (GameRatingHandler)gameRatingObject.GetComponent(typeof(GameRatingHandler)) as GameRatingHandler;
+		gameControl = mainObject.GetComponent(typeof(GameControl)) as GameControl;
+		gamePauseHandler = mainObject.GetComponent(typeof(GamePauseHandler)) as GamePauseHandler;
+		gameStoreHandler = gameStoreObject.GetComponent(typeof(GameStoreHandler)) as GameStoreHandler;
+		gameUnlockHandler = gameUnlockObject.GetComponent(typeof(GameUnlockHandler)) as GameUnlockHandler;
+		gameRatingHandler = gameRatingObject.GetComponent(typeof(GameRatingHandler)) as GameRatingHandler;
 
 		if (ConstInstance.useVELNENO_IAP)
 		{
@@ -128,7 +128,7 @@ public class GameResultHandler	: MonoBehaviour {
 			}
 			else
 			{
-				suggestItemHandler = (SuggestItemHandler)suggestArmorPage.GetComponent(typeof(SuggestItemHandler)) as SuggestItemHandler;
+				suggestItemHandler = suggestArmorPage.GetComponent(typeof(SuggestItemHandler)) as SuggestItemHandler;
 				if(suggestItemHandler == null)
 				{
 					if(Debug.isDebugBuild) Debug.LogError("找不到 suggestItemHandler 物件");
