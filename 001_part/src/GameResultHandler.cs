@@ -1,7 +1,6 @@
 using UnityEngine;
 using Paladin.GUI;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using System.Collections;
 
 [System.Serializable]
