@@ -869,7 +869,7 @@ public class GameStoreHandler : MonoBehaviour
         if(ConstInstance.showIAPCost)
         {
             showIAPConfirmFreeBullet(true);
-            StartCoroutine(iapConfirm.showPage(true, 3, iapIdx));
+            StartCoroutine(iapConfirm.showPage(true, (int)IAPConfirmType2.FreeBullets, iapIdx));
         }
         else
             StartCoroutine(doIAPPurchaseFreeBullet());
@@ -947,7 +947,7 @@ public class GameStoreHandler : MonoBehaviour
         if (ConstInstance.showIAPCost)
         {
             showIAPConfirmFreeGrenade(true);
-            StartCoroutine(iapConfirm.showPage(true, 4, iapIdx));
+            StartCoroutine(iapConfirm.showPage(true, (int)IAPConfirmType2.FreeGrenade, iapIdx));
         }
         else
             StartCoroutine(doIAPPurchaseFreeGrenade());
