@@ -44,13 +44,13 @@ public class GameOptionHandler : MonoBehaviour {
 	
 	void Update() {
 		if (Utility.onBack_check()) {
-			OnButtonBack(1);
+			OnButtonBack((int)OTHER_SOUND_LIST.Back);
 			return;
 		}
 		if (Utility.onButtonFocused_check(cancelButton, ConstParameter.COLOR_NORMAL, ConstParameter.COLOR_FOCUSED)) {
-			if (Utility.onButtonClicked_check(cancelButton, ConstParameter.COLOR_FOCUSED, ConstParameter.COLOR_CLICKED)) OnButtonBack(1);
+			if (Utility.onButtonClicked_check(cancelButton, ConstParameter.COLOR_FOCUSED, ConstParameter.COLOR_CLICKED)) OnButtonBack((int)OTHER_SOUND_LIST.Back);
 		} else if (Utility.onButtonFocused_check(acceptButton, ConstParameter.COLOR_NORMAL, ConstParameter.COLOR_FOCUSED)) {
-			if (Utility.onButtonClicked_check(acceptButton, ConstParameter.COLOR_FOCUSED, ConstParameter.COLOR_CLICKED)) OnButtonBack(0);
+			if (Utility.onButtonClicked_check(acceptButton, ConstParameter.COLOR_FOCUSED, ConstParameter.COLOR_CLICKED)) OnButtonBack((int)OTHER_SOUND_LIST.Button);
 		}
 	}
 	

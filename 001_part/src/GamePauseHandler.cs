@@ -144,7 +144,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         if (Utility.onBack_check()) {
 
-            PlaySound(0);
+            PlaySound((int)OTHER_SOUND_LIST.Button);
             gameControl.showPauseMenu(false);
 
         } else {
@@ -184,13 +184,13 @@ public class GamePauseHandler : MonoBehaviour{
 
                 if (Utility.onUpArrow_check()) {
 
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     xplayUI.NextIndexShowEffectObject( false );
 
                 } 
                 else if (Utility.onDownArrow_check()) {
 
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     xplayUI.NextIndexShowEffectObject( true );
 
                 } 
@@ -273,7 +273,7 @@ public class GamePauseHandler : MonoBehaviour{
     /// </summary>
     public virtual void OnButtonQuit() {
 
-        PlaySound(1);
+        PlaySound((int)OTHER_SOUND_LIST.Back);
         if ( xplayUI != null ) {
             xplayUI.Release();
         }
@@ -285,7 +285,7 @@ public class GamePauseHandler : MonoBehaviour{
     /// </summary>
     public virtual void OnButtonOption() {
         
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         showGamePause(false);
         gameOptionHandler.showPage(true);
         gameOptionHandler.setDisplayData(this.gameObject , OptionMode.GamePage);
@@ -293,7 +293,7 @@ public class GamePauseHandler : MonoBehaviour{
 
     public virtual void OnButtonResume() {
         
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         gameControl.showPauseMenu(false);
     }
 }

@@ -60,7 +60,7 @@ public class GameRatingHandler : MonoBehaviour {
 	}
 	
 	public void OnButtonOK() {
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		Application.OpenURL(RATING_URL);
 		if (ConstInstance.hasRatingBonus == 0) {
 			ConstInstance.hasRatingBonus = 1;
@@ -71,7 +71,7 @@ public class GameRatingHandler : MonoBehaviour {
 	}
 	
 	public void OnButtonCancel() {
-		PlaySound(1);
+		PlaySound((int)OTHER_SOUND_LIST.Back);
 		ConstInstance.currentPassingCount = RATING_ASK_AGAIN;
 		goBack();
 	}

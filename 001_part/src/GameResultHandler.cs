@@ -347,7 +347,7 @@ public class GameResultHandler	: MonoBehaviour {
 			// only if they are enabled, and the code falls back to the nearest enabled column.
 			if (Paladin.Util.Utility.onUpArrow_check())
 			{
-				PlaySound(0);
+				PlaySound((int)OTHER_SOUND_LIST.Button);
 				
 				if (xplayUI.Kind == 0)
 				{
@@ -397,7 +397,7 @@ public class GameResultHandler	: MonoBehaviour {
 			}
 			else if (Paladin.Util.Utility.onDownArrow_check())
 			{
-				PlaySound(0);
+				PlaySound((int)OTHER_SOUND_LIST.Button);
 				
 				if (xplayUI.Kind == 0)
 				{
@@ -454,14 +454,14 @@ public class GameResultHandler	: MonoBehaviour {
 				xplayButtonIndex = xplayUI.Index;
 				xplayUI.NextIndexShowEffectObject(false);
 				if (xplayButtonIndex != xplayUI.Index)
-					PlaySound(0);
+					PlaySound((int)OTHER_SOUND_LIST.Button);
 			}
 			else if (Paladin.Util.Utility.onRightArrow_check())
 			{
 				xplayButtonIndex = xplayUI.Index;
 				xplayUI.NextIndexShowEffectObject(true);
 				if (xplayButtonIndex != xplayUI.Index)
-					PlaySound(0);
+					PlaySound((int)OTHER_SOUND_LIST.Button);
 			}
 		}
 		
@@ -924,7 +924,7 @@ public class GameResultHandler	: MonoBehaviour {
 		isPause = true;
 		
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		if (ConstInstance.useVELNENO_IAP)
 			SuggestItemHandler.setDisplayMode(true);
@@ -946,7 +946,7 @@ public class GameResultHandler	: MonoBehaviour {
 			xplayUI.Release();
 		
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 
 		// The next level must be chosen before the scene lookup below, because that lookup reads
 		// mainLevelSelectIndex.
@@ -978,7 +978,7 @@ public class GameResultHandler	: MonoBehaviour {
 			xplayUI.Release();		
 			
 		resetHandler();
-		PlaySound(1);
+		PlaySound((int)OTHER_SOUND_LIST.Back);
 		
 		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel("GameLevelSelect", 0.5f);
 	}	
@@ -986,7 +986,7 @@ public class GameResultHandler	: MonoBehaviour {
 	public virtual void OnButtonBuyBullet(int i)
 	{
 		Reset();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		gameStoreHandler.showGameStore(true);
 
@@ -1005,7 +1005,7 @@ public class GameResultHandler	: MonoBehaviour {
 			xplayUI.Release();		
 			
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		ConstInstance.openStorefromGame = true;
 		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel("StoreMenu", 0.5f);

@@ -344,7 +344,7 @@ public class GameStoreHandler : MonoBehaviour
 
                 if (Utility.onUpArrow_check())
                 {
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     
                     // Up from the first buy button, or from any button of kind 1, jumps to another
                     // row. Each such jump prefers the next button when it is enabled and otherwise
@@ -425,7 +425,7 @@ public class GameStoreHandler : MonoBehaviour
                 }
                 else if (Utility.onDownArrow_check())
                 {
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     
                     if (xplayUI.Kind == 0)
                     {
@@ -550,7 +550,7 @@ public class GameStoreHandler : MonoBehaviour
                     }
                     
                     if (oriIndex != xplayUI.Index || oriKind != xplayUI.Kind)
-                        PlaySound(0);
+                        PlaySound((int)OTHER_SOUND_LIST.Button);
                 }
                 else if (Utility.onRightArrow_check())
                 {
@@ -601,7 +601,7 @@ public class GameStoreHandler : MonoBehaviour
                     }
                     
                     if (oriIndex != xplayUI.Index || oriKind != xplayUI.Kind)
-                        PlaySound(0);
+                        PlaySound((int)OTHER_SOUND_LIST.Button);
                 }
             }
 
@@ -709,7 +709,7 @@ public class GameStoreHandler : MonoBehaviour
     public virtual void OnButtonPlay()// 進入下一關
     {
         isPause = true;
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         if (xplayUI != null)
         {
             xplayUI.Release();
@@ -747,7 +747,7 @@ public class GameStoreHandler : MonoBehaviour
     public virtual void OnButtonQuit()// 離開關卡
     {
         isPause = true;
-        PlaySound(1);
+        PlaySound((int)OTHER_SOUND_LIST.Back);
         if (xplayUI != null)
         {
             xplayUI.Release();
@@ -778,7 +778,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonFreeIapBullet()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
 
         // With useVELNENO_IAP the purchase happens here. Otherwise the player is sent to the
         // product store with the free-bullet page preselected, after saving as on any exit.
@@ -805,7 +805,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonFreeIapGrenade()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         
         if(ConstInstance.useVELNENO_IAP)
             doFreeGrenadeIAP();
@@ -830,7 +830,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonStore()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         
         isPause = true;
         

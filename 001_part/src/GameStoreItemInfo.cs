@@ -226,21 +226,21 @@ public class GameStoreItemInfo : MonoBehaviour {
 		// buySubItem returns 0 on success; 1 and 2 only play the fail sound and charge nothing.
 		if( buyResult == 0 ) {
 			if( mainItemType == 0 || mainItemType == 1 )
-				PlaySound( 2 );
+				PlaySound( (int)OTHER_SOUND_LIST.BuyBullet );
 			else if( mainItemType == 3 )
-				PlaySound( 5 );
+				PlaySound( (int)OTHER_SOUND_LIST.Armor );
 			else
-				PlaySound( 4 );
+				PlaySound( (int)OTHER_SOUND_LIST.Buy );
 	
 			// setPlayerMoney takes a change, so the price is passed negated.
 			ConstInstance.setPlayerMoney( - needMoney );
 			doUpdateItemInfo = true;
 		}
 		else if( buyResult == 1 ) {
-			PlaySound( 3 );
+			PlaySound( (int)OTHER_SOUND_LIST.Error );
 		}
 		else if( buyResult == 2 ) {
-			PlaySound( 3 );
+			PlaySound( (int)OTHER_SOUND_LIST.Error );
 		}
 		
 		if( storeHandler != null ) storeHandler.updateMoney();

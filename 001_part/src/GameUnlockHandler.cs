@@ -129,7 +129,7 @@ public class GameUnlockHandler : MonoBehaviour {
    	}
    	
    	public void OnButtonQuit() {
-		PlaySound( 1 );
+		PlaySound( (int)OTHER_SOUND_LIST.Back );
    		// Released before the result page is shown so that page can take over XperiaPlay
    		// navigation.
    		if (xplayUI != null) xplayUI.Release();
