@@ -262,7 +262,7 @@ public class ConstInstance : MonoBehaviour {
 	}
 	
 	/// <summary>Unlocks each achievement whose total has reached its goal.</summary>
-	public static void checkArchievements(){
+	public static void checkAchievements(){
 		int[] totals = { recordData[0], recordData[1], recordData[3] };
 		for(int i = 0; i < achievementIDs.Length; i++)
 			if(totals[i] >= achievementGoals[i]) updateAchievementData(achievementIDs[i]);

@@ -736,7 +736,7 @@ public class GameResultHandler	: MonoBehaviour {
 		args[0] = (int) Time.timeSinceLevelLoad;
 		args[5] = (isDead)? 0:1;
 		ConstInstance.updateLeaderBoards(args);
-		ConstInstance.checkArchievements();
+		ConstInstance.checkAchievements();
 
 		if (!isDead && ConstInstance.gameMode == GameMode.Campaign)
 		{
