@@ -73,13 +73,13 @@ public class GameStoreItemInfo : MonoBehaviour {
 		showItem = isShow;
 		
 		
-		foreach( Transform byMe in transform) {
-         		if (byMe.guiText) {
-         			byMe.guiText.enabled = showItem;
+		foreach( Transform child in transform) {
+         		if (child.guiText) {
+         			child.guiText.enabled = showItem;
          		}
          		
-         		if (byMe.guiTexture) {
-         			byMe.guiTexture.enabled = showItem;
+         		if (child.guiTexture) {
+         			child.guiTexture.enabled = showItem;
          		}
          	}
 		// The loop above enables every child; the captions follow the language, as in Start.
@@ -216,10 +216,10 @@ public class GameStoreItemInfo : MonoBehaviour {
 	}
 	
 	public void updatePurchase() {
-		int needMoney, buyResult;
+		int price, buyResult;
 		// The price is read before buying, since buySubItem can change the stock and with it the
 		// price shown.
-		needMoney = StoreItemSelect.getSubItemPrice( mainItemType, mainItemID);
+		price = StoreItemSelect.getSubItemPrice( mainItemType, mainItemID);
 		buyResult = StoreItemSelect.buySubItem( mainItemType, mainItemID);
 		
 		
@@ -233,7 +233,7 @@ public class GameStoreItemInfo : MonoBehaviour {
 				PlaySound( (int)OTHER_SOUND_LIST.Buy );
 	
 			// setPlayerMoney takes a change, so the price is passed negated.
-			ConstInstance.setPlayerMoney( - needMoney );
+			ConstInstance.setPlayerMoney( - price );
 			doUpdateItemInfo = true;
 		}
 		else if( buyResult == 1 ) {
