@@ -15,7 +15,7 @@ public class ColorAutoChange : MonoBehaviour {
 	
 	private GUITexture targetTexture;
 	
-	private bool gotoUp=true;	
+	private bool fadingDown=true;	
 	
 	private float realTime;
 	
@@ -34,18 +34,18 @@ public class ColorAutoChange : MonoBehaviour {
 		// realTime briefly holds the elapsed seconds since the last frame before it is reset to a
 		// timestamp below.
 		realTime = Time.realtimeSinceStartup - realTime;
-		if(gotoUp){
+		if(fadingDown){
 			_currentColor = Color.Lerp(_currentColor,_downColor,realTime*_timeRate);		
 			// Only the red channel is tested against the bounds, so the colors should be grays or
 			// have red changing.
 			if(_currentColor.r<_downBound){
-				gotoUp = false;
+				fadingDown = false;
 			}
 			
 		}else{
 			_currentColor = Color.Lerp(_currentColor,_upColor,realTime*_timeRate);		
 			if(_currentColor.r>_upBound){
-				gotoUp = true;
+				fadingDown = true;
 			}
 		}
 		
