@@ -58,10 +58,10 @@ public class AnimatedCameraMask : MonoBehaviour {
 			float _scale = (isHorizontal)? customMask.localScale.y : customMask.localScale.z ;
 			// Width is scaled by the aspect ratio, for example 1 * 960 / 640 = 1.5, so the mask
 			// covers the full screen width.
-			float y = _scale * Screen.width / Screen.height;
+			float scaleX = _scale * Screen.width / Screen.height;
 			
 			Vector3 _localScale = customMask.localScale;
-			_localScale.x = y;
+			_localScale.x = scaleX;
 			customMask.localScale = _localScale;
 			
 			maskRenderer = customMask.renderer;
@@ -70,10 +70,10 @@ public class AnimatedCameraMask : MonoBehaviour {
 		
 		if(customBlackMask != null){
 			float _scale = (isHorizontal)? customBlackMask.localScale.y : customBlackMask.localScale.z ;
-			float y = _scale * Screen.width / Screen.height;
+			float scaleX = _scale * Screen.width / Screen.height;
 			
 			Vector3 _localScale = customBlackMask.localScale;
-			_localScale.x = y;
+			_localScale.x = scaleX;
 			customBlackMask.localScale = _localScale;
 			
 			maskBlackRenderer = customBlackMask.renderer;

@@ -50,7 +50,7 @@ public class AnimatedTextureUV : MonoBehaviour {
 	
 	void Update (){
 		
-	int tmpIdx = 0;
+	int newIndex = 0;
 	
 	if (playOnce)
 	{
@@ -66,15 +66,15 @@ public class AnimatedTextureUV : MonoBehaviour {
 		}
 		// Here framesPerSecond holds the total play length in seconds, so the index covers all
 		// tiles over that time; with a 4x2 sheet over 2 s, 1.1 s gives frame 4.
-		tmpIdx = (int)(playOnceTime * (uvAnimationTileX * uvAnimationTileY) / framesPerSecond);
+		newIndex = (int)(playOnceTime * (uvAnimationTileX * uvAnimationTileY) / framesPerSecond);
 		
 	}else{
-		tmpIdx = (int)(Time.time * framesPerSecond);
+		newIndex = (int)(Time.time * framesPerSecond);
 	}
         
 		//calculate index
-		if(tmpIdx!=index){
-			index = tmpIdx;
+		if(newIndex!=index){
+			index = newIndex;
 		}else{
 			return;
 		}
