@@ -77,9 +77,9 @@ public class AIAnimation_Base : MonoBehaviour
 		return animationDirection;
 	}
 
-	public virtual void fixDirection(bool @fixed)
+	public virtual void fixDirection(bool isFixed)
 	{
-		isFixDirection = @fixed;	
+		isFixDirection = isFixed;	
 	}
 
 	public virtual string getState(int index)

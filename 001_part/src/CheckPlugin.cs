@@ -7,7 +7,7 @@ public class CheckPlugin : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		bool shouldDestoy = false;
+		bool shouldDestroy = false;
 
 		if( 	  (type == pluginType.AdMob && !ConstInstance.useAdMob)
 		   || (type == pluginType.GoogleIAB && !ConstInstance.useAndroidIAB)
@@ -25,9 +25,9 @@ public class CheckPlugin : MonoBehaviour
 		   || (type == pluginType.VELNENO_CTIAP && !ConstInstance.useVELNENO_CTIAP)
 		   || (type == pluginType.VELNENO_CUIAP && !ConstInstance.useVELNENO_CUIAP)
 		   || (type == pluginType.VELNENO_UnionIAP && !ConstInstance.useVELNENO_UnionIAP)
-		  ) shouldDestoy = true;
+		  ) shouldDestroy = true;
 		
-		if(shouldDestoy) GameObject.Destroy(this.gameObject);
+		if(shouldDestroy) GameObject.Destroy(this.gameObject);
 		
 	}
 }
