@@ -683,23 +683,23 @@ public class GameResultHandler	: MonoBehaviour {
 		{
 			// The star icon is placed 10 pixels after the coin text and the bonus text 5 pixels
 			// after the icon. The coin text must be set before its width is measured.
-			float gt = scoreTexts[5].pixelOffset.x + scoreTexts[5].GetScreenRect().width + 10;
-			Rect gtr = starTexture[3].pixelInset;
-			gtr.x = gt;
-			starTexture[3].pixelInset = gtr;
+			float starX = scoreTexts[5].pixelOffset.x + scoreTexts[5].GetScreenRect().width + 10;
+			Rect starInset = starTexture[3].pixelInset;
+			starInset.x = starX;
+			starTexture[3].pixelInset = starInset;
 		}
 		
 		// The star bonus is stars times the evaluate coefficient. For example, 3 stars with a
 		// coefficient of 20 shows "60 = 160" for 100 coins.
-		int rating = star * ConstInstance.getEvaluateCoefficient();
+		int starBonus = star * ConstInstance.getEvaluateCoefficient();
 		scoreTexts[6].text = (isDead && ConstInstance.gameMode == GameMode.Campaign)?
-			string.Empty:(rating + " = " + (args[6] + rating));	
+			string.Empty:(starBonus + " = " + (args[6] + starBonus));	
 		if(!isDead || ConstInstance.gameMode == GameMode.Survival)
 		{
-			float gt = starTexture[3].pixelInset.x + starTexture[3].GetScreenRect().width + 5;
-			Vector2 gp = scoreTexts[6].pixelOffset;
-			gp.x = gt;
-			scoreTexts[6].pixelOffset = gp;
+			float bonusX = starTexture[3].pixelInset.x + starTexture[3].GetScreenRect().width + 5;
+			Vector2 bonusOffset = scoreTexts[6].pixelOffset;
+			bonusOffset.x = bonusX;
+			scoreTexts[6].pixelOffset = bonusOffset;
 		}
 		
 		calcFieldPosition();
@@ -732,7 +732,7 @@ public class GameResultHandler	: MonoBehaviour {
 		// The coins are credited before args[0] and args[5] are replaced. From here on args holds
 		// play seconds and a 0/1 survived flag for the leaderboards, so every score that reads the
 		// old values must stay above this point.
-		ConstInstance.updatePlayerMoney(args[6] + rating);
+		ConstInstance.updatePlayerMoney(args[6] + starBonus);
 		args[0] = (int) Time.timeSinceLevelLoad;
 		args[5] = (isDead)? 0:1;
 		ConstInstance.updateLeaderBoards(args);
