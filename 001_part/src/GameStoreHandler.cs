@@ -67,10 +67,10 @@ public class GameStoreHandler : MonoBehaviour
     {
         gameControl = mainObject.GetComponent(typeof(GameControl)) as GameControl;
         
-        GameObject obj = GameObject.FindWithTag("Tag_GameResult");
-        if (obj)
+        GameObject resultObject = GameObject.FindWithTag("Tag_GameResult");
+        if (resultObject)
         {
-            gameResultHandler = obj.GetComponent(typeof(GameResultHandler)) as GameResultHandler;
+            gameResultHandler = resultObject.GetComponent(typeof(GameResultHandler)) as GameResultHandler;
         }
         else if (Debug.isDebugBuild)
         {
@@ -296,13 +296,13 @@ public class GameStoreHandler : MonoBehaviour
                 return;
             }
                 
-            bool result = true;
+            bool keyboardState = true;
             if (xplayInput != null)
-                result = xplayInput.GetKeyboardState();
+                keyboardState = xplayInput.GetKeyboardState();
 
             if (xplayUI != null)
             {
-                xplayUI.ShowEffect(result);
+                xplayUI.ShowEffect(keyboardState);
 
                 if (Utility.onXBtn_check())
                 {
