@@ -2,8 +2,6 @@ using UnityEngine;
 using Paladin.Util;
 using Paladin.GUI;
 
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Pause menu driven both by touch buttons and by the Xperia Play key navigation, plus the banner
 /// ad while paused.
@@ -79,18 +77,16 @@ public class GamePauseHandler : MonoBehaviour{
     }
     
     public virtual void  showGamePause( bool isShow  ){
-        bool b = true;
-        GameObject gameObject = this.gameObject;
         // Activating the whole hierarchy also turns the three button textures on or off with the
         // menu.
         gameObject.SetActiveRecursively(isShow);
         showAD(isShow);
 
-        if (isShow == b) {
+        if (isShow) {
 
              // Colors are reset and the navigation grid rebuilt each time the menu opens, so focus
              // starts on resume, at grid index 0.
-             if (! RuntimeServices.EqualityOperator(xplayUI, null)) {
+             if (xplayUI != null) {
 
                  resumeTexture.color = ConstParameter.COLOR_NORMAL;
                  optionTexture.color = ConstParameter.COLOR_NORMAL;
@@ -125,7 +121,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         // The viewer is built once, from the first ad flag that is set, and reused for every later
         // show or hide.
-        if (RuntimeServices.EqualityOperator(adViewer, null)) 
+        if (adViewer == null) 
             if(ConstInstance.useAdMob) adViewer = new AdMobViewer((int)ConstInstance.operatorChannel,(int)ConstInstance.buildLocal,false);
             else if (ConstInstance.useAdwo) adViewer = new AdwoViewer((int)ConstInstance.operatorChannel,(int)ConstInstance.buildLocal,false);
             else if (ConstInstance.useUmeng) adViewer = new UmengViewer((int)ConstInstance.operatorChannel, (int)ConstInstance.buildLocal,false);
@@ -134,7 +130,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         // The setup branch follows the same flag order as creation, so the cast matches the viewer
         // built; with no ad flag set, adViewer stays null and nothing is shown.
-        if (!RuntimeServices.EqualityOperator(adViewer, null))
+        if (adViewer != null)
             if (ConstInstance.useAdMob) (adViewer as AdMobViewer).setupAds(isShow,81,ConstInstance.showAdMobDebug);
             else if (ConstInstance.useAdwo) (adViewer as AdwoViewer).setupAds(isShow,81,ConstInstance.showAdMobDebug);
             else if (ConstInstance.useUmeng) (adViewer as UmengViewer).setupAds(isShow, 81,ConstInstance.showAdMobDebug);
@@ -148,7 +144,7 @@ public class GamePauseHandler : MonoBehaviour{
 
         if (Utility.onBack_check()) {
 
-            PlaySound(0);
+            PlaySound((int)OTHER_SOUND_LIST.Button);
             gameControl.showPauseMenu(false);
 
         } else {
@@ -161,7 +157,7 @@ public class GamePauseHandler : MonoBehaviour{
                 keyBoardState = xplayInput.GetKeyboardState();
             }
 
-            if ( !RuntimeServices.EqualityOperator(xplayUI, null) ) {
+            if ( xplayUI != null ) {
 
                 xplayUI.ShowEffect( keyBoardState );
 
@@ -188,13 +184,13 @@ public class GamePauseHandler : MonoBehaviour{
 
                 if (Utility.onUpArrow_check()) {
 
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     xplayUI.NextIndexShowEffectObject( false );
 
                 } 
                 else if (Utility.onDownArrow_check()) {
 
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     xplayUI.NextIndexShowEffectObject( true );
 
                 } 
@@ -209,7 +205,7 @@ public class GamePauseHandler : MonoBehaviour{
 
                 // Touch focus moves the key highlight to the touched button, keeping both input
                 // paths on the same item.
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null) && xplayUI.Index != 0) {
+                if ( xplayUI != null && xplayUI.Index != 0) {
                     xplayUI.SetShowEffectObject(0, 0);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -234,7 +230,7 @@ public class GamePauseHandler : MonoBehaviour{
 
 
 
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null)  && xplayUI.Index != 1) {
+                if ( xplayUI != null  && xplayUI.Index != 1) {
                     xplayUI.SetShowEffectObject(0, 1);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -254,7 +250,7 @@ public class GamePauseHandler : MonoBehaviour{
                 ConstParameter.COLOR_NORMAL, 
                 ConstParameter.COLOR_FOCUSED )) {
 
-                if ( !RuntimeServices.EqualityOperator(xplayUI, null)  && xplayUI.Index != 2) {
+                if ( xplayUI != null  && xplayUI.Index != 2) {
                     xplayUI.SetShowEffectObject(0, 2);
                     xplayUI.OriginalColor = ConstParameter.COLOR_NORMAL;
                     xplayUI.SetObjectMaxIndex(0);
@@ -277,8 +273,8 @@ public class GamePauseHandler : MonoBehaviour{
     /// </summary>
     public virtual void OnButtonQuit() {
 
-        PlaySound(1);
-        if ( !RuntimeServices.EqualityOperator(xplayUI, null) ) {
+        PlaySound((int)OTHER_SOUND_LIST.Back);
+        if ( xplayUI != null ) {
             xplayUI.Release();
         }
         gameControl.setQuit();
@@ -289,7 +285,7 @@ public class GamePauseHandler : MonoBehaviour{
     /// </summary>
     public virtual void OnButtonOption() {
         
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         showGamePause(false);
         gameOptionHandler.showPage(true);
         gameOptionHandler.setDisplayData(this.gameObject , OptionMode.GamePage);
@@ -297,7 +293,7 @@ public class GamePauseHandler : MonoBehaviour{
 
     public virtual void OnButtonResume() {
         
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         gameControl.showPauseMenu(false);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Paladin.GUI;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using System.Collections;
 
 [System.Serializable]
@@ -113,11 +112,11 @@ public class GameResultHandler	: MonoBehaviour {
 		else
 			gameResultPage.SetActiveRecursively(false);
 
-		gameControl = (GameControl)mainObject.GetComponent(typeof(GameControl)) as GameControl;
-		gamePauseHandler = (GamePauseHandler)mainObject.GetComponent(typeof(GamePauseHandler)) as GamePauseHandler;
-		gameStoreHandler = (GameStoreHandler)gameStoreObject.GetComponent(typeof(GameStoreHandler)) as GameStoreHandler;
-		gameUnlockHandler = (GameUnlockHandler)gameUnlockObject.GetComponent(typeof(GameUnlockHandler)) as GameUnlockHandler;
-		gameRatingHandler = (GameRatingHandler)gameRatingObject.GetComponent(typeof(GameRatingHandler)) as GameRatingHandler;
+		gameControl = mainObject.GetComponent(typeof(GameControl)) as GameControl;
+		gamePauseHandler = mainObject.GetComponent(typeof(GamePauseHandler)) as GamePauseHandler;
+		gameStoreHandler = gameStoreObject.GetComponent(typeof(GameStoreHandler)) as GameStoreHandler;
+		gameUnlockHandler = gameUnlockObject.GetComponent(typeof(GameUnlockHandler)) as GameUnlockHandler;
+		gameRatingHandler = gameRatingObject.GetComponent(typeof(GameRatingHandler)) as GameRatingHandler;
 
 		if (ConstInstance.useVELNENO_IAP)
 		{
@@ -128,7 +127,7 @@ public class GameResultHandler	: MonoBehaviour {
 			}
 			else
 			{
-				suggestItemHandler = (SuggestItemHandler)suggestArmorPage.GetComponent(typeof(SuggestItemHandler)) as SuggestItemHandler;
+				suggestItemHandler = suggestArmorPage.GetComponent(typeof(SuggestItemHandler)) as SuggestItemHandler;
 				if(suggestItemHandler == null)
 				{
 					if(Debug.isDebugBuild) Debug.LogError("找不到 suggestItemHandler 物件");
@@ -178,17 +177,15 @@ public class GameResultHandler	: MonoBehaviour {
 	}
 
 	public virtual void showGameResult(bool isShowResult, bool isShowAD) {
-		bool isInitUI = true;
-
 		gameResultPage.SetActiveRecursively(isShowResult);
 		// Showing the page un-pauses Update, and hiding it pauses it, so touch and gamepad input
 		// is read only while the results are visible.
 		isPause = !isShowResult;
 
 		showAD(isShowAD);
-		// isInitUI is always true, so the gamepad focus list is rebuilt only when the page is
+		// The gamepad focus list is rebuilt only when the page is
 		// being shown, not when it is hidden.
-		if( isShowResult == isInitUI)
+		if( isShowResult)
 			InitUI();
 	}
 	
@@ -203,7 +200,7 @@ public class GameResultHandler	: MonoBehaviour {
 			
 		// The viewer is built once, on first use, for the first ad network whose flag is set;
 		// later calls reuse it.
-		if (RuntimeServices.EqualityOperator(adViewer, null))
+		if (adViewer == null)
 		{
 			if(ConstInstance.useAdMob)
 				adViewer = new AdMobViewer((int)ConstInstance.operatorChannel, (int)ConstInstance.buildLocal, false);
@@ -216,7 +213,7 @@ public class GameResultHandler	: MonoBehaviour {
 		}
 					
 		// If no ad network flag is set, adViewer stays null and no banner is ever set up.
-		if (!RuntimeServices.EqualityOperator(adViewer, null))
+		if (adViewer != null)
 		{
 			if(ConstInstance.useAdMob)
 				(adViewer as AdMobViewer).setupAds(RuntimeServices.UnboxBoolean(isShow),81, ConstInstance.showAdMobDebug);
@@ -320,7 +317,7 @@ public class GameResultHandler	: MonoBehaviour {
 		if(xplayInput != null)
 			isEnableXPlay = xplayInput.GetKeyboardState();
 
-		if (!RuntimeServices.EqualityOperator(xplayUI, null))
+		if (xplayUI != null)
 		{
 			xplayUI.ShowEffect(isEnableXPlay);
 	
@@ -350,7 +347,7 @@ public class GameResultHandler	: MonoBehaviour {
 			// only if they are enabled, and the code falls back to the nearest enabled column.
 			if (Paladin.Util.Utility.onUpArrow_check())
 			{
-				PlaySound(0);
+				PlaySound((int)OTHER_SOUND_LIST.Button);
 				
 				if (xplayUI.Kind == 0)
 				{
@@ -400,7 +397,7 @@ public class GameResultHandler	: MonoBehaviour {
 			}
 			else if (Paladin.Util.Utility.onDownArrow_check())
 			{
-				PlaySound(0);
+				PlaySound((int)OTHER_SOUND_LIST.Button);
 				
 				if (xplayUI.Kind == 0)
 				{
@@ -457,14 +454,14 @@ public class GameResultHandler	: MonoBehaviour {
 				xplayButtonIndex = xplayUI.Index;
 				xplayUI.NextIndexShowEffectObject(false);
 				if (xplayButtonIndex != xplayUI.Index)
-					PlaySound(0);
+					PlaySound((int)OTHER_SOUND_LIST.Button);
 			}
 			else if (Paladin.Util.Utility.onRightArrow_check())
 			{
 				xplayButtonIndex = xplayUI.Index;
 				xplayUI.NextIndexShowEffectObject(true);
 				if (xplayButtonIndex != xplayUI.Index)
-					PlaySound(0);
+					PlaySound((int)OTHER_SOUND_LIST.Button);
 			}
 		}
 		
@@ -505,7 +502,7 @@ public class GameResultHandler	: MonoBehaviour {
 							lastFocusId = i;
 						}
 						
-						if (!RuntimeServices.EqualityOperator(xplayUI, null))
+						if (xplayUI != null)
 						{
 							// xplayFocusedList maps a touch button to {Index, Kind}, but
 							// SetShowEffectObject takes (Kind, Index). That is why the two are
@@ -686,23 +683,23 @@ public class GameResultHandler	: MonoBehaviour {
 		{
 			// The star icon is placed 10 pixels after the coin text and the bonus text 5 pixels
 			// after the icon. The coin text must be set before its width is measured.
-			float gt = scoreTexts[5].pixelOffset.x + scoreTexts[5].GetScreenRect().width + 10;
-			Rect gtr = starTexture[3].pixelInset;
-			gtr.x = gt;
-			starTexture[3].pixelInset = gtr;
+			float starX = scoreTexts[5].pixelOffset.x + scoreTexts[5].GetScreenRect().width + 10;
+			Rect starInset = starTexture[3].pixelInset;
+			starInset.x = starX;
+			starTexture[3].pixelInset = starInset;
 		}
 		
 		// The star bonus is stars times the evaluate coefficient. For example, 3 stars with a
 		// coefficient of 20 shows "60 = 160" for 100 coins.
-		int rating = star * ConstInstance.getEvaluateCoefficient();
+		int starBonus = star * ConstInstance.getEvaluateCoefficient();
 		scoreTexts[6].text = (isDead && ConstInstance.gameMode == GameMode.Campaign)?
-			string.Empty:(rating + " = " + (args[6] + rating));	
+			string.Empty:(starBonus + " = " + (args[6] + starBonus));	
 		if(!isDead || ConstInstance.gameMode == GameMode.Survival)
 		{
-			float gt = starTexture[3].pixelInset.x + starTexture[3].GetScreenRect().width + 5;
-			Vector2 gp = scoreTexts[6].pixelOffset;
-			gp.x = gt;
-			scoreTexts[6].pixelOffset = gp;
+			float bonusX = starTexture[3].pixelInset.x + starTexture[3].GetScreenRect().width + 5;
+			Vector2 bonusOffset = scoreTexts[6].pixelOffset;
+			bonusOffset.x = bonusX;
+			scoreTexts[6].pixelOffset = bonusOffset;
 		}
 		
 		calcFieldPosition();
@@ -735,12 +732,11 @@ public class GameResultHandler	: MonoBehaviour {
 		// The coins are credited before args[0] and args[5] are replaced. From here on args holds
 		// play seconds and a 0/1 survived flag for the leaderboards, so every score that reads the
 		// old values must stay above this point.
-		ConstInstance.updatePlayerMoney(args[6] + rating);
-		int sec = (int) Time.timeSinceLevelLoad;
-		args[0] = sec;
+		ConstInstance.updatePlayerMoney(args[6] + starBonus);
+		args[0] = (int) Time.timeSinceLevelLoad;
 		args[5] = (isDead)? 0:1;
 		ConstInstance.updateLeaderBoards(args);
-		ConstInstance.checkArchievements();
+		ConstInstance.checkAchievements();
 
 		if (!isDead && ConstInstance.gameMode == GameMode.Campaign)
 		{
@@ -928,7 +924,7 @@ public class GameResultHandler	: MonoBehaviour {
 		isPause = true;
 		
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		if (ConstInstance.useVELNENO_IAP)
 			SuggestItemHandler.setDisplayMode(true);
@@ -946,11 +942,11 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();
 		
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 
 		// The next level must be chosen before the scene lookup below, because that lookup reads
 		// mainLevelSelectIndex.
@@ -978,11 +974,11 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();		
 			
 		resetHandler();
-		PlaySound(1);
+		PlaySound((int)OTHER_SOUND_LIST.Back);
 		
 		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel("GameLevelSelect", 0.5f);
 	}	
@@ -990,7 +986,7 @@ public class GameResultHandler	: MonoBehaviour {
 	public virtual void OnButtonBuyBullet(int i)
 	{
 		Reset();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		gameStoreHandler.showGameStore(true);
 
@@ -1005,11 +1001,11 @@ public class GameResultHandler	: MonoBehaviour {
 	{
 		isPause = true;
 		
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 			xplayUI.Release();		
 			
 		resetHandler();
-		PlaySound(0);
+		PlaySound((int)OTHER_SOUND_LIST.Button);
 		
 		ConstInstance.openStorefromGame = true;
 		ConstInstance.instance.levelLoadFade.FadeAndLoadLevel("StoreMenu", 0.5f);
@@ -1030,8 +1026,7 @@ public class GameResultHandler	: MonoBehaviour {
 		
 	public virtual void InitUI()
 	{
-		bool isEnableXPlay = true;
-		if(!RuntimeServices.EqualityOperator(xplayUI, null))
+		if(xplayUI != null)
 		{
 			xplayUI.Init();
 			// Buttons marked disabled keep their colour, and that colour decides whether the
@@ -1049,7 +1044,7 @@ public class GameResultHandler	: MonoBehaviour {
 			xplayUI.SetObjectMaxKind();
 			
 			// Focus starts on the next-level button when it is shown, otherwise on try again.
-			if(buttonTextures[4].enabled == isEnableXPlay)
+			if(buttonTextures[4].enabled)
 			{	
 				xplayUI.SetObjectMaxIndex(1);
 				xplayUI.SetShowEffectObject(1, 1);

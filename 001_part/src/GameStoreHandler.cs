@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using Paladin.GUI;
 using Paladin.Util;
 
@@ -68,10 +67,10 @@ public class GameStoreHandler : MonoBehaviour
     {
         gameControl = mainObject.GetComponent(typeof(GameControl)) as GameControl;
         
-        GameObject obj = GameObject.FindWithTag("Tag_GameResult");
-        if (obj)
+        GameObject resultObject = GameObject.FindWithTag("Tag_GameResult");
+        if (resultObject)
         {
-            gameResultHandler = obj.GetComponent(typeof(GameResultHandler)) as GameResultHandler;
+            gameResultHandler = resultObject.GetComponent(typeof(GameResultHandler)) as GameResultHandler;
         }
         else if (Debug.isDebugBuild)
         {
@@ -140,8 +139,6 @@ public class GameStoreHandler : MonoBehaviour
     /// </summary>
     public virtual void showGameStore(bool isShow)
     {
-        bool result = true;
-
         // Input is live only while the shop is shown.
         isPause = !isShow;
         
@@ -202,8 +199,8 @@ public class GameStoreHandler : MonoBehaviour
             updateMoney();
         }
         
-        // result is always true, so the grid is rebuilt on every open and never on close.
-        if(isShow == result && xplayUI != null)
+        // The grid is rebuilt on every open and never on close.
+        if(isShow && xplayUI != null)
         {
             xplayUI.Init();
             
@@ -299,13 +296,13 @@ public class GameStoreHandler : MonoBehaviour
                 return;
             }
                 
-            bool result = true;
+            bool keyboardState = true;
             if (xplayInput != null)
-                result = xplayInput.GetKeyboardState();
+                keyboardState = xplayInput.GetKeyboardState();
 
             if (xplayUI != null)
             {
-                xplayUI.ShowEffect(result);
+                xplayUI.ShowEffect(keyboardState);
 
                 if (Utility.onXBtn_check())
                 {
@@ -347,7 +344,7 @@ public class GameStoreHandler : MonoBehaviour
 
                 if (Utility.onUpArrow_check())
                 {
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     
                     // Up from the first buy button, or from any button of kind 1, jumps to another
                     // row. Each such jump prefers the next button when it is enabled and otherwise
@@ -428,7 +425,7 @@ public class GameStoreHandler : MonoBehaviour
                 }
                 else if (Utility.onDownArrow_check())
                 {
-                    PlaySound(0);
+                    PlaySound((int)OTHER_SOUND_LIST.Button);
                     
                     if (xplayUI.Kind == 0)
                     {
@@ -553,7 +550,7 @@ public class GameStoreHandler : MonoBehaviour
                     }
                     
                     if (oriIndex != xplayUI.Index || oriKind != xplayUI.Kind)
-                        PlaySound(0);
+                        PlaySound((int)OTHER_SOUND_LIST.Button);
                 }
                 else if (Utility.onRightArrow_check())
                 {
@@ -604,7 +601,7 @@ public class GameStoreHandler : MonoBehaviour
                     }
                     
                     if (oriIndex != xplayUI.Index || oriKind != xplayUI.Kind)
-                        PlaySound(0);
+                        PlaySound((int)OTHER_SOUND_LIST.Button);
                 }
             }
 
@@ -712,7 +709,7 @@ public class GameStoreHandler : MonoBehaviour
     public virtual void OnButtonPlay()// 進入下一關
     {
         isPause = true;
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         if (xplayUI != null)
         {
             xplayUI.Release();
@@ -750,7 +747,7 @@ public class GameStoreHandler : MonoBehaviour
     public virtual void OnButtonQuit()// 離開關卡
     {
         isPause = true;
-        PlaySound(1);
+        PlaySound((int)OTHER_SOUND_LIST.Back);
         if (xplayUI != null)
         {
             xplayUI.Release();
@@ -781,7 +778,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonFreeIapBullet()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
 
         // With useVELNENO_IAP the purchase happens here. Otherwise the player is sent to the
         // product store with the free-bullet page preselected, after saving as on any exit.
@@ -808,7 +805,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonFreeIapGrenade()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         
         if(ConstInstance.useVELNENO_IAP)
             doFreeGrenadeIAP();
@@ -833,7 +830,7 @@ public class GameStoreHandler : MonoBehaviour
 
     public virtual void OnButtonStore()
     {
-        PlaySound(0);
+        PlaySound((int)OTHER_SOUND_LIST.Button);
         
         isPause = true;
         
@@ -872,7 +869,7 @@ public class GameStoreHandler : MonoBehaviour
         if(ConstInstance.showIAPCost)
         {
             showIAPConfirmFreeBullet(true);
-            StartCoroutine(iapConfirm.showPage(true, 3, iapIdx));
+            StartCoroutine(iapConfirm.showPage(true, (int)IAPConfirmType2.FreeBullets, iapIdx));
         }
         else
             StartCoroutine(doIAPPurchaseFreeBullet());
@@ -950,7 +947,7 @@ public class GameStoreHandler : MonoBehaviour
         if (ConstInstance.showIAPCost)
         {
             showIAPConfirmFreeGrenade(true);
-            StartCoroutine(iapConfirm.showPage(true, 4, iapIdx));
+            StartCoroutine(iapConfirm.showPage(true, (int)IAPConfirmType2.FreeGrenade, iapIdx));
         }
         else
             StartCoroutine(doIAPPurchaseFreeGrenade());
