@@ -183,8 +183,7 @@ public class GameResultHandler	: MonoBehaviour {
 		isPause = !isShowResult;
 
 		showAD(isShowAD);
-		// The gamepad focus list is rebuilt only when the page is
-		// being shown, not when it is hidden.
+		// The gamepad focus list is rebuilt only when the page is being shown, not when it is hidden.
 		if( isShowResult)
 			InitUI();
 	}
